@@ -1,0 +1,11 @@
+using System;
+
+namespace TALDAVIA.DC
+{
+    public interface ISelectionAR
+    {
+        DateTime DetailCheckDate { get; }
+
+        void SetParameter(IParameter parameter);
+    }
+}

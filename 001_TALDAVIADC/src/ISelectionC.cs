@@ -1,0 +1,7 @@
+namespace TALDAVIA.DC
+{
+    public interface ISelectionC
+    {
+        void SetParameter(IParameter parameter);
+    }
+}

@@ -1,0 +1,7 @@
+namespace TALDAVIA.DC
+{
+    public interface ISelectionD
+    {
+        void SetParameter(IParameter parameter);
+    }
+}

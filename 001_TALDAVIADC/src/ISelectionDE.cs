@@ -1,0 +1,7 @@
+namespace TALDAVIA.DC
+{
+    public interface ISelectionDE
+    {
+        void SetParameter(IParameter parameter);
+    }
+}

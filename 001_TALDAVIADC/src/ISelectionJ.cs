@@ -1,0 +1,7 @@
+namespace TALDAVIA.DC
+{
+    public interface ISelectionJ
+    {
+        void SetParameter(IParameter parameter);
+    }
+}

@@ -1,0 +1,7 @@
+namespace TALDAVIA.DC
+{
+    public interface ISelectionJD
+    {
+        void SetParameter(IParameter parameter);
+    }
+}

@@ -1,0 +1,7 @@
+namespace TALDAVIA.DC
+{
+    public interface ISelectionLA
+    {
+        void SetParameter(IParameter parameter);
+    }
+}

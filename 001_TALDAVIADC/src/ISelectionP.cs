@@ -1,0 +1,7 @@
+namespace TALDAVIA.DC
+{
+    public interface ISelectionP
+    {
+        void SetParameter(IParameter parameter);
+    }
+}

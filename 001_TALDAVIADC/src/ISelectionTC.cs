@@ -1,0 +1,7 @@
+namespace TALDAVIA.DC
+{
+    public interface ISelectionTC
+    {
+        void SetParameter(IParameter parameter);
+    }
+}

@@ -1,0 +1,7 @@
+namespace TALDAVIA.DC
+{
+    public interface ISelectionUG
+    {
+        void SetParameter(IParameter parameter);
+    }
+}

@@ -1,0 +1,7 @@
+namespace TALDAVIA.DC
+{
+    public interface ISelectionUN
+    {
+        void SetParameter(IParameter parameter);
+    }
+}

@@ -1,0 +1,10 @@
+namespace ERPConnect.BW.Loader
+{
+    public enum RequestStatus
+    {
+        UpdatedSuccessfully,
+        BeingProcessed,
+        IncorrectOrTerminated,
+        Unknown
+    }
+}

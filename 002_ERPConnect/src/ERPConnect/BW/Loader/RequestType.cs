@@ -1,0 +1,12 @@
+namespace ERPConnect.BW.Loader
+{
+    public enum RequestType
+    {
+        TransactionData,
+        MasterDataAttributes,
+        Texts,
+        Hierarchy,
+        SomethingElse
+    }
+
+}

@@ -1,0 +1,10 @@
+namespace ERPConnect.Queries
+{
+    #region Enums WorkSpace
+    public enum WorkSpace
+    {
+        StandardArea,
+        GlobalArea
+    }
+    #endregion
+}

@@ -1,0 +1,21 @@
+/*
+ * Declares the empty internal classes Utilities and RfcFunctionFactory in Support.
+ */
+namespace Support
+{
+	internal class Utilities
+	{
+		public Utilities()
+		{
+		}
+	}
+}
+namespace Support
+{
+	internal class RfcFunctionFactory
+	{
+		public RfcFunctionFactory()
+		{
+		}
+	}
+}

@@ -1,0 +1,5 @@
+using System.Data.Common;
+
+namespace TALDAVIA.Base.DynamicSQL {
+    public delegate DbCommand DbCommandFactory();
+}
