@@ -8,7 +8,6 @@
  */
 using System;
 using System.Collections.Generic;
-using TALDAVIA.DC.Collections;
 
 namespace TALDAVIA.DC
 {

@@ -9,7 +9,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using TALDAVIA.DC.Collections;
 
 namespace TALDAVIA.DC
 {

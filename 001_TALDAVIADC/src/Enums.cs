@@ -74,6 +74,17 @@ namespace TALDAVIA.DC
         /// <summary>User Group names</summary>
         UserGroupNames = 0x1000,
         /// <summary>Periods</summary>
-        Periods = 0x2000
+        Periods = 0x2000,
+        /// <summary>No entity</summary>
+        None = 0,
+        Creditor = Creditors,
+        Debtor = Debtors,
+        LedgerAccount = LedgerAccounts,
+        Journal = Journals,
+        JournalEntry = JournalEntries,
+        AccountingDimensions = JournalEntryDimensions,
+        TaxCode = TaxCodes,
+        UserName = UserNames,
+        Period = Periods
     }
 }

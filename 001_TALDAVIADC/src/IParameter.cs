@@ -20,6 +20,21 @@ namespace TALDAVIA.DC
         ObjectList,
         Directory,
         LookUpEdit,
+        Integer = Number,
+        Date = DateTime,
+        File = FileName,
+        Entity = Entities,
+        Dropbox = StringList,
+        Lookup = Option,
+        DataSource = Object,
+        Grid = ObjectList,
+        DataSourceDropBox = LookUpEdit,
+        Boolean,
+        PasswordDropbox,
+        LookupEditable,
+        RemoteDataSourceFile,
+        RemoteDataSourceDirectory,
+        FilePassword,
     }
 
     public enum ParameterScope
@@ -33,6 +48,11 @@ namespace TALDAVIA.DC
         /// A parameter used by the selection.
         /// </summary>
         Selection,
+        /// <summary>
+        /// A parameter that chooses the company (administration).
+        /// </summary>
+        Company,
+        Administration = Company,
     }
 
     [Flags]
@@ -124,5 +144,10 @@ namespace TALDAVIA.DC
         /// </summary>
         /// <param name="arg">An object for a value to be refreshed</param>
         void Refresh(object arg);
+
+        /// <summary>
+        /// Let a connector refresh a value without an argument.
+        /// </summary>
+        void Refresh();
     }
 }

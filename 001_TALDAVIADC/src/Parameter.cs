@@ -217,8 +217,13 @@ namespace TALDAVIA.DC
 			return -1;
 		}
 
-        public void Refresh(object arg)
+        public virtual void Refresh(object arg)
 		{
+		}
+
+        public void Refresh()
+		{
+			Refresh(null);
 		}
 
         #endregion

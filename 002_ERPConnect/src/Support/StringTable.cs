@@ -2,7 +2,7 @@ namespace Support
 {
     using System.Text;
 
-    internal sealed class StringTable
+    internal sealed partial class StringTable
     {
         internal static byte[] EncodedData;
         internal static Encoding TextEncoding;
