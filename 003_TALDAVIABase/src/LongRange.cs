@@ -193,7 +193,7 @@ namespace TALDAVIA.Base
             if (hiValue > p.Second)
             {
                int i = position + 1;
-               while (i < _list.Count && hiValue > _list[i].First)
+               while (i < _list.Count && hiValue >= _list[i].First)
                {
                   _count += _list[i].First - _list[i].Second - 1;
                   _list[position] = new Pair<long, long>(_list[position].First, _list[i].First - 1);
@@ -278,7 +278,7 @@ namespace TALDAVIA.Base
                   _list.Insert(position, new Pair<long, long>(pair.First, value - 1));
                   break;
             }
-            _count--;
+            if (result != CompareResult.Unknown) _count--;
          }
          return this;
       }
@@ -297,6 +297,7 @@ namespace TALDAVIA.Base
 
             int start = this.LowerBound(new Pair<long, long>(loValue + 1, loValue + 1), new FindComparer());
             int finish = this.LowerBound(new Pair<long, long>(hiValue - 1, hiValue - 1), new FindComparer());
+            if (finish == _list.Count || _list[finish].First >= hiValue) finish--;
 
             for (int i = start; i <= finish; i++)
             {
