@@ -386,6 +386,8 @@ namespace RENVAFEN
 				{
 					case TALDAVIA.DC.ParameterType.String:
 					case TALDAVIA.DC.ParameterType.Password:
+					case TALDAVIA.DC.ParameterType.SQLServer:
+					case TALDAVIA.DC.ParameterType.SQLDatabase:
 						{ // Cast to base for simplicity
 							var c = baseControl as DevExpress.XtraEditors.TextEdit;
 							if (c != null)
@@ -1484,6 +1486,8 @@ namespace RENVAFEN
 			switch (type) {
 				case TALDAVIA.DC.ParameterType.String:
 				case TALDAVIA.DC.ParameterType.Password:
+				case TALDAVIA.DC.ParameterType.SQLServer:
+				case TALDAVIA.DC.ParameterType.SQLDatabase:
 					return item.Text;
 				case TALDAVIA.DC.ParameterType.Dropbox:
 				case TALDAVIA.DC.ParameterType.PasswordDropbox:

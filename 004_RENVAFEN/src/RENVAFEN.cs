@@ -27,7 +27,7 @@ using TALDAVIA;
 using TALDAVIA.DC;
 using TALDAVIA.DC.CSV;
 using TALDAVIA.DC.FDB;
-using TALDAVIA.DC.GUI;
+using DC.GUI;
 using RENVAFEN.GUI;
 using Image = System.Drawing.Image;
 
@@ -472,7 +472,6 @@ namespace RENVAFEN
 				}
 				else
 				{
-					numberOfForms++;
 					formDataSourceParameter.Tag = (_connector.HelpName + ";" + groupName.ToString()).Replace(" ", "_");
 				}
 				_formDataSourceParameters.Add(formDataSourceParameter);
