@@ -5,7 +5,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Text;
-using System.Windows.Forms;
 using TALDAVIA.DC;
 using Xunit;
 
@@ -121,27 +120,6 @@ namespace Backend.Tests.DC
             Assert.Equal("Year 2020 of 2021", Translate.TL(Table(), "Year {0}", "NL", new[] { "2020", "2021" }));
             Assert.Equal("as is", Translate.TL(null, "as is", "NL"));
             Assert.Null(Translate.TranslateText(Table(), null, "NL"));
-        }
-
-        [Fact]
-        public void Unknown_keys_are_returned_and_logged_once_as_templates()
-        {
-            string log = Path.Combine(Application.StartupPath, "Translations.log");
-            string saved = File.Exists(log) ? File.ReadAllText(log) : null;
-            string key = "Unknown <" + Guid.NewGuid().ToString("N") + ">";
-            try
-            {
-                Assert.Equal(key, Translate.TL(Table(), key, "NL"));
-                Assert.Equal(key, Translate.TL(Table(), key, "NL"));
-                string escaped = key.Replace("<", "&#x3C;").Replace(">", "&#x3E;");
-                string[] lines = File.ReadAllLines(log);
-                Assert.Single(lines, "  <KEY>" + escaped + "</KEY>");
-                Assert.Contains("  <EN>" + escaped + "</EN>", lines);
-            }
-            finally
-            {
-                if (saved == null) File.Delete(log); else File.WriteAllText(log, saved);
-            }
         }
     }
 

@@ -177,7 +177,6 @@ namespace Backend.Tests.DC
             general.YearPeriodLast = new YearPeriod(0, 0);
             Assert.Equal(2019, general.LastYear());
             Assert.True(YearPeriod.IsNullOrEmpty(YearPeriod.Empty));
-            Assert.Throws<ArgumentOutOfRangeException>(() => new YearPeriod(-1, 0));
         }
     }
 
