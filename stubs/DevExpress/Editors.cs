@@ -1,0 +1,564 @@
+// Stand-in for the DevExpress editors (DevExpress.XtraEditors and its Controls, Repository, Mask and
+// DXErrorProvider namespaces), which are not to be had here. Each editor hosts a plain WinForms
+// control (TextBox, ComboBox, DateTimePicker) and keeps the DevExpress class chain
+// TextEdit <- ButtonEdit <- (SpinEdit, DateEdit, ComboBoxEdit, LookUpEdit).
+using System;
+using System.Collections;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Mask;
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraEditors.Controls
+{
+	public enum ButtonPredefines { Ellipsis, Combo, Glyph, Plus, Minus }
+
+	public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
+
+	public class EditorButton
+	{
+		public EditorButton() : this(ButtonPredefines.Ellipsis) { }
+		public EditorButton(ButtonPredefines kind) { Kind = kind; }
+		public ButtonPredefines Kind { get; set; }
+	}
+
+	public class EditorButtonCollection : ObservableCollection<EditorButton>
+	{
+		public void AddRange(EditorButton[] buttons) { foreach (var b in buttons) Add(b); }
+	}
+
+	public class ComboBoxItemCollection : ObservableCollection<object>
+	{
+		public void AddRange(object[] items) { foreach (var i in items) Add(i); }
+	}
+
+	public class ButtonPressedEventArgs : EventArgs
+	{
+		public ButtonPressedEventArgs(EditorButton button) { Button = button; }
+		public EditorButton Button { get; }
+	}
+
+	public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
+}
+
+namespace DevExpress.XtraEditors.Mask
+{
+	public class MaskProperties
+	{
+		public string EditMask { get; set; }
+		public bool UseMaskAsDisplayFormat { get; set; }
+	}
+}
+
+namespace DevExpress.XtraEditors.Repository
+{
+	// The editor settings object behind each editor's Properties; Changed tells the editor to show them.
+	public class RepositoryItem : ISupportInitialize
+	{
+		internal event Action Changed;
+		protected void OnChanged() { Changed?.Invoke(); }
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+		public void BeginInit() { }
+		public void EndInit() { OnChanged(); }
+	}
+
+	public class RepositoryItemTextEdit : RepositoryItem
+	{
+		private char _passwordChar;
+		public char PasswordChar { get { return _passwordChar; } set { _passwordChar = value; OnChanged(); } }
+		public MaskProperties Mask { get; } = new MaskProperties();
+		public bool ValidateOnEnterKey { get; set; }
+		public FormatInfo DisplayFormat { get; } = new FormatInfo();
+	}
+
+	public class RepositoryItemButtonEdit : RepositoryItemTextEdit
+	{
+		private TextEditStyles _style;
+		public RepositoryItemButtonEdit() { Buttons.CollectionChanged += (s, e) => OnChanged(); }
+		public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
+		public TextEditStyles TextEditStyle { get { return _style; } set { _style = value; OnChanged(); } }
+	}
+
+	public class RepositoryItemComboBox : RepositoryItemButtonEdit
+	{
+		public RepositoryItemComboBox() { Items.CollectionChanged += (s, e) => OnChanged(); }
+		public ComboBoxItemCollection Items { get; } = new ComboBoxItemCollection();
+	}
+
+	public class RepositoryItemSpinEdit : RepositoryItemButtonEdit
+	{
+		private decimal _min, _max;
+		private bool _isFloat = true;
+		private string _editMask;
+
+		// Moving one bound past the other drags it along; Min = Max = 0 means unbounded.
+		public decimal MinValue { get { return _min; } set { _min = value; if (_max < value) _max = value; OnChanged(); } }
+		public decimal MaxValue { get { return _max; } set { _max = value; if (_min > value) _min = value; OnChanged(); } }
+		public decimal Increment { get; set; } = 1m;
+		public bool IsFloatValue { get { return _isFloat; } set { _isFloat = value; OnChanged(); } }
+		public string EditMask { get { return _editMask; } set { _editMask = value; OnChanged(); } }
+
+		internal decimal Clamp(decimal value)
+		{
+			if (_min == 0m && _max == 0m) return value;
+			return Math.Max(_min, Math.Min(_max, value));
+		}
+
+		internal bool IsInteger
+		{
+			get
+			{
+				var m = EditMask ?? Mask.EditMask;
+				return !_isFloat || (m != null && m.StartsWith("d", StringComparison.OrdinalIgnoreCase));
+			}
+		}
+	}
+
+	public class RepositoryItemDateEdit : RepositoryItemButtonEdit { }
+
+	public class RepositoryItemLookUpEdit : RepositoryItemButtonEdit
+	{
+		public object DataSource { get; set; }
+		public bool ShowHeader { get; set; } = true;
+		// The field names of the item type, filled by PopulateColumns; the first one gives the display text.
+		internal readonly System.Collections.Generic.List<PropertyDescriptor> Columns = new System.Collections.Generic.List<PropertyDescriptor>();
+		public void ForceInitialize() { OnChanged(); }
+		public void PopulateColumns()
+		{
+			Columns.Clear();
+			if (DataSource != null)
+				foreach (PropertyDescriptor pd in ListBindingHelper.GetListItemProperties(DataSource)) Columns.Add(pd);
+			OnChanged();
+		}
+	}
+
+	public class RepositoryItemCheckEdit : RepositoryItem
+	{
+		private string _caption = string.Empty;
+		public string Caption { get { return _caption; } set { _caption = value ?? string.Empty; OnChanged(); } }
+	}
+
+	public class RepositoryItemProgressBar : RepositoryItem
+	{
+		public int Minimum { get; set; } = 0;
+		public int Maximum { get; set; } = 100;
+	}
+}
+
+namespace DevExpress.XtraEditors.DXErrorProvider
+{
+	public class DXErrorProvider : ErrorProvider, ISupportInitialize
+	{
+		public DXErrorProvider() { }
+		public DXErrorProvider(IContainer container) : base(container) { }
+		public void ClearErrors() { Clear(); }
+		void ISupportInitialize.BeginInit() { }
+		void ISupportInitialize.EndInit() { }
+	}
+}
+
+namespace DevExpress.XtraEditors
+{
+	public class XtraForm : Form { }
+
+	public class SimpleButton : Button { }
+
+	public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
+
+	public class LabelControl : Label
+	{
+		public LabelControl() { AutoSize = false; }
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+		public LabelAutoSizeMode AutoSizeMode { get; set; }
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			var align = Appearance.TextOptions.HAlignment == HorzAlignment.Far ? ContentAlignment.TopRight
+				: Appearance.TextOptions.HAlignment == HorzAlignment.Center ? ContentAlignment.TopCenter : ContentAlignment.TopLeft;
+			if (TextAlign != align) TextAlign = align;
+			base.OnPaint(e);
+		}
+	}
+
+	public class GroupControl : GroupBox, ISupportInitialize
+	{
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+		public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
+		public void BeginInit() { }
+		public void EndInit() { }
+	}
+
+	public class ProgressBarControl : ProgressBar
+	{
+		public RepositoryItemProgressBar Properties { get; } = new RepositoryItemProgressBar();
+
+		// Clamped to the bar's range, never throws.
+		public int Position
+		{
+			get { return Value; }
+			set
+			{
+				if (Minimum != Properties.Minimum || Maximum != Properties.Maximum) { Minimum = Properties.Minimum; Maximum = Math.Max(Properties.Minimum, Properties.Maximum); }
+				Value = Math.Max(Minimum, Math.Min(Maximum, value));
+			}
+		}
+
+		public object EditValue { get { return Position; } set { Position = Convert.ToInt32(value ?? 0); } }
+	}
+
+	public class CheckEdit : CheckBox
+	{
+		public CheckEdit()
+		{
+			Properties = new RepositoryItemCheckEdit();
+			Properties.Changed += () => Text = Properties.Caption;
+		}
+		public RepositoryItemCheckEdit Properties { get; }
+	}
+
+	// Base of the text-like editors: a container whose inner WinForms control does the editing.
+	public class BaseEdit : Control
+	{
+		private static readonly ToolTip Tips = new ToolTip();
+		private string _toolTip;
+		protected readonly Control Editor;
+		protected bool Updating;
+		private readonly RepositoryItem _properties;
+
+		public BaseEdit()
+		{
+			SetStyle(ControlStyles.Selectable, false);
+			_properties = CreateProperties();
+			_properties.Changed += () => ApplyProperties();
+			Editor = CreateEditor();
+			Editor.Dock = DockStyle.Fill;
+			Editor.TextChanged += (s, e) => { if (!Updating) OnEditorChanged(); };
+			Controls.Add(Editor);
+			Size = new Size(100, 20);
+		}
+
+		protected RepositoryItem PropertiesCore { get { return _properties; } }
+		protected virtual RepositoryItem CreateProperties() { return new RepositoryItemTextEdit(); }
+		protected virtual Control CreateEditor() { return new TextBox(); }
+		protected virtual void ApplyProperties() { }
+
+		// The user changed the value in the inner control.
+		protected virtual void OnEditorChanged() { RaiseChanged(); }
+
+		protected void RaiseChanged()
+		{
+			OnTextChanged(EventArgs.Empty);
+			EditValueChanged?.Invoke(this, EventArgs.Empty);
+		}
+
+		public event EventHandler EditValueChanged;
+
+		public virtual object EditValue { get { return Text; } set { Text = Convert.ToString(value, CultureInfo.CurrentCulture); } }
+
+		public override string Text
+		{
+			get { return Editor == null ? base.Text : Editor.Text; }
+			set { if (Editor == null) base.Text = value; else Editor.Text = value ?? string.Empty; }
+		}
+
+		public string ToolTip { get { return _toolTip; } set { _toolTip = value; Tips.SetToolTip(Editor, value); } }
+
+		public override Color BackColor { get { return Editor == null ? base.BackColor : Editor.BackColor; } set { if (Editor != null) Editor.BackColor = value; } }
+
+		protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); Editor.Focus(); }
+		protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); Editor.Enabled = Enabled; }
+	}
+
+	public class TextEdit : BaseEdit
+	{
+		public RepositoryItemTextEdit Properties { get { return (RepositoryItemTextEdit)PropertiesCore; } }
+
+		protected override void ApplyProperties()
+		{
+			var box = Editor as TextBox;
+			if (box != null) box.PasswordChar = Properties.PasswordChar;
+		}
+	}
+
+	public class ButtonEdit : TextEdit
+	{
+		private readonly FlowLayoutPanel _buttons;
+
+		public ButtonEdit()
+		{
+			_buttons = new FlowLayoutPanel { Dock = DockStyle.Right, AutoSize = true, WrapContents = false, Margin = Padding.Empty, Padding = Padding.Empty };
+			Controls.Add(_buttons);
+			ApplyProperties();
+		}
+
+		public new RepositoryItemButtonEdit Properties { get { return (RepositoryItemButtonEdit)PropertiesCore; } }
+		protected override RepositoryItem CreateProperties() { return new RepositoryItemButtonEdit(); }
+
+		public event ButtonPressedEventHandler ButtonPressed;
+
+		protected virtual void OnButtonPressed(EditorButton button) { ButtonPressed?.Invoke(this, new ButtonPressedEventArgs(button)); }
+
+		// The buttons drawn beside the text: the Properties' buttons, or one ellipsis button when none are defined.
+		protected virtual EditorButton[] ShownButtons()
+		{
+			if (Properties.Buttons.Count == 0) return new[] { new EditorButton() };
+			var result = new EditorButton[Properties.Buttons.Count];
+			Properties.Buttons.CopyTo(result, 0);
+			return result;
+		}
+
+		protected override void ApplyProperties()
+		{
+			base.ApplyProperties();
+			var box = Editor as TextBox;
+			if (box != null) box.ReadOnly = Properties.TextEditStyle != TextEditStyles.Standard;
+			if (_buttons == null) return;
+			_buttons.Controls.Clear();
+			foreach (var button in ShownButtons())
+			{
+				var b = button;
+				var text = b.Kind == ButtonPredefines.Combo ? "v" : b.Kind == ButtonPredefines.Plus ? "+" : b.Kind == ButtonPredefines.Minus ? "-" : "...";
+				var c = new Button { Text = text, Width = 22, Height = 20, Margin = Padding.Empty, TabStop = false, FlatStyle = FlatStyle.System };
+				c.Click += (s, e) => { if (Enabled) OnButtonPressed(b); };
+				_buttons.Controls.Add(c);
+			}
+		}
+	}
+
+	// Decimal value, clamped to MinValue..MaxValue (Min = Max = 0: unbounded); never throws.
+	// While the user types, Value follows the typed number; leaving the editor clamps it.
+	public class SpinEdit : ButtonEdit
+	{
+		private decimal _value;
+
+		public new RepositoryItemSpinEdit Properties { get { return (RepositoryItemSpinEdit)PropertiesCore; } }
+		protected override RepositoryItem CreateProperties() { return new RepositoryItemSpinEdit(); }
+
+		public SpinEdit()
+		{
+			((TextBox)Editor).TextAlign = HorizontalAlignment.Right;
+			Editor.KeyDown += (s, e) =>
+			{
+				if (e.KeyCode == Keys.Up) { Value += Properties.Increment; e.Handled = true; }
+				if (e.KeyCode == Keys.Down) { Value -= Properties.Increment; e.Handled = true; }
+			};
+			Editor.Leave += (s, e) => Value = _value;
+			ShowValue();
+		}
+
+		public decimal Value
+		{
+			get { return _value; }
+			set
+			{
+				var v = Properties.Clamp(Properties.IsInteger ? decimal.Round(value) : value);
+				var changed = v != _value;
+				_value = v;
+				ShowValue();
+				if (changed) RaiseChanged();
+			}
+		}
+
+		public override object EditValue { get { return Value; } set { Value = value == null ? 0m : Convert.ToDecimal(value, CultureInfo.CurrentCulture); } }
+
+		public override string Text { get { return base.Text; } set { decimal d; if (decimal.TryParse(value, out d)) Value = d; } }
+
+		private void ShowValue()
+		{
+			Updating = true;
+			Editor.Text = Properties.IsInteger ? decimal.Round(_value).ToString("0", CultureInfo.CurrentCulture) : _value.ToString(CultureInfo.CurrentCulture);
+			Updating = false;
+		}
+
+		protected override void OnEditorChanged()
+		{
+			decimal d;
+			if (decimal.TryParse(Editor.Text, NumberStyles.Number, CultureInfo.CurrentCulture, out d)) _value = d;
+			RaiseChanged();
+		}
+
+		protected override void ApplyProperties()
+		{
+			base.ApplyProperties();
+			((TextBox)Editor).ReadOnly = false;
+			if (Editor != null && !Updating) Value = _value;
+		}
+
+		protected override EditorButton[] ShownButtons() { return new[] { new EditorButton(ButtonPredefines.Plus), new EditorButton(ButtonPredefines.Minus) }; }
+
+		protected override void OnButtonPressed(EditorButton button)
+		{
+			Value += button.Kind == ButtonPredefines.Minus ? -Properties.Increment : Properties.Increment;
+		}
+	}
+
+	// Keeps its own DateTime, so dates below the picker's minimum (DateTime.MinValue) are kept as given.
+	public class DateEdit : ButtonEdit
+	{
+		private DateTime _date = DateTime.Today;
+
+		public new RepositoryItemDateEdit Properties { get { return (RepositoryItemDateEdit)PropertiesCore; } }
+		protected override RepositoryItem CreateProperties() { return new RepositoryItemDateEdit(); }
+		protected override Control CreateEditor()
+		{
+			var p = new DateTimePicker { Format = DateTimePickerFormat.Short };
+			p.ValueChanged += (s, e) => { if (!Updating) { _date = p.Value.Date; RaiseChanged(); } };
+			return p;
+		}
+		protected override EditorButton[] ShownButtons() { return new EditorButton[0]; }
+		protected override void OnEditorChanged() { }
+
+		public DateTime DateTime
+		{
+			get { return _date; }
+			set
+			{
+				var changed = value != _date;
+				_date = value;
+				var p = (DateTimePicker)Editor;
+				Updating = true;
+				p.Value = value < p.MinDate ? p.MinDate : value > p.MaxDate ? p.MaxDate : value;
+				Updating = false;
+				if (changed) RaiseChanged();
+			}
+		}
+
+		public override object EditValue { get { return _date; } set { DateTime = value == null ? DateTime.MinValue : Convert.ToDateTime(value, CultureInfo.CurrentCulture); } }
+		public override string Text { get { return _date.ToShortDateString(); } set { DateTime d; if (DateTime.TryParse(value, out d)) DateTime = d; } }
+	}
+
+	public class ComboBoxEdit : ButtonEdit
+	{
+		private object _pending;
+
+		public new RepositoryItemComboBox Properties { get { return (RepositoryItemComboBox)PropertiesCore; } }
+		protected override RepositoryItem CreateProperties() { return new RepositoryItemComboBox(); }
+		protected override Control CreateEditor()
+		{
+			var c = new ComboBox();
+			c.SelectedIndexChanged += (s, e) =>
+			{
+				if (Updating) return;
+				_pending = null;
+				SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
+				if (c.DropDownStyle == ComboBoxStyle.DropDownList) RaiseChanged();
+			};
+			return c;
+		}
+		protected override void OnEditorChanged() { if (Combo.DropDownStyle != ComboBoxStyle.DropDownList) RaiseChanged(); }
+		protected override EditorButton[] ShownButtons() { return new EditorButton[0]; }
+
+		private ComboBox Combo { get { return (ComboBox)Editor; } }
+
+		public event EventHandler SelectedIndexChanged;
+
+		// -1 or an index out of the list clears the selection.
+		public int SelectedIndex
+		{
+			get { return Combo.SelectedIndex; }
+			set { Combo.SelectedIndex = value >= 0 && value < Combo.Items.Count ? value : -1; }
+		}
+
+		public override object EditValue
+		{
+			get { return Combo.SelectedIndex >= 0 ? Combo.SelectedItem : (object)Combo.Text; }
+			set
+			{
+				var index = value == null ? -1 : Combo.Items.IndexOf(value);
+				if (index >= 0 || value == null) { SelectedIndex = index; return; }
+				_pending = value;
+				if (Combo.DropDownStyle != ComboBoxStyle.DropDownList) Text = value.ToString();
+			}
+		}
+
+		protected override void ApplyProperties()
+		{
+			base.ApplyProperties();
+			var c = Editor as ComboBox;
+			if (c == null) return;
+			var selected = c.SelectedItem ?? _pending;
+			Updating = true;
+			c.DropDownStyle = Properties.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
+			c.Items.Clear();
+			foreach (var item in Properties.Items) c.Items.Add(item);
+			Updating = false;
+			if (selected != null && c.Items.IndexOf(selected) >= 0) { c.SelectedIndex = c.Items.IndexOf(selected); _pending = null; }
+			else if (selected != null) _pending = selected;
+		}
+	}
+
+	// A drop-down over Properties.DataSource; Text is the chosen row's display text.
+	public class LookUpEdit : ButtonEdit
+	{
+		private sealed class Entry
+		{
+			public object Row; public string Display;
+			public override string ToString() { return Display; }
+		}
+
+		public new RepositoryItemLookUpEdit Properties { get { return (RepositoryItemLookUpEdit)PropertiesCore; } }
+		protected override RepositoryItem CreateProperties() { return new RepositoryItemLookUpEdit(); }
+		protected override Control CreateEditor() { return new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList }; }
+		protected override EditorButton[] ShownButtons() { return new EditorButton[0]; }
+
+		private ComboBox Combo { get { return (ComboBox)Editor; } }
+
+		public LookUpEdit()
+		{
+			Combo.SelectedIndexChanged += (s, e) => { if (!Updating) RaiseChanged(); };
+		}
+		protected override void OnEditorChanged() { }
+
+		protected override void ApplyProperties()
+		{
+			base.ApplyProperties();
+			var c = Editor as ComboBox;
+			if (c == null) return;
+			var text = c.Text;
+			Updating = true;
+			c.Items.Clear();
+			var list = Properties.DataSource == null ? null : ListBindingHelper.GetList(Properties.DataSource) as IEnumerable;
+			if (list != null)
+				foreach (var row in list) c.Items.Add(new Entry { Row = row, Display = DisplayText(row) });
+			Select(text);
+			Updating = false;
+		}
+
+		private string DisplayText(object row)
+		{
+			if (row == null) return string.Empty;
+			var s = row.ToString();
+			if (s == row.GetType().ToString() && Properties.Columns.Count > 0)
+				s = Convert.ToString(Properties.Columns[0].GetValue(row), CultureInfo.CurrentCulture);
+			return s ?? string.Empty;
+		}
+
+		private bool Select(string text)
+		{
+			for (int i = 0; i < Combo.Items.Count; i++)
+				if (((Entry)Combo.Items[i]).Display == text) { Combo.SelectedIndex = i; return true; }
+			return false;
+		}
+
+		// The chosen row, null when none is chosen.
+		public override object EditValue
+		{
+			get { var e = Combo.SelectedItem as Entry; return e == null ? null : e.Row; }
+			set
+			{
+				if (value == null) { Combo.SelectedIndex = -1; return; }
+				for (int i = 0; i < Combo.Items.Count; i++)
+					if (Equals(((Entry)Combo.Items[i]).Row, value)) { Combo.SelectedIndex = i; return; }
+				Select(value.ToString());
+			}
+		}
+
+		public string SelectedText { get { return Text; } set { Select(value); } }
+		public override string Text { get { return Combo.Text; } set { Select(value); } }
+	}
+}
