@@ -323,7 +323,10 @@ namespace DevExpress.XtraEditors
 			{
 				var b = button;
 				var text = b.Kind == ButtonPredefines.Combo ? "v" : b.Kind == ButtonPredefines.Plus ? "+" : b.Kind == ButtonPredefines.Minus ? "-" : "...";
-				var c = new Button { Text = text, Width = 22, Height = 20, Margin = Padding.Empty, TabStop = false, FlatStyle = FlatStyle.System };
+				var c = new Button { Width = 22, Height = 20, Margin = Padding.Empty, TabStop = false };
+				// Drawn by hand: a plain Button this small leaves its text out under Mono.
+				c.Paint += (s, e) => TextRenderer.DrawText(e.Graphics, text, c.Font, c.ClientRectangle, c.Enabled ? c.ForeColor : SystemColors.GrayText,
+					TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding);
 				c.Click += (s, e) => { if (Enabled) OnButtonPressed(b); };
 				_buttons.Controls.Add(c);
 			}
