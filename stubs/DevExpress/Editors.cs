@@ -334,7 +334,7 @@ namespace DevExpress.XtraEditors
 	}
 
 	// Decimal value, clamped to MinValue..MaxValue (Min = Max = 0: unbounded); never throws.
-	// While the user types, Value follows the typed number; leaving the editor clamps it.
+	// While the user types, Value follows the typed number; losing the focus clamps it (after Leave).
 	public class SpinEdit : ButtonEdit
 	{
 		private decimal _value;
@@ -350,7 +350,8 @@ namespace DevExpress.XtraEditors
 				if (e.KeyCode == Keys.Up) { Value += Properties.Increment; e.Handled = true; }
 				if (e.KeyCode == Keys.Down) { Value -= Properties.Increment; e.Handled = true; }
 			};
-			Editor.Leave += (s, e) => Value = _value;
+			// Validated after the Leave handlers have seen the typed value.
+			Editor.LostFocus += (s, e) => Value = _value;
 			ShowValue();
 		}
 
