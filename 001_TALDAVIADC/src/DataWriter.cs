@@ -140,7 +140,11 @@ namespace TALDAVIA.DC
         {
             Open,
             Write,
-            Close
+            Close,
+            // The names the writers read: the same states, hence the same values
+            Initialization = Open,
+            Entity = Write,
+            Termination = Close
         }
 
         #endregion

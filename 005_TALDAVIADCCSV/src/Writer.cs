@@ -95,7 +95,7 @@ namespace TALDAVIA.DC.CSV
 
         public string FileNameTaxcodes
         {
-            get { return GetNumberedFileName(EntitySelectionFlags.Taxcodes, "_taxcodes", ".txt"); }
+            get { return GetNumberedFileName(EntitySelectionFlags.TaxCodes, "_taxcodes", ".txt"); }
         }
 
         public string FileNameLedgerAccounts
@@ -105,7 +105,7 @@ namespace TALDAVIA.DC.CSV
 
         public string FileNameUsers
         {
-            get { return GetNumberedFileName(EntitySelectionFlags.Users, "_users", ".txt"); }
+            get { return GetNumberedFileName(EntitySelectionFlags.UserNames, "_users", ".txt"); }
         }
 
         public string FileNamePeriods

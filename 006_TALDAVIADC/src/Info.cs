@@ -241,7 +241,7 @@ namespace TALDAVIA.DC
       this.ZipFileName = string.Empty;
     }
 
-    public Info(TALDAVIA.FDB.IMetadata metaData)
+    public Info(IMetadata metaData)
     {
       this.PluginSpecificMessage = metaData.PlugSpecificMessage;
       this.PluginName = metaData.PlugInName;
@@ -363,8 +363,8 @@ namespace TALDAVIA.DC
         writer.WriteStartElement("ExportedTables");
         writer.WriteElementString("TableName", table.Name);
         writer.WriteElementString("RecordCount", table.RecordCount.ToString());
-        writer.WriteElementString("TotalDebet", table.TotalDebit.ToString());
-        writer.WriteElementString("TotalCredit", table.TotalCredit.ToString());
+        writer.WriteElementString("TotalDebet", XmlConvert.ToString(table.TotalDebit));
+        writer.WriteElementString("TotalCredit", XmlConvert.ToString(table.TotalCredit));
         writer.WriteEndElement(); // ExportedTables
       }
 

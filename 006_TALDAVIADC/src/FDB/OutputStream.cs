@@ -144,7 +144,8 @@ namespace TALDAVIA.DC.FDB
 
 		public SubStream CreateSubStream(string aName, bool aEncrypt)
 		{
-			_cipher.Init(true, new KeyParameter(_cipher_key));
+			if (aEncrypt)
+				_cipher.Init(true, new KeyParameter(_cipher_key));
 			return new SubStream(this, aName, aEncrypt ? _cipher : null);
 		}
 
