@@ -100,6 +100,7 @@ namespace RENVAFEN
 						view.OptionsView.ShowGroupPanel = false;
 						view.OptionsView.ShowIndicator = false;
 						view.OptionsBehavior.Editable = false;
+						view.FocusedRowChanged += this.ControlChanged;
 						view.DoubleClick += this.OnGridDoubleClick;
 						view.ColumnChanged += this.OnViewColumnChanged;
 						c.Height = 160;

@@ -236,7 +236,7 @@ namespace RENVAFEN
 								                                null);
 							}
 						}
-						else if (this._main.Selection.General.YearPeriodLast.Period > this._main.Selection.Company.FindHighPeriod(this._main.Selection.General.YearPeriodLast.Year, (int)Convert.ToInt16(TALDAVIA.DC.Parameter.Find(this._main.Selection.Parameters, "periodlast").ValueString)).FinancialPeriod)
+						else if (this._main.Selection.General.YearPeriodLast.Period > this._main.Selection.Company.FindHighPeriod(this._main.Selection.General.YearPeriodLast.Year, (int)Convert.ToInt16(TALDAVIA.DC.Parameter.Find(this._main.Selection.Parameters, "periodlast")?.ValueString)).FinancialPeriod)
 						{
 							try
 							{
@@ -700,7 +700,7 @@ namespace RENVAFEN
 									showWarning = true;
 								}
 
-								parameter.Value = newEntry;
+								parameter.Value = (int) newEntry;
 								parameter.Default = new TALDAVIA.DC.ParameterNumberDefault
 								((int) newEntry, 
 								 (this._main.Selection.Company.LowFinancialYear > 0 &&
@@ -757,13 +757,13 @@ namespace RENVAFEN
 								warning = string.Format(Resources.MSG_ILLEGAL_VALUE, parameter.DisplayName, newEntry, c.Properties.MinValue, c.Properties.MaxValue);
 								if (newEntry < c.Properties.MinValue && newEntry.ToString().Length >= 4 && isLeave == false)
 								{ // Year bound check
-									parameter.Value = c.Properties.MinValue;
+									parameter.Value = (int) c.Properties.MinValue;
 									showWarning = true;
 									break;
 								}
 								if (newEntry > c.Properties.MaxValue)
 								{
-									parameter.Value = c.Properties.MaxValue;
+									parameter.Value = (int) c.Properties.MaxValue;
 									showWarning = true;
 								}
 
@@ -1493,7 +1493,7 @@ namespace RENVAFEN
 				case TALDAVIA.DC.ParameterType.PasswordDropbox:
 					return ((DevExpress.XtraEditors.ComboBoxEdit) item).SelectedIndex;
 				case TALDAVIA.DC.ParameterType.Integer:
-					return ((DevExpress.XtraEditors.SpinEdit) item).Value;
+					return Convert.ToInt32(((DevExpress.XtraEditors.SpinEdit) item).Value);
 				case TALDAVIA.DC.ParameterType.Date:
 					return ((DevExpress.XtraEditors.DateEdit) item).DateTime;
 				case TALDAVIA.DC.ParameterType.Boolean:

@@ -84,6 +84,7 @@ namespace RENVAFEN
             {
                 case ParameterType.Lookup:
                 case ParameterType.LookupEditable:
+                case ParameterType.Dropbox:
                     int index = Convert.ToInt32(parameter.Value);
                     if (index > 0)
                     {
@@ -120,7 +121,11 @@ namespace RENVAFEN
             switch (Type)
             {
                 case ParameterType.Boolean:
-                    parameter.Value = Value;
+                    bool flag;
+                    if (bool.TryParse(Value, out flag))
+                    {
+                        parameter.Value = flag;
+                    } // if
                     break;
 
                 case ParameterType.Integer:
@@ -137,6 +142,7 @@ namespace RENVAFEN
 
                 case ParameterType.Lookup:
                 case ParameterType.LookupEditable:
+                case ParameterType.Dropbox:
                     IList<string> options = (IList<string>) parameter.Default;
                     int index = options.IndexOf(Value);
                     if (index > 0)

@@ -136,6 +136,8 @@ namespace DevExpress.XtraGrid.Views.Base
 		public GridColumnSortInfoCollection SortInfo { get; }
 
 		public event EventHandler DoubleClick;
+		// Raised when another row gets the focus: by the user, by FocusedRowHandle or when the rows change.
+		public event EventHandler FocusedRowChanged;
 		// Raised with the column as sender, when a column is created from the data or one of its settings changes.
 		public event EventHandler ColumnChanged;
 
@@ -159,7 +161,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			set
 			{
 				EnsureRows();
-				_focused = _rows.Count == 0 ? GridControl.InvalidRowHandle : Math.Max(0, Math.Min(_rows.Count - 1, value));
+				SetFocused(_rows.Count == 0 ? GridControl.InvalidRowHandle : Math.Max(0, Math.Min(_rows.Count - 1, value)));
 				PushFocus();
 			}
 		}
@@ -192,8 +194,8 @@ namespace DevExpress.XtraGrid.Views.Base
 				if (grid.MainView == this && e.RowIndex < _rows.Count && e.ColumnIndex < _shown.Count)
 					e.Value = ValueOf(_rows[e.RowIndex], _shown[e.ColumnIndex].FieldName);
 			};
-			g.CellMouseDown += (s, e) => { if (grid.MainView == this && e.RowIndex >= 0) _focused = e.RowIndex; };
-			g.KeyUp += (s, e) => { if (grid.MainView == this && !_syncing && g.CurrentCell != null) _focused = g.CurrentCell.RowIndex; };
+			g.CellMouseDown += (s, e) => { if (grid.MainView == this && e.RowIndex >= 0) SetFocused(e.RowIndex); };
+			g.KeyUp += (s, e) => { if (grid.MainView == this && !_syncing && g.CurrentCell != null) SetFocused(g.CurrentCell.RowIndex); };
 			g.CellDoubleClick += (s, e) => { if (grid.MainView == this) DoubleClick?.Invoke(this, EventArgs.Empty); };
 			g.HandleCreated += (s, e) => PushFocus();
 			g.VisibleChanged += (s, e) => PushFocus();
@@ -269,9 +271,16 @@ namespace DevExpress.XtraGrid.Views.Base
 				rows = order.Select(i => rows[i]).ToList();
 			}
 			_rows = rows;
-			if (_rows.Count == 0) _focused = GridControl.InvalidRowHandle;
-			else if (_focused < 0) _focused = 0;
-			else if (_focused >= _rows.Count) _focused = _rows.Count - 1;
+			if (_rows.Count == 0) SetFocused(GridControl.InvalidRowHandle);
+			else if (_focused < 0) SetFocused(0);
+			else if (_focused >= _rows.Count) SetFocused(_rows.Count - 1);
+		}
+
+		private void SetFocused(int rowHandle)
+		{
+			if (_focused == rowHandle) return;
+			_focused = rowHandle;
+			FocusedRowChanged?.Invoke(this, EventArgs.Empty);
 		}
 
 		internal virtual void ApplyLook(DataGridView g) { }
