@@ -4,6 +4,7 @@
 // TextEdit <- ButtonEdit <- (SpinEdit, DateEdit, ComboBoxEdit, LookUpEdit).
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
@@ -126,7 +127,7 @@ namespace DevExpress.XtraEditors.Repository
 		public object DataSource { get; set; }
 		public bool ShowHeader { get; set; } = true;
 		// The field names of the item type, filled by PopulateColumns; the first one gives the display text.
-		internal readonly System.Collections.Generic.List<PropertyDescriptor> Columns = new System.Collections.Generic.List<PropertyDescriptor>();
+		internal readonly List<PropertyDescriptor> Columns = new List<PropertyDescriptor>();
 		public void ForceInitialize() { OnChanged(); }
 		public void PopulateColumns()
 		{
@@ -152,13 +153,46 @@ namespace DevExpress.XtraEditors.Repository
 
 namespace DevExpress.XtraEditors.DXErrorProvider
 {
-	public class DXErrorProvider : ErrorProvider, ISupportInitialize
+	// Marks a control in error with a red "!" beside it (its tooltip tells the message), until ClearErrors.
+	public class DXErrorProvider : Component, ISupportInitialize
 	{
+		private static readonly ToolTip Tips = new ToolTip();
+		private readonly Dictionary<Control, Label> _marks = new Dictionary<Control, Label>();
+
 		public DXErrorProvider() { }
-		public DXErrorProvider(IContainer container) : base(container) { }
-		public void ClearErrors() { Clear(); }
-		void ISupportInitialize.BeginInit() { }
-		void ISupportInitialize.EndInit() { }
+		public DXErrorProvider(IContainer container) { container?.Add(this); }
+
+		public ContainerControl ContainerControl { get; set; }
+
+		public void SetError(Control control, string text)
+		{
+			Label mark;
+			if (string.IsNullOrEmpty(text))
+			{
+				if (_marks.TryGetValue(control, out mark)) { _marks.Remove(control); mark.Parent?.Controls.Remove(mark); mark.Dispose(); }
+				return;
+			}
+			if (!_marks.TryGetValue(control, out mark))
+			{
+				mark = new Label { Text = "!", ForeColor = Color.White, BackColor = Color.Red, TextAlign = ContentAlignment.MiddleCenter, Size = new Size(14, 14), Font = new Font(control.Font, FontStyle.Bold) };
+				_marks[control] = mark;
+			}
+			if (control.Parent != null)
+			{
+				if (mark.Parent != control.Parent) control.Parent.Controls.Add(mark);
+				mark.Location = new Point(control.Right + 2, control.Top + Math.Max(0, (control.Height - mark.Height) / 2));
+				mark.BringToFront();
+			}
+			Tips.SetToolTip(mark, text);
+		}
+
+		public void ClearErrors()
+		{
+			foreach (var control in new List<Control>(_marks.Keys)) SetError(control, null);
+		}
+
+		public void BeginInit() { }
+		public void EndInit() { }
 	}
 }
 
