@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 using GALRENIA.DataFile;
+using ICSharpCode.SharpZipLib.Zip;
 using TALDAVIA.DC;
 using Xunit;
 
@@ -267,6 +269,65 @@ namespace Backend.Tests.Collector
             Assert.False(_connector.IsParameterGroupActive("Period", Connection.Empty, Company.Empty, Selection.Empty));
             ISelection selection = Select("100", 2025, 1, 2025, 4);
             Assert.True(_connector.IsParameterGroupActive("Options", selection.Company.Connection, selection.Company, selection));
+        }
+
+        [Fact]
+        public void An_import_through_the_CSV_writer_holds_only_the_chosen_company_and_range()
+        {
+            ISelection selection = Select("100", 2025, 1, 2025, 4);
+            var errors = new List<string>();
+            // As RENVAFEN.Import does it.
+            using (DataWriter writer = new TALDAVIA.DC.CSV.Writer())
+            {
+                writer.Selection = selection;
+                writer.Create(new List<IParameter>
+                {
+                    new Parameter { Name = "filename", Value = "out.zip" },
+                    new Parameter { Name = "pathname", Value = _folder },
+                    new Parameter { Name = "password", Value = string.Empty },
+                    new Parameter { Name = "linecountlimit", Value = "0" },
+                    new Parameter { Name = "usecount", Value = 1 },
+                    new Parameter { Name = "DimName1", Value = selection.Company.DimensionNames[0] },
+                    new Parameter { Name = "DimName2", Value = selection.Company.DimensionNames[1] },
+                });
+                using (var importer = new Importer(writer))
+                {
+                    writer.Selection.Entities = _connector.SupportedEntities;
+                    Assert.True(importer.Import(writer.Selection, (main, sub, message, exception, show) =>
+                    {
+                        if (exception != null) errors.Add(message + exception.Message);
+                        return true;
+                    }));
+                    importer.Close();
+                }
+            }
+            Assert.Empty(errors);
+
+            var text = new Dictionary<string, string>();
+            using (var zip = new ZipFile(Path.Combine(_folder, "out.zip")))
+            {
+                foreach (ZipEntry entry in zip)
+                {
+                    using (var reader = new StreamReader(zip.GetInputStream(entry), Encoding.UTF8))
+                    {
+                        text.Add(entry.Name.Substring("out_".Length), reader.ReadToEnd());
+                    }
+                }
+            }
+            Assert.Contains("Invoice S25-001", text["journalentries.txt"]);
+            Assert.Contains("Paper P-778", text["journalentries.txt"]);
+            Assert.DoesNotContain("Opening balance", text["journalentries.txt"]);
+            Assert.DoesNotContain("S26-001", text["journalentries.txt"]);
+            Assert.DoesNotContain("Fee R-1", text["journalentries.txt"]);
+            Assert.Contains("|8000|", text["ledgeraccounts.txt"]);
+            Assert.DoesNotContain("|8100|", text["ledgeraccounts.txt"]);
+            Assert.Contains("Acme Retail", text["debitors.txt"]);
+            Assert.DoesNotContain("Local Council", text["debitors.txt"]);
+            Assert.Contains("P-778", text["ap.txt"]);
+            Assert.DoesNotContain("R-1", text["ar.txt"]);
+            Assert.DoesNotContain("PSMITH", text["users.txt"]);
+            Assert.Contains("Website project", text["journalentrydimensions2.txt"]);
+            Assert.DoesNotContain("Front desk", text["journalentrydimensions1.txt"]);
         }
     }
 }
