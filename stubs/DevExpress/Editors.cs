@@ -200,10 +200,26 @@ namespace DevExpress.XtraEditors
 {
 	public class XtraForm : Form { }
 
-	public class SimpleButton : Button { }
+	// Draws its own face and caption: a plain Button under Mono leaves the caption out when it is under ~24 px high.
+	public class SimpleButton : Button
+	{
+		private bool _pressed;
+
+		protected override void OnMouseDown(MouseEventArgs e) { _pressed = e.Button == MouseButtons.Left; Invalidate(); base.OnMouseDown(e); }
+		protected override void OnMouseUp(MouseEventArgs e) { _pressed = false; Invalidate(); base.OnMouseUp(e); }
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			ControlPaint.DrawButton(e.Graphics, ClientRectangle, !Enabled ? ButtonState.Inactive : _pressed ? ButtonState.Pushed : ButtonState.Normal);
+			if (Focused && ShowFocusCues) ControlPaint.DrawFocusRectangle(e.Graphics, Rectangle.Inflate(ClientRectangle, -3, -3));
+			TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText,
+				TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.NoPadding);
+		}
+	}
 
 	public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
 
+	// Draws its text itself (a small plain Label under Mono leaves it out), aligned by Appearance.TextOptions.HAlignment.
 	public class LabelControl : Label
 	{
 		public LabelControl() { AutoSize = false; }
@@ -212,10 +228,10 @@ namespace DevExpress.XtraEditors
 
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			var align = Appearance.TextOptions.HAlignment == HorzAlignment.Far ? ContentAlignment.TopRight
-				: Appearance.TextOptions.HAlignment == HorzAlignment.Center ? ContentAlignment.TopCenter : ContentAlignment.TopLeft;
-			if (TextAlign != align) TextAlign = align;
-			base.OnPaint(e);
+			var h = Appearance.TextOptions.HAlignment;
+			var flags = TextFormatFlags.NoPadding | (h == HorzAlignment.Far ? TextFormatFlags.Right : h == HorzAlignment.Center ? TextFormatFlags.HorizontalCenter : TextFormatFlags.Left)
+				| (AutoSizeMode == LabelAutoSizeMode.Vertical ? TextFormatFlags.WordBreak : TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis);
+			TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText, flags);
 		}
 	}
 

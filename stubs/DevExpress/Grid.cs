@@ -304,8 +304,10 @@ namespace DevExpress.XtraGrid.Views.Base
 				}
 				for (int i = 0; i < shown.Count; i++)
 				{
+					// The widths are shares of the view's width: the columns fill it, as the grid did.
 					g.Columns[i].HeaderText = shown[i].Caption;
-					g.Columns[i].Width = shown[i].Width > 0 ? shown[i].Width : 75;
+					g.Columns[i].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+					g.Columns[i].FillWeight = Math.Max(1, shown[i].Width);
 				}
 				ApplyLook(g);
 				g.RowCount = g.ColumnCount == 0 ? 0 : _rows.Count;
