@@ -220,18 +220,45 @@ namespace DevExpress.XtraEditors
 	public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
 
 	// Draws its text itself (a small plain Label under Mono leaves it out), aligned by Appearance.TextOptions.HAlignment.
+	// AutoSizeMode: Default and Horizontal fit the size to the text, Vertical fits the height to the wrapped text, None keeps the size.
 	public class LabelControl : Label
 	{
+		private LabelAutoSizeMode _autoSizeMode;
+
 		public LabelControl() { AutoSize = false; }
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
-		public LabelAutoSizeMode AutoSizeMode { get; set; }
+		public LabelAutoSizeMode AutoSizeMode { get { return _autoSizeMode; } set { _autoSizeMode = value; Fit(); } }
+
+		private TextFormatFlags Flags
+		{
+			get
+			{
+				var h = Appearance.TextOptions.HAlignment;
+				return TextFormatFlags.NoPadding | (h == HorzAlignment.Far ? TextFormatFlags.Right : h == HorzAlignment.Center ? TextFormatFlags.HorizontalCenter : TextFormatFlags.Left)
+					| (_autoSizeMode == LabelAutoSizeMode.Vertical ? TextFormatFlags.WordBreak : TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis);
+			}
+		}
+
+		private void Fit() { SetBounds(Left, Top, Width, Height); }
+		protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); Fit(); }
+		protected override void OnFontChanged(EventArgs e) { base.OnFontChanged(e); Fit(); }
+
+		protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+		{
+			if (_autoSizeMode == LabelAutoSizeMode.Vertical)
+				height = TextRenderer.MeasureText(Text, Font, new Size(Math.Max(1, width), int.MaxValue), Flags).Height;
+			else if (_autoSizeMode != LabelAutoSizeMode.None)
+			{
+				var size = TextRenderer.MeasureText(Text, Font, Size.Empty, Flags);
+				width = size.Width;
+				height = size.Height;
+			}
+			base.SetBoundsCore(x, y, width, height, specified);
+		}
 
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			var h = Appearance.TextOptions.HAlignment;
-			var flags = TextFormatFlags.NoPadding | (h == HorzAlignment.Far ? TextFormatFlags.Right : h == HorzAlignment.Center ? TextFormatFlags.HorizontalCenter : TextFormatFlags.Left)
-				| (AutoSizeMode == LabelAutoSizeMode.Vertical ? TextFormatFlags.WordBreak : TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis);
-			TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText, flags);
+			TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText, Flags);
 		}
 	}
 
