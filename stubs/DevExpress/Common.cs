@@ -61,8 +61,6 @@ namespace DevExpress.LookAndFeel
 
 namespace DevExpress.Skins
 {
-	public static class SkinManager
-	{
-		public static void EnableFormSkins() { }
-	}
+	// Only imported by the program; the namespace needs a type.
+	public static class SkinManager { }
 }

@@ -38,18 +38,9 @@ namespace DevExpress.XtraLayout.Utils
 
 		public void Add(BaseLayoutItem item)
 		{
-			item.Parent?.Items.Remove(item);
 			_items.Add(item);
 			item.Parent = _group;
 			_group.Relayout();
-		}
-
-		public bool Remove(BaseLayoutItem item)
-		{
-			if (!_items.Remove(item)) return false;
-			item.Parent = null;
-			_group.Relayout();
-			return true;
 		}
 
 		public IEnumerator<BaseLayoutItem> GetEnumerator() { return _items.GetEnumerator(); }
@@ -90,8 +81,7 @@ namespace DevExpress.XtraLayout
 		public AppearanceObject AppearanceGroup { get; } = new AppearanceObject();
 		public Utils.Padding Padding { get; set; } = new Utils.Padding(4, 4, 4, 4);
 
-		// Adds the item at the end of the group; the layout control shows it at once.
-		public BaseLayoutItem AddItem(BaseLayoutItem item) { Items.Add(item); return item; }
+		// Adds a caption and control at the end of the group (as Items.Add does); the layout control shows it at once.
 		public LayoutControlItem AddItem(string text, Control control) { var item = new LayoutControlItem(text, control); Items.Add(item); return item; }
 	}
 
@@ -215,8 +205,7 @@ namespace DevExpress.XtraTab
 
 	public class TabPageChangedEventArgs : EventArgs
 	{
-		public TabPageChangedEventArgs(XtraTabPage prevPage, XtraTabPage page) { PrevPage = prevPage; Page = page; }
-		public XtraTabPage PrevPage { get; }
+		public TabPageChangedEventArgs(XtraTabPage page) { Page = page; }
 		public XtraTabPage Page { get; }
 	}
 
@@ -239,9 +228,8 @@ namespace DevExpress.XtraTab
 			base.OnSelectedIndexChanged(e);
 			var page = SelectedTabPage;
 			if (page == _previous) return;
-			var previous = _previous;
 			_previous = page;
-			if (page != null) SelectedPageChanged?.Invoke(this, new TabPageChangedEventArgs(previous, page));
+			if (page != null) SelectedPageChanged?.Invoke(this, new TabPageChangedEventArgs(page));
 		}
 
 		public void BeginInit() { }
@@ -317,8 +305,7 @@ namespace DevExpress.XtraTreeList
 {
 	public class FocusedNodeChangedEventArgs : EventArgs
 	{
-		public FocusedNodeChangedEventArgs(TreeListNode oldNode, TreeListNode node) { OldNode = oldNode; Node = node; }
-		public TreeListNode OldNode { get; }
+		public FocusedNodeChangedEventArgs(TreeListNode node) { Node = node; }
 		public TreeListNode Node { get; }
 	}
 
@@ -402,10 +389,9 @@ namespace DevExpress.XtraTreeList
 			set
 			{
 				if (value == _focused) return;
-				var old = _focused;
 				_focused = value;
 				if (value != null && SelectedNode != value.Node) SelectedNode = value.Node;
-				if (value != null) FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(old, value));
+				if (value != null) FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(value));
 			}
 		}
 

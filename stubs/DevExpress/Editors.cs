@@ -17,9 +17,9 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors.Controls
 {
-	public enum ButtonPredefines { Ellipsis, Combo, Glyph, Plus, Minus }
+	public enum ButtonPredefines { Ellipsis, Combo, Plus, Minus }
 
-	public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
+	public enum TextEditStyles { Standard, DisableTextEditor }
 
 	public class EditorButton
 	{
@@ -144,11 +144,7 @@ namespace DevExpress.XtraEditors.Repository
 		public string Caption { get { return _caption; } set { _caption = value ?? string.Empty; OnChanged(); } }
 	}
 
-	public class RepositoryItemProgressBar : RepositoryItem
-	{
-		public int Minimum { get; set; } = 0;
-		public int Maximum { get; set; } = 100;
-	}
+	public class RepositoryItemProgressBar : RepositoryItem { }
 }
 
 namespace DevExpress.XtraEditors.DXErrorProvider
@@ -159,7 +155,6 @@ namespace DevExpress.XtraEditors.DXErrorProvider
 		private static readonly ToolTip Tips = new ToolTip();
 		private readonly Dictionary<Control, Label> _marks = new Dictionary<Control, Label>();
 
-		public DXErrorProvider() { }
 		public DXErrorProvider(IContainer container) { container?.Add(this); }
 
 		public ContainerControl ContainerControl { get; set; }
@@ -274,16 +269,8 @@ namespace DevExpress.XtraEditors
 	{
 		public RepositoryItemProgressBar Properties { get; } = new RepositoryItemProgressBar();
 
-		// Clamped to the bar's range, never throws.
-		public int Position
-		{
-			get { return Value; }
-			set
-			{
-				if (Minimum != Properties.Minimum || Maximum != Properties.Maximum) { Minimum = Properties.Minimum; Maximum = Math.Max(Properties.Minimum, Properties.Maximum); }
-				Value = Math.Max(Minimum, Math.Min(Maximum, value));
-			}
-		}
+		// Clamped to the bar's range (0..100), never throws.
+		public int Position { get { return Value; } set { Value = Math.Max(Minimum, Math.Min(Maximum, value)); } }
 
 		public object EditValue { get { return Position; } set { Position = Convert.ToInt32(value ?? 0); } }
 	}
@@ -639,7 +626,7 @@ namespace DevExpress.XtraEditors
 			}
 		}
 
-		public string SelectedText { get { return Text; } set { Select(value); } }
+		public string SelectedText { set { Select(value); } }
 		public override string Text { get { return Combo.Text; } set { Select(value); } }
 	}
 }

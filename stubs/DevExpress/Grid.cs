@@ -36,7 +36,7 @@ namespace DevExpress.XtraGrid
 	// Full type name must stay DevExpress.XtraGrid.GridControl: RENVAFEN compares it as text.
 	public class GridControl : Control, ISupportInitialize
 	{
-		public const int InvalidRowHandle = int.MinValue;
+		internal const int InvalidRowHandle = int.MinValue;
 		internal readonly DataGridView Grid;
 		private object _dataSource;
 		private BaseView _mainView;
@@ -383,14 +383,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 		// pt is in the GridControl's client coordinates.
 		public GridHitInfo CalcHitInfo(Point pt)
 		{
-			var info = new GridHitInfo { RowHandle = GridControl.InvalidRowHandle };
 			var g = GridControl?.Grid;
-			if (g == null) return info;
-			var hit = g.HitTest(pt.X, pt.Y);
-			info.InColumn = hit.Type == DataGridViewHitTestType.ColumnHeader;
-			info.InRow = hit.Type == DataGridViewHitTestType.Cell || hit.Type == DataGridViewHitTestType.RowHeader;
-			if (info.InRow) info.RowHandle = hit.RowIndex;
-			return info;
+			return new GridHitInfo { InColumn = g != null && g.HitTest(pt.X, pt.Y).Type == DataGridViewHitTestType.ColumnHeader };
 		}
 
 		internal override void ApplyLook(DataGridView g)
@@ -411,8 +405,6 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 	public class GridHitInfo
 	{
 		public bool InColumn { get; internal set; }
-		public bool InRow { get; internal set; }
-		public int RowHandle { get; internal set; }
 	}
 }
 
