@@ -111,10 +111,6 @@ namespace GALRENIA.DataFile
 		public override ICompanyReader Import(ISelection selection, ImportProgressCallback progressCallback)
 		{
 			if (selection == null) throw new ArgumentNullException("selection");
-			if (progressCallback != null)
-			{
-				progressCallback(0, 0, " > data file=" + File.FileName, null, false);
-			}
 			return new DataFileReader(this, selection);
 		}
 	}

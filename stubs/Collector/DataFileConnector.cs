@@ -113,7 +113,7 @@ namespace GALRENIA.DataFile
 					Scope = ParameterScope.Selection, Value = DateTime.Today,
 					Description = "Payables and receivables invoiced after this date are left out."
 				},
-				new ChoiceParameter
+				new Parameter
 				{
 					Name = "periodbasis", DisplayName = "Select entries by", Type = ParameterType.Dropbox, Group = GroupOptions,
 					Scope = ParameterScope.Selection, Value = 0, Default = PeriodBases,
@@ -371,24 +371,6 @@ namespace GALRENIA.DataFile
 				_connection = null;
 			}
 			base.Dispose(disposing);
-		}
-	}
-
-	/// <summary>
-	/// A drop-down parameter: Value is the index of the chosen text in Default. A stored value
-	/// comes back as the text itself, and Refresh turns it into its index again.
-	/// </summary>
-	public class ChoiceParameter : Parameter
-	{
-		public override void Refresh(object arg)
-		{
-			var text = Value as string;
-			if (text != null)
-			{
-				var choices = Default as IList<string>;
-				int index = choices == null ? -1 : choices.IndexOf(text);
-				Value = index < 0 ? 0 : index;
-			}
 		}
 	}
 
