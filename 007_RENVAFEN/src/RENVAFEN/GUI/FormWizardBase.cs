@@ -72,7 +72,6 @@ namespace RENVAFEN.GUI {
             _buttons[(int) ButtonIndex.Custom4] = AddButton("_buttonCancel2", "&Cancel", 527, OnCancelClick);
             _buttons[(int) ButtonIndex.ButtonApply].Visible = false;
             _buttons[(int) ButtonIndex.Custom4].Visible = false;
-            AcceptButton = _buttons[(int) ButtonIndex.Next];
             ResumeLayout(false);
         }
 
