@@ -335,6 +335,7 @@ namespace DevExpress.XtraEditors
 		public override Color BackColor { get { return Editor == null ? base.BackColor : Editor.BackColor; } set { if (Editor != null) Editor.BackColor = value; } }
 
 		protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); Editor.Focus(); }
+		protected override void Select(bool directed, bool forward) { Editor.Select(); }
 		protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); Editor.Enabled = Enabled; }
 	}
 
