@@ -124,7 +124,8 @@ namespace DevExpress.XtraEditors.Repository
 
 	public class RepositoryItemLookUpEdit : RepositoryItemButtonEdit
 	{
-		public object DataSource { get; set; }
+		private object _dataSource;
+		public object DataSource { get { return _dataSource; } set { _dataSource = value; OnChanged(); } }
 		public bool ShowHeader { get; set; } = true;
 		// The field names of the item type, filled by PopulateColumns; the first one gives the display text.
 		internal readonly List<PropertyDescriptor> Columns = new List<PropertyDescriptor>();
