@@ -267,6 +267,25 @@ namespace Backend.Tests.App
 		}
 	}
 
+	public class StoredParameterTests
+	{
+		[Fact]
+		public void DropDownAndYesNoValues_ComeBackAsIndexAndBool()
+		{
+			var choices = new List<string> { "Daily", "Monthly" };
+			var dropDown = new Parameter { Name = "basis", Type = ParameterType.Dropbox, Default = choices, Value = 1 };
+			var yesNo = new Parameter { Name = "closed", Type = ParameterType.Boolean, Value = true };
+
+			var restoredDropDown = new Parameter { Name = "basis", Type = ParameterType.Dropbox, Default = choices, Value = 0 };
+			var restoredYesNo = new Parameter { Name = "closed", Type = ParameterType.Boolean, Value = false };
+			new StoredParameter(dropDown).CopyTo(restoredDropDown);
+			new StoredParameter(yesNo).CopyTo(restoredYesNo);
+
+			Assert.Equal(1, restoredDropDown.Value);
+			Assert.Equal(true, restoredYesNo.Value);
+		}
+	}
+
 	/// <summary>
 	/// The navigation rules of the wizard base: from the page's own place in the list, skipping
 	/// pages that are not displayed, refreshing the target first, and ending by closing page 0.
