@@ -118,7 +118,7 @@ namespace RENVAFEN {
 				if (TALDAVIA.DC.Parameter.SelectParameter(_main.Entities, parameter)) {
 					string name = parameter.Name;
 					string value = parameter.ValueString;
-					if (parameter.Type == TALDAVIA.DC.ParameterType.FilePassword) {
+					if (parameter.Type == TALDAVIA.DC.ParameterType.FilePassword || parameter.Type == TALDAVIA.DC.ParameterType.Password) {
 						value = new string('*', value.Length);
 					}
 					if (_main.Connector.IsParameterGroupActive(

@@ -218,7 +218,11 @@ namespace Backend.Tests.App
 					Assert.IsType<int>(_app.ConnectorParameters["periodlast"].Value);
 					Editor<ComboBoxEdit>(options, "periodbasis").SelectedIndex = 1;
 					Editor<CheckEdit>(options, "closeditems").Checked = true;
-					var fileName = Editor<ButtonEdit>(Next(), "_filename");
+					var destination = Next();
+					var summary = (GridView) Editor<GridControl>(destination, "_parameterGrid").MainView;
+					var shown = Enumerable.Range(0, summary.RowCount).Select(i => (KeyValuePair<string, string>) summary.GetRow(i)).ToList();
+					Assert.Contains(new KeyValuePair<string, string>("password", "****"), shown);
+					var fileName = Editor<ButtonEdit>(destination, "_filename");
 					Assert.StartsWith("100-Example Trading(", Path.GetFileName(fileName.Text));
 					Assert.EndsWith(".czr", fileName.Text);
 					output = fileName.Text = Path.Combine(_dir, "out", Path.GetFileName(fileName.Text));
