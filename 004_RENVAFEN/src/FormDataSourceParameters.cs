@@ -236,7 +236,7 @@ namespace RENVAFEN
 								                                null);
 							}
 						}
-						else if (this._main.Selection.General.YearPeriodLast.Period > this._main.Selection.Company.FindHighPeriod(this._main.Selection.General.YearPeriodLast.Year, (int)Convert.ToInt16(TALDAVIA.DC.Parameter.Find(this._main.Selection.Parameters, "periodlast")?.ValueString)).FinancialPeriod)
+						else if (this._main.Selection.General.YearPeriodLast.Period > this._main.Selection.Company.FindHighPeriod(this._main.Selection.General.YearPeriodLast.Year, (int)Convert.ToInt16(TALDAVIA.DC.Parameter.Find(this._main.Selection.Parameters, "periodlast").ValueString)).FinancialPeriod)
 						{
 							try
 							{
