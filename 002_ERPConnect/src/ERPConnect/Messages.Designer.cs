@@ -37,6 +37,14 @@ namespace ERPConnect
             }
         }
 
+        internal static string STRING
+        {
+            get
+            {
+				return ResourceManager.GetString("STRING", resourceCulture);
+            }
+        }
+
         internal static string _0_isnotavalidTID
         {
             get

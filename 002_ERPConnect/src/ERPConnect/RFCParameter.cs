@@ -208,9 +208,8 @@ namespace ERPConnect
 			_back=Type != RFCTYPE.TIME || Length !=0;								//======= Time Length ======================
 			if (!_back)  _Length=6;
 
-			// This block runs only for a non-zero length: an INT given 10 becomes 4, and a FLOAT
-			// becomes 8 with 16 decimals.
-			_back=_Length==0;														
+			// An INT or FLOAT given no length gets 4, or 8 with 16 decimals.
+			_back=_Length!=0;														
 			if (!_back)
 			{
 				_back=Type != RFCTYPE.INT;

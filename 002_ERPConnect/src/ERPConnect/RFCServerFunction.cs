@@ -64,14 +64,14 @@ namespace ERPConnect
 			
 				ActualServer.Log(SM.Exports_erzeugen);
 				for(int i = 0; i < Imports.Count; i++)
-					Import[i] = Imports[i].ToNew();
+					Import[i] = Imports[i].CreateNativeParameter();
 
 				// TABLES an Parameterstruktur anfügen
 				ActualServer.Log(SM.Tables_erzeugen);
 				for(int i = 0; i < Tables.Count; i++)
 				{
 					Tables[i].Rows.Clear();
-					IntPtr test = Tables[i].RFC_GetPointer();
+					IntPtr test = Tables[i].AllocateNativeTable();
 					ATable[i]= new RFC_TABLE(Tables[i].Name, 0, Tables[i].RowLength(), test);
 				}
 
@@ -83,16 +83,16 @@ namespace ERPConnect
 
 				// Return IMPORT values to class
 				for(int i = 0; i < Imports.Count; i++)
-					Imports[i].FromNew(Import[i]);
+					Imports[i].ReadFromNativeParameter(Import[i]);
 
 				// Return Table values
 				for(int i = 0; i < Tables.Count; i++)
 				{
-					Tables[i].thandle = ATable[i].ithandle;
-					if( Tables[i].thandle != IntPtr.Zero)
+					Tables[i].tableHandle = ATable[i].ithandle;
+					if( Tables[i].tableHandle != IntPtr.Zero)
 					{
-						int x = Tables[i].RFC_GetRowCount();
-						Tables[i].RFC_ReleaseTable();
+						int x = Tables[i].ReadNativeRows();
+						Tables[i].FreeNativeTable();
 					}
 				}
 
@@ -138,13 +138,13 @@ namespace ERPConnect
 						// Output-Parameterstruktur zu Export fuellen
 						for(int i = 0; i < Exports.Count; i++)
 						{
-							Export[i] = Exports[i].ToNew(false);
+							Export[i] = Exports[i].CreateNativeParameterForXml(false);
 						}
 
 						// Output-Tabellendaten in Return kopieren
 						for(int i = 0; i < Tables.Count; i++)
 						{
-							IntPtr test = Tables[i].RFC_GetPointer();
+							IntPtr test = Tables[i].AllocateNativeTable();
 							ATable[i]= new RFC_TABLE(Tables[i].Name, 0, Tables[i].RowLength(), test);
 						}
 					}
@@ -160,12 +160,12 @@ namespace ERPConnect
 
 				// TABLES in .NET Komponenten eintragen
 				for(int i = 0; i < Tables.Count; i++)
-					Tables[i].RFC_ReleaseTable();
+					Tables[i].FreeNativeTable();
 
 				// EXPORTS in Return kopieren
 				for(int i = 0; i < Exports.Count; i++)
 				{
-					Exports[i].FromNewExport(Export[i]);
+					Exports[i].ReleaseNativeParameter(Export[i]);
 				}
 			}
 			catch(ERPException rferr)
@@ -429,8 +429,8 @@ namespace ERPConnect
 		{
 			for(int i = 0; i < Headers.Count; i++)
 			{
-				sb.Append(SM.LT + Headers[i].Name + SM.ATT_TYPE + ((RFCTYPE)Headers[i].Type).ToString() 
-					+ SM.ATT_LENGTH + Headers[i].Length.ToString() + SM.ATT_DECIMALS + Headers[i].Decimals.ToString()
+				sb.Append(SM.LT + Headers[i].Name + SM.XATT_TYPE + ((RFCTYPE)Headers[i].Type).ToString() 
+					+ SM.XATT_LENGTH + Headers[i].Length.ToString() + SM.XATT_DECIMALS + Headers[i].Decimals.ToString()
 					+ SM.XMLInnerEnd);
 
 				if(!Headers[i].IsStructure())
@@ -489,9 +489,9 @@ namespace ERPConnect
 			sb.Append(SM.STRUCTUREStart);
 			foreach(RFCTableColumn col in Columns)
 			{
-				sb.Append(SM.LT + col.Name + SM.ATT_TYPE + ((RFCTYPE)col.Type).ToString() 
-					+ SM.ATT_LENGTH + col.Length.ToString()+ SM.ATT_OFFSET + col.Offset.ToString()
-					+ SM.ATT_DECIMALS + col.Decimals.ToString() + SM.XMLInnerEnd);
+				sb.Append(SM.LT + col.Name + SM.XATT_TYPE + ((RFCTYPE)col.Type).ToString() 
+					+ SM.XATT_LENGTH + col.Length.ToString()+ SM.XATT_OFFSET + col.Offset.ToString()
+					+ SM.XATT_DECIMALS + col.Decimals.ToString() + SM.XMLInnerEnd);
 
 				sb.Append(SM.LTend + col.Name + SM.GT);
 			}

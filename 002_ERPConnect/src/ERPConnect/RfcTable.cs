@@ -136,13 +136,18 @@ namespace ERPConnect
 			}
 
 			Elements	= AppendTerminator(Elements);
-			RFC_RC rc	= Support.RfcNativeMethods.RfcInstallStructure(typeName,Elements,Elements.Length,ref TypeHandle);
+			RFC_RC rc	= (RFC_RC)Support.RfcNativeMethods.RfcInstallStructure(typeName,Elements,Elements.Length,ref TypeHandle);
 			if(rc!=RFC_RC.RFC_OK)
 			{
 				return 0;
 			}
 			return TypeHandle;
 
+		}
+
+		internal int GetABAPLen(string typeName)
+		{
+			return CreateTypeHandle(typeName);
 		}
 
 		/// <summary>
@@ -1241,7 +1246,7 @@ namespace ERPConnect
 
 		IEnumerator  IEnumerable.GetEnumerator()
 		{
-			return null;
+			return tableRows.GetEnumerator();
 		}
 
 		#endregion

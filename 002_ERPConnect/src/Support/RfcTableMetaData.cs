@@ -12,7 +12,7 @@ namespace Support
 }
 namespace Support
 {
-	internal class RfcFunctionFactory
+	internal partial class RfcFunctionFactory
 	{
 		public RfcFunctionFactory()
 		{

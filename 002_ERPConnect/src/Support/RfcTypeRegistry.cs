@@ -7,7 +7,7 @@ using ERPConnect;
 
 namespace Support
 {
-	internal class RfcTypeRegistry
+	internal partial class RfcTypeRegistry
 	{
 		#region Constant Data Members
 

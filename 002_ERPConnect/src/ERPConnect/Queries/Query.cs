@@ -160,7 +160,7 @@ namespace ERPConnect.Queries
 					rfcRow[StringTable.ReadStringAt13320Len8()] = e.Kind == Kind.Parameter ? StringTable.ReadStringAt630Len2(): StringTable.ReadStringAt46Len2();  //fieldname is a variable
 
 					//Inclusion/Exclusion switch
-					rfcRow[StringTable.ReadStringAt12986Len8()] = e.Ranges[selindex].Sign==RangeVariant.Include ? StringTable.ReadStringAt836Len2():StringTable.ReadStringAt44Len2(); 
+					rfcRow[StringTable.ReadStringAt12986Len8()] = e.Ranges[selindex].Sign==Sign.Include ? StringTable.ReadStringAt836Len2():StringTable.ReadStringAt44Len2(); 
 				
 					#region Conversion methodes for Range Options
 					//convert value of RangeOption to SAP methode
@@ -512,7 +512,7 @@ namespace ERPConnect.Queries
 						Convert.ToInt32(rfcRow[StringTable.ReadStringAt16416Len12()]),
 						rfcRow[StringTable.ReadStringAt44002Len20()].ToString().Equals(StringTable.ReadStringAt628Len2()),
 						rfcRow[StringTable.ReadStringAt23530Len18()].ToString().Equals(StringTable.ReadStringAt628Len2()),
-						(rfcRow[StringTable.ReadStringAt13320Len8()].ToString().Equals(StringTable.ReadStringAt46Len2())) ? Kind.Table : Kind.Parameter);
+						(rfcRow[StringTable.ReadStringAt13320Len8()].ToString().Equals(StringTable.ReadStringAt46Len2())) ? Kind.SelectOption : Kind.Parameter);
 					mySelectionParameters.Add(curSelectionParameter);
 				}
 			}

@@ -818,3 +818,44 @@ namespace Support
 		
 	}
 }
+namespace ERPConnect
+{
+	/// <summary>
+	/// Struct of a RFC parameter, laid out like RFC_TABLE above: name, its length, the RFC type,
+	/// the length of the value and the address of the value.
+	/// </summary>
+	[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential)]
+		internal struct RFC_PARAMETER
+	{
+		[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] 
+			internal  string name;
+		internal  int nlen;
+		internal  int type;
+		internal  int leng;
+		internal  IntPtr addr;
+
+		internal RFC_PARAMETER(string Name, int Type, int Length, IntPtr Addr)
+		{
+			this.name=Name;
+			if(Name!=null)nlen =  Name.Length;
+			else nlen=0;
+			this.type=Type;
+			this.leng=Length;
+			this.addr=Addr;
+		}
+	}
+
+	/// <summary>
+	/// One field of a structure as RfcInstallStructure takes it.
+	/// </summary>
+	[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential)]
+		internal struct RFC_TYPE_ELEMENT
+	{
+		[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] 
+			internal  string name;
+		internal  RFCTYPE type;
+		internal  int length;
+		internal  int decimals;
+		internal  int offset;
+	}
+}
