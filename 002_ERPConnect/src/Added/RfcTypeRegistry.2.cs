@@ -312,7 +312,7 @@ namespace Support
 		internal const string LT = "<", LTend = "</", GT = ">";
 		internal const string LINESTART = "<LINE>", LINEEND = "</LINE>";
 		internal const string STRUCTUREStart = "<STRUCTURE>", STRUCTUREEND = "</STRUCTURE>";
-		internal const string XATT_TYPE = "\" TYPE=\"", XATT_LENGTH = "\" LENGTH=\"", XATT_OFFSET = "\" OFFSET=\"", XATT_DECIMALS = "\" DECIMALS=\"";
+		internal const string XATT_TYPE = " TYPE=\"", XATT_LENGTH = "\" LENGTH=\"", XATT_OFFSET = "\" OFFSET=\"", XATT_DECIMALS = "\" DECIMALS=\"";
 		// Attribute names of a column's XML
 		internal const string ATT_TYPE = "TYPE", ATT_LENGTH = "LENGTH", ATT_OFFSET = "OFFSET", ATT_DECIMALS = "DECIMALS", ATT_TAG = "TAG", ATT_NONSTRUCTURELINETYPE = "NONSTRUCTURELINETYPE";
 
