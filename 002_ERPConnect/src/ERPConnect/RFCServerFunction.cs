@@ -171,12 +171,14 @@ namespace ERPConnect
 			catch(ERPException rferr)
 			{
 				ActualServer.Log(SM.Error_1 + rferr.ToString());
-				InternalException(this, rferr);
+				if( this.InternalException != null )
+					InternalException(this, rferr);
 			}
 			catch(Exception ex)
 			{
 				ActualServer.Log(SM.Error_2 + ex.ToString());
-				InternalException(this, ex);
+				if( this.InternalException != null )
+					InternalException(this, ex);
 			}
 
 			ActualServer.Log(SM.Callback_successfull);

@@ -165,7 +165,7 @@ namespace ERPConnect.BW
 			}
 			catch(Exception ex)
 			{
-				throw new ERPConnect.ERPException(Messages.ErrorwhilereadingHierarchies,ex);
+				throw new ERPConnect.ERPException(Messages.ErrorwhilereadingMembers,ex);
 			}	
 			return(Members);
 		}

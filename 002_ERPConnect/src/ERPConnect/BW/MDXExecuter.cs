@@ -622,7 +622,7 @@ namespace ERPConnect.BW
 				string strPoint = fGetDefault();
 				for(int i = 0; i < strNumber.Length; i++)
 				{
-					if("0123456789.,+-".IndexOf(strNumber.Substring(i, 1)) > -1 || strNumber.Substring(i, 1).Equals(strPoint))
+					if("0123456789.,+".IndexOf(strNumber.Substring(i, 1)) > -1 || strNumber.Substring(i, 1).Equals(strPoint))
 							strDecNumber += strNumber.Substring(i, 1);
 				}
 				strDecNumber = strDecNumber.Replace(strPoint, ".");
@@ -699,7 +699,7 @@ namespace ERPConnect.BW
 
 				for(int i = 0; i < strNumber.Length; i++)
 				{
-					if("0123456789.,+-".IndexOf(strNumber.Substring(i, 1)) >= 0)
+					if("0123456789.,+".IndexOf(strNumber.Substring(i, 1)) >= 0)
 						strDecNumber += strNumber.Substring(i, 1);
 				}
 				if(strDecNumber.Equals(""))

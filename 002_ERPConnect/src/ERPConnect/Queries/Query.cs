@@ -426,9 +426,9 @@ namespace ERPConnect.Queries
 						else colIndex++;	
 					}
 				}
-				// Pass DataTable to read-only Result 
-				myResult = resultDataTable;
 			}
+			// Pass DataTable to read-only Result 
+			myResult = resultDataTable;
 			#endregion build and fill result table
 		}
 		#region private supporting methods
