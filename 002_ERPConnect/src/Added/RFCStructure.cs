@@ -90,11 +90,6 @@ namespace ERPConnect
 			return buf;
 		}
 
-		internal byte[] jq()
-		{
-			return ToByteArray();
-		}
-
 		private void WriteTo(byte[] buf)
 		{
 			foreach (RFCTableColumn col in _Columns)

@@ -16,11 +16,6 @@ namespace Support
 			return new RFCFunction("DDIF_FIELDINFO_GET");
 		}
 
-		internal static RFCFunction acy(bool unicode, string release)
-		{
-			return GetRetrieveColumnFunction(unicode, release);
-		}
-
 		/// <summary>The function that reads a query definition.</summary>
 		internal static RFCFunction rfm_rfqreadc(bool unicode)
 		{

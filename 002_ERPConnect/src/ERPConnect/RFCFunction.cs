@@ -229,7 +229,7 @@ namespace ERPConnect
 					IntPtr lines			= this.Tables[i].AllocateNativeTable();
 					// The structure length comes from the columns' ABAP structure name; the
 					// transactional overload passes 0 here instead.
-					int  ABAPStructureLen	= this.Tables[i].Columns.GetABAPLen(this.Tables[i].Columns.ABAPStructureName);
+					int  ABAPStructureLen	= this.Tables[i].Columns.CreateTypeHandle(this.Tables[i].Columns.ABAPStructureName);
 					tables[i]				= new RFC_TABLE(this.Tables[i].Name, ABAPStructureLen,this.Tables[i].RowLength(), lines);
 				}
 

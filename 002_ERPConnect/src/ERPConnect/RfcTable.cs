@@ -145,11 +145,6 @@ namespace ERPConnect
 
 		}
 
-		internal int GetABAPLen(string typeName)
-		{
-			return CreateTypeHandle(typeName);
-		}
-
 		/// <summary>
 		/// Searches depth first through nested collections and returns true as soon as any column
 		/// at any depth is an inner table, string or xstring; an empty collection returns false.
@@ -762,7 +757,7 @@ namespace ERPConnect
 					throw new Exception(string.Format(Messages.UnabletoallocateSpaceforTable_0_Line_1,Name,i.ToString()));
 				
 				RFCStructure myStruc		= tableRows[i];
-				byte[] bLinebyte		= myStruc.jq();
+				byte[] bLinebyte		= myStruc.ToByteArray();
 				// The row's bytes and its Length go to RfcTypeRegistry.xx together with the native
 				// line pointer.
 				Support.RfcTypeRegistry.xx(bLinebyte, myStruc.Length, LinePtr);
@@ -873,7 +868,7 @@ namespace ERPConnect
 			// construction, is refilled rather than replaced.
 			tableColumns.Clear();
 
-			RFCFunction myDDIF = Support.RfcFunctionFactory.acy(Connection.IsUnicode,Connection.PartnerRelease);
+			RFCFunction myDDIF = Support.RfcFunctionFactory.GetRetrieveColumnFunction(Connection.IsUnicode,Connection.PartnerRelease);
 			myDDIF.Connection = Connection;
 		
 			RFCTableColumnCollection NewColumns = RFCTableColumnCollection.LoadColumnsFromFunction(StructureName,myDDIF);
