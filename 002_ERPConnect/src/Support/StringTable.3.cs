@@ -1,4 +1,4 @@
-// Accessors that the code calls but that were not declared. TextAtXLenY reads the slice its
+// Accessors of the table's slices. TextAtXLenY reads the slice its
 // name gives, like ReadStringAtXLenY. LoadTextNNN names carry no offset or length, so they read
 // an empty slice: their text is not known and is not put in their place.
 namespace Support

@@ -1,55 +1,9 @@
-/*
- * Missing halves of Support classes: the dictionary and query functions of RfcFunctionFactory,
- * CallLog.Execute and SerializeTable, and the designer half of LogonForm.
- */
 using System;
 using System.Windows.Forms;
 using ERPConnect;
 
 namespace Support
 {
-	internal partial class RfcFunctionFactory
-	{
-		/// <summary>The dictionary function that gives a structure's columns.</summary>
-		internal static RFCFunction GetRetrieveColumnFunction(bool unicode, string release)
-		{
-			return new RFCFunction("DDIF_FIELDINFO_GET");
-		}
-
-		/// <summary>The function that reads a query definition.</summary>
-		internal static RFCFunction rfm_rfqreadc(bool unicode)
-		{
-			return new RFCFunction("RSAQ_REMOTE_QUERY_FIELDLIST");
-		}
-	}
-
-	internal partial class CallLog
-	{
-		/// <summary>Runs the function on its connection without the wrapper and logs it.</summary>
-		internal void Execute()
-		{
-			_func.UseRFCWrapper = false;
-			try
-			{
-				_func.Execute();
-			}
-			finally
-			{
-				_func.UseRFCWrapper = true;
-			}
-			SerializeTable();
-		}
-
-		private void SerializeTable()
-		{
-			rows.Clear();
-			rows.Add(_func.Name);
-			foreach (RFCParameter p in _func.Exports) rows.Add("> " + p.Name + " = " + p.ToString());
-			foreach (RFCParameter p in _func.Imports) rows.Add("< " + p.Name + " = " + p.ToString());
-			foreach (RFCTable t in _func.Tables) rows.Add("T " + t.Name + " " + t.RowCount);
-		}
-	}
-
 	internal partial class LogonForm
 	{
 		private void InitializeComponent()

@@ -1,0 +1,13 @@
+using System;
+using System.Collections;
+using System.Data;
+
+namespace ERPConnect.Idocs
+{
+	/// <summary>A status record of an IDoc.</summary>
+	public class IdocStatus
+	{
+		public string Status = "";
+		public string Description = "";
+	}
+}

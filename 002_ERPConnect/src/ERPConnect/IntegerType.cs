@@ -1,0 +1,13 @@
+using System;
+using System.Collections;
+using System.Data;
+
+namespace ERPConnect
+{
+	/// <summary>Byte order of integers in RFC buffers.</summary>
+	public enum IntegerType
+	{
+		LittleEndian,
+		BigEndian
+	}
+}

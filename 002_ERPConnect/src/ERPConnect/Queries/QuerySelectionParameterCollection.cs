@@ -1,0 +1,20 @@
+using System;
+using System.Collections;
+using System.Data;
+
+namespace ERPConnect.Queries
+{
+	/// <summary>The selection parameters of a query.</summary>
+	public class QuerySelectionParameterCollection : CollectionBase
+	{
+		public virtual void Add(QuerySelectionParameter NewParameter)
+		{
+			List.Add(NewParameter);
+		}
+
+		public virtual QuerySelectionParameter this[int Index]
+		{
+			get { return (QuerySelectionParameter)List[Index]; }
+		}
+	}
+}
