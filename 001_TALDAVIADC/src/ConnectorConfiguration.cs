@@ -221,13 +221,13 @@ namespace TALDAVIA.DC
                 configuration.SAPCompanyParametersEnabled = ParseBool(scpNavigator.GetAttribute("Enable", string.Empty));
             }
 
-            XPathNavigator sfcNavigator = navigator.SelectSingleNode("/NORLETIA/SAPFunctionModule");
+            XPathNavigator sfcNavigator = navigator.SelectSingleNode("/RENVAFEN/SAPFunctionModule");
             if (sfcNavigator != null)
             {
                 configuration.SAPFunctionModuleName = sfcNavigator.GetAttribute("Name", string.Empty);
             }
 
-            XPathNavigator slNavigator = navigator.SelectSingleNode("/NORLETIA/SAPExcludeLastDates");
+            XPathNavigator slNavigator = navigator.SelectSingleNode("/RENVAFEN/SAPExcludeLastDates");
             if (slNavigator != null)
             {
                 configuration.SAPExcludeLastDates = ParseBool(slNavigator.GetAttribute("Enabled", string.Empty));

@@ -178,7 +178,7 @@ namespace TALDAVIA.Base
             Pair<long, long> p = _list[position];
             if (loValue < p.First)
             {
-               if (hiValue < p.First)
+               if (hiValue < p.First - 1)
                {
                   _count += hiValue - loValue + 1;
                   _list.Insert(position, new Pair<long, long>(loValue, hiValue));
@@ -193,7 +193,7 @@ namespace TALDAVIA.Base
             if (hiValue > p.Second)
             {
                int i = position + 1;
-               while (i < _list.Count && hiValue >= _list[i].First)
+               while (i < _list.Count && hiValue + 1 >= _list[i].First)
                {
                   _count += _list[i].First - _list[i].Second - 1;
                   _list[position] = new Pair<long, long>(_list[position].First, _list[i].First - 1);

@@ -11,6 +11,8 @@ namespace Backend.Tests.Base
         [InlineData("10/20,1/3", "1/3,10/20", 14)]
         [InlineData("1/3,2/5", "1/5", 5)]
         [InlineData("1/3,10/20,2/10", "1/20", 20)]
+        [InlineData("10,5/9", "5/10", 6)]
+        [InlineData("1/3,10/20,2/9", "1/20", 20)]
         [InlineData("", "", 0)]
         public void Parse_inserts_and_merges_intervals(string text, string expected, long count)
         {

@@ -21,7 +21,8 @@ namespace Backend.Tests.DC
             "<GeneralLedger EnableMaster='yes' EnableDetail='0'/><AccountsPayable EnableMaster='off' EnableDetail=' TRUE '/>" +
             "</Connector>" +
             "<Connector ID='" + Second + "' Name='Ledger Two' Enable='enabled'/>" +
-            "</Connectors><StoredParameters Enable='1'/><SAPCompanyParameters Enable='y'/></RENVAFEN>";
+            "</Connectors><StoredParameters Enable='1'/><SAPCompanyParameters Enable='y'/>" +
+            "<SAPFunctionModule Name='Z_READ_LEDGER'/><SAPExcludeLastDates Enabled='yes'/></RENVAFEN>";
 
         [Theory]
         [InlineData("settings.xml")]
@@ -57,6 +58,8 @@ namespace Backend.Tests.DC
                 Assert.Equal(2, configuration.Connectors.Count);
                 Assert.True(configuration.StoredParametersEnabled);
                 Assert.True(configuration.SAPCompanyParametersEnabled);
+                Assert.Equal("Z_READ_LEDGER", configuration.SAPFunctionModuleName);
+                Assert.True(configuration.SAPExcludeLastDates);
 
                 Assert.True(configuration.Contains(First));
                 ConnectorConfiguration.Connector one = configuration.Get(First);
