@@ -205,8 +205,8 @@ namespace GALRENIA.DataFile
 
 		/// <summary>
 		/// Checks one value as the wizard leaves a page: the data file and log folder must exist, a
-		/// company must be chosen, and the years and periods must lie within the chosen company's
-		/// periods and in order.
+		/// company must be chosen, the years must lie within the chosen company's periods, each
+		/// period within those of its year, and the range in order.
 		/// </summary>
 		public override bool Validate(IEnumerable<IParameter> parameters, string name, object value, ref string error)
 		{
@@ -255,8 +255,18 @@ namespace GALRENIA.DataFile
 						return false;
 					}
 					break;
+				case "periodfirst":
 				case "periodlast":
-					if (Convert.ToInt32(Parameter.Find(parameters, "yearfirst").Value) == Convert.ToInt32(Parameter.Find(parameters, "yearlast").Value) &&
+					int period = Convert.ToInt32(value);
+					int periodYear = Convert.ToInt32(Parameter.Find(parameters, name == "periodfirst" ? "yearfirst" : "yearlast").Value);
+					if (company != null && company.Periods != null && company.Periods.Count > 0 &&
+					    period > company.FindHighPeriod(periodYear).FinancialPeriod)
+					{
+						error = string.Format("Company {0} has periods up to {1} in {2}.", company.ID, company.FindHighPeriod(periodYear).FinancialPeriod, periodYear);
+						return false;
+					}
+					if (name == "periodlast" &&
+					    Convert.ToInt32(Parameter.Find(parameters, "yearfirst").Value) == Convert.ToInt32(Parameter.Find(parameters, "yearlast").Value) &&
 					    Convert.ToInt32(value) < Convert.ToInt32(Parameter.Find(parameters, "periodfirst").Value))
 					{
 						error = "The last period comes before the first period.";
@@ -305,7 +315,8 @@ namespace GALRENIA.DataFile
 
 		/// <summary>
 		/// Puts the year, period and open-item date values within the company's periods, and sets
-		/// the number ranges of the year and period fields to the company's.
+		/// the number ranges of the year fields to the company's years, and of the period fields to
+		/// its periods over all years (Validate checks a period against its year).
 		/// </summary>
 		private static void ProposeRange(IEnumerable<IParameter> parameters, ICompany company)
 		{
@@ -341,19 +352,25 @@ namespace GALRENIA.DataFile
 			}
 			yearLast.Default = new ParameterNumberDefault(last, low, high);
 
+			int maxPeriod = 0;
+			foreach (Period period in company.Periods)
+			{
+				maxPeriod = Math.Max(maxPeriod, period.FinancialPeriod);
+			}
+
 			int maxFirst = company.FindHighPeriod(first).FinancialPeriod;
 			if (Convert.ToInt32(periodFirst.Value) > maxFirst)
 			{
 				periodFirst.Value = 0;
 			}
-			periodFirst.Default = new ParameterNumberDefault(0, 0, maxFirst);
+			periodFirst.Default = new ParameterNumberDefault(0, 0, maxPeriod);
 
 			int maxLast = company.FindHighPeriod(last).FinancialPeriod;
 			if (Convert.ToInt32(periodLast.Value) > maxLast)
 			{
 				periodLast.Value = maxLast;
 			}
-			periodLast.Default = new ParameterNumberDefault(maxLast, 0, maxLast);
+			periodLast.Default = new ParameterNumberDefault(maxLast, 0, maxPeriod);
 
 			DateTime begin = company.FindLowPeriod(low).DateBegin, end = company.FindHighPeriod(high).DateEnd;
 			DateTime date = dateAPAR.Value is DateTime ? (DateTime)dateAPAR.Value : DateTime.MinValue;

@@ -404,6 +404,7 @@ namespace DevExpress.XtraEditors
 	public class SpinEdit : ButtonEdit
 	{
 		private decimal _value;
+		private bool _typing;
 
 		public new RepositoryItemSpinEdit Properties { get { return (RepositoryItemSpinEdit)PropertiesCore; } }
 		protected override RepositoryItem CreateProperties() { return new RepositoryItemSpinEdit(); }
@@ -413,11 +414,14 @@ namespace DevExpress.XtraEditors
 			((TextBox)Editor).TextAlign = HorizontalAlignment.Right;
 			Editor.KeyDown += (s, e) =>
 			{
+				if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down || e.KeyCode == Keys.Enter) _typing = false;
 				if (e.KeyCode == Keys.Up) { Value += Properties.Increment; e.Handled = true; }
 				if (e.KeyCode == Keys.Down) { Value -= Properties.Increment; e.Handled = true; }
+				if (e.KeyCode == Keys.Enter) Value = _value;
 			};
-			// Validated after the Leave handlers have seen the typed value.
-			Editor.LostFocus += (s, e) => Value = _value;
+			// What is being typed is kept as it is; it is clamped on leaving (after the Leave handlers
+			// have seen the typed value) or on Enter.
+			Editor.LostFocus += (s, e) => { _typing = false; Value = _value; };
 			ShowValue();
 		}
 
@@ -426,10 +430,11 @@ namespace DevExpress.XtraEditors
 			get { return _value; }
 			set
 			{
-				var v = Properties.Clamp(Properties.IsInteger ? decimal.Round(value) : value);
+				var v = Properties.IsInteger ? decimal.Round(value) : value;
+				if (!_typing) v = Properties.Clamp(v);
 				var changed = v != _value;
 				_value = v;
-				ShowValue();
+				if (changed || !_typing) ShowValue();
 				if (changed) RaiseChanged();
 			}
 		}
@@ -449,6 +454,7 @@ namespace DevExpress.XtraEditors
 		{
 			decimal d;
 			if (decimal.TryParse(Editor.Text, NumberStyles.Number, CultureInfo.CurrentCulture, out d)) _value = d;
+			_typing = true;
 			RaiseChanged();
 		}
 
@@ -567,9 +573,11 @@ namespace DevExpress.XtraEditors
 	{
 		private sealed class Entry
 		{
-			public object Row; public string Display;
+			public object Row; public string Display; public string[] Cells;
 			public override string ToString() { return Display; }
 		}
+
+		private int[] _widths = new int[0];
 
 		public new RepositoryItemLookUpEdit Properties { get { return (RepositoryItemLookUpEdit)PropertiesCore; } }
 		protected override RepositoryItem CreateProperties() { return new RepositoryItemLookUpEdit(); }
@@ -581,6 +589,24 @@ namespace DevExpress.XtraEditors
 		public LookUpEdit()
 		{
 			Combo.SelectedIndexChanged += (s, e) => { if (!Updating) RaiseChanged(); };
+			Combo.DrawMode = DrawMode.OwnerDrawFixed;
+			Combo.DrawItem += DrawRow;
+		}
+
+		// A row shows a column per field that PopulateColumns found, side by side.
+		private void DrawRow(object sender, DrawItemEventArgs e)
+		{
+			e.DrawBackground();
+			if (e.Index < 0 || e.Index >= Combo.Items.Count) return;
+			var entry = (Entry)Combo.Items[e.Index];
+			var x = e.Bounds.X + 2;
+			var color = (e.State & DrawItemState.Selected) != 0 ? SystemColors.HighlightText : e.ForeColor;
+			for (int i = 0; i < entry.Cells.Length; i++)
+			{
+				var bounds = new Rectangle(x, e.Bounds.Y, i == entry.Cells.Length - 1 ? e.Bounds.Right - x : _widths[i], e.Bounds.Height);
+				TextRenderer.DrawText(e.Graphics, entry.Cells[i], e.Font, bounds, color, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
+				x += _widths[i];
+			}
 		}
 		protected override void OnEditorChanged() { }
 
@@ -594,7 +620,11 @@ namespace DevExpress.XtraEditors
 			c.Items.Clear();
 			var list = Properties.DataSource == null ? null : ListBindingHelper.GetList(Properties.DataSource) as IEnumerable;
 			if (list != null)
-				foreach (var row in list) c.Items.Add(new Entry { Row = row, Display = DisplayText(row) });
+				foreach (var row in list) c.Items.Add(new Entry { Row = row, Display = DisplayText(row), Cells = Cells(row) });
+			_widths = new int[Math.Max(1, Properties.Columns.Count)];
+			foreach (Entry entry in c.Items)
+				for (int i = 0; i < entry.Cells.Length; i++)
+					_widths[i] = Math.Max(_widths[i], TextRenderer.MeasureText(entry.Cells[i], c.Font).Width + 8);
 			Select(text);
 			Updating = false;
 		}
@@ -606,6 +636,12 @@ namespace DevExpress.XtraEditors
 			if (s == row.GetType().ToString() && Properties.Columns.Count > 0)
 				s = Convert.ToString(Properties.Columns[0].GetValue(row), CultureInfo.CurrentCulture);
 			return s ?? string.Empty;
+		}
+
+		private string[] Cells(object row)
+		{
+			if (Properties.Columns.Count == 0) return new[] { DisplayText(row) };
+			return Properties.Columns.ConvertAll(pd => Convert.ToString(pd.GetValue(row), CultureInfo.CurrentCulture) ?? string.Empty).ToArray();
 		}
 
 		private bool Select(string text)
