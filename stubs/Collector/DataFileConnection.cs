@@ -72,6 +72,15 @@ namespace GALRENIA.DataFile
 			}
 		}
 
+		/// <summary>
+		/// A connection over tables read elsewhere, such as from a database.
+		/// </summary>
+		protected DataFileConnection(IConnector connector, DataSet data)
+			: base(connector)
+		{
+			_data = data;
+		}
+
 		public override string ConnectionString
 		{
 			get { return FileName; }

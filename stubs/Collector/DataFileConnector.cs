@@ -34,7 +34,7 @@ namespace GALRENIA.DataFile
 		/// <summary>The choices of the "periodbasis" drop-down, in index order.</summary>
 		public static readonly IList<string> PeriodBases = new List<string> { "Financial period", "Entry date" }.AsReadOnly();
 
-		private DataFileConnection _connection;
+		protected DataFileConnection _connection;
 
 		public DataFileConnector()
 		{

@@ -62,7 +62,7 @@ namespace Backend.Tests.Collector
         public void The_plug_in_folder_yields_the_stand_in_with_an_accepted_version_and_every_editor_kind()
         {
             string folder = Path.GetDirectoryName(typeof(DataFileConnector).Assembly.Location);
-            IConnector connector = TALDAVIA.DC.Connector.EnumerateConnectors(folder).OfType<DataFileConnector>().Single();
+            IConnector connector = TALDAVIA.DC.Connector.EnumerateConnectors(folder).Single(c => c.GetType() == typeof(DataFileConnector));
 
             Assert.True(connector.CheckPackageVersion());
             var kinds = new HashSet<ParameterType>(connector.Parameters.Select(p => p.Type));
