@@ -256,6 +256,33 @@ namespace Backend.Tests.App
 		}
 
 		[Fact]
+		public void SqlServerSource_ReadsTheDatabaseOfTheStandInAndImportsIt()
+		{
+			string folder = Path.Combine(_dir, "databases");
+			Directory.CreateDirectory(folder);
+			File.Copy(Path.Combine(_dir, "example.xml"), Path.Combine(folder, "Bookkeeping.xml"));
+			using (var server = new SqlServer.StandIn.TdsServer(folder, "admin", "demo", 0))
+			{
+				server.Start();
+				var source = Start();
+				((GridView) Editor<GridControl>(source, "_sources").MainView).FocusedRowHandle = 1;
+				var page = Next();
+				Editor<ButtonEdit>(page, "server").Text = "localhost," + server.EndPoint.Port;
+				Editor<ButtonEdit>(page, "database").Text = "Bookkeeping";
+				Editor<TextEdit>(page, "username").Text = "admin";
+				Editor<TextEdit>(page, "password").Text = "demo";
+				Assert.Equal("Select company", Next().Header);
+
+				while (!(Current is FormDestination)) Next();
+				string output = Editor<ButtonEdit>(Current, "_filename").Text = Path.Combine(_dir, "out", "sql.czr");
+				WaitForImport(Next());
+				string log = File.ReadAllText(Path.ChangeExtension(output, ".log"));
+				Assert.Contains("Bookkeeping database (SQL Server)", log);
+				Assert.Contains("Processing ledger accounts : 7 records", log);
+			}
+		}
+
+		[Fact]
 		public void CsvSwitch_WritesTheCsvArchive()
 		{
 			Start("/csv");
