@@ -148,7 +148,8 @@ class Program
             RFCFunction read = ReadTable(con, "KNA1", "LAND1 = 'DE'", "KUNNR", "NAME1", "ORT01");
             Console.WriteLine("RFC_READ_TABLE KNA1 where LAND1 = 'DE':");
             foreach (RFCStructure field in read.Tables["FIELDS"].Rows)
-                Console.WriteLine("  field {0,-6} offset {1} length {2}: {3}", field["FIELDNAME"], field["OFFSET"], field["LENGTH"], field["FIELDTEXT"]);
+                Console.WriteLine("  field {0,-6} offset {1,2} length {2,2}: {3}", field["FIELDNAME"],
+                    int.Parse((string)field["OFFSET"]), int.Parse((string)field["LENGTH"]), field["FIELDTEXT"]);
             foreach (RFCStructure row in read.Tables["DATA"].Rows)
                 Console.WriteLine("  " + row["WA"]);
 

@@ -7,6 +7,7 @@
  * server installed waits until the server's RfcWaitForRequest/RfcDispatch loop has run it.
  */
 #define _GNU_SOURCE
+#include <ctype.h>
 #include <errno.h>
 #include <netdb.h>
 #include <netinet/in.h>
@@ -187,39 +188,33 @@ int ItDelete(ITAB *t)
 
 int RfcInstallStructure(const char *name, RFC_TYPE_ELEMENT *e, int count, int *handle)
 {
-	if (!name) name = "";
-	pthread_mutex_lock(&lock);
-	for (int i = 0; i < layout_count; i++) {
-		LAYOUT *l = &layouts[i];
-		int same = !strcmp(l->name, name) && l->count == count;
-		for (int j = 0; same && j < count; j++)
-			same = !strcmp(l->elems[j].name, e[j].name ? e[j].name : "") && l->elems[j].type == e[j].type
-				&& l->elems[j].length == e[j].length && l->elems[j].decimals == e[j].decimals
-				&& l->elems[j].offset == e[j].offset;
-		if (same) {
-			*handle = i + 1;
-			pthread_mutex_unlock(&lock);
-			return RFC_OK;
-		}
+	ELEM *elems = calloc(count ? count : 1, sizeof *elems);
+	int i;
+	for (int j = 0; j < count; j++) {
+		snprintf(elems[j].name, sizeof elems[j].name, "%s", e[j].name ? e[j].name : "");
+		elems[j].type = e[j].type;
+		elems[j].length = e[j].length;
+		elems[j].decimals = e[j].decimals;
+		elems[j].offset = e[j].offset;
 	}
-	if (layout_count == 256) {
-		pthread_mutex_unlock(&lock);
+	pthread_mutex_lock(&lock);
+	for (i = 0; i < layout_count; i++)
+		if (!strcmp(layouts[i].name, name ? name : "") && layouts[i].count == count
+			&& !memcmp(layouts[i].elems, elems, count * sizeof *elems)) break;
+	if (i == layout_count && i < 256) {
+		snprintf(layouts[i].name, sizeof layouts[i].name, "%s", name ? name : "");
+		layouts[i].count = count;
+		layouts[i].elems = elems;
+		elems = NULL;
+		layout_count++;
+	}
+	pthread_mutex_unlock(&lock);
+	free(elems);
+	if (i == 256) {
 		rfc_error(106, "RFC_ERROR_RESOURCE", "too many structures installed");
 		return RFC_FAILURE;
 	}
-	LAYOUT *l = &layouts[layout_count];
-	snprintf(l->name, sizeof l->name, "%s", name);
-	l->elems = calloc(count ? count : 1, sizeof *l->elems);
-	for (int j = 0; j < count; j++) {
-		snprintf(l->elems[j].name, sizeof l->elems[j].name, "%s", e[j].name ? e[j].name : "");
-		l->elems[j].type = e[j].type;
-		l->elems[j].length = e[j].length;
-		l->elems[j].decimals = e[j].decimals;
-		l->elems[j].offset = e[j].offset;
-	}
-	l->count = count;
-	*handle = ++layout_count;
-	pthread_mutex_unlock(&lock);
+	*handle = i + 1;
 	return RFC_OK;
 }
 
@@ -383,7 +378,7 @@ int RfcOpenEx(const char *options, RFC_ERROR_INFO_EX *error)
 		else if (sap_logon(client, user, password) == 0 && (c = conn_new(0))) {
 			snprintf(c->host, sizeof c->host, "%s", host);
 			snprintf(c->client, sizeof c->client, "%s", client);
-			for (int i = 0; user[i]; i++) c->user[i] = user[i] >= 'a' && user[i] <= 'z' ? user[i] - 32 : user[i];
+			for (int i = 0; user[i]; i++) c->user[i] = toupper((unsigned char)user[i]);
 			snprintf(c->lang, sizeof c->lang, "%s", lang);
 			handle = c->handle;
 		}
