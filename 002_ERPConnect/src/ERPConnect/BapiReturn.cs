@@ -1,7 +1,3 @@
-using System;
-using System.Collections;
-using System.Data;
-
 namespace ERPConnect
 {
 	/// <summary>One entry of a BAPI's RETURN table or structure.</summary>

@@ -1,7 +1,3 @@
-using System;
-using System.Collections;
-using System.Data;
-
 namespace ERPConnect
 {
 	/// <summary>Byte order of integers in RFC buffers.</summary>

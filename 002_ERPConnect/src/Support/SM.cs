@@ -1,9 +1,3 @@
-using System;
-using System.Runtime.InteropServices;
-using System.Text;
-using System.Xml;
-using ERPConnect;
-
 namespace Support
 {
 	/// <summary>Constants: dictionary type codes, the server function XML, log texts.</summary>

@@ -1,6 +1,3 @@
-using System;
-using System.Runtime.InteropServices;
-using System.Text;
 using System.Xml;
 using ERPConnect;
 

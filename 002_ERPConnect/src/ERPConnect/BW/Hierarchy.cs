@@ -1,7 +1,3 @@
-using System;
-using System.Collections;
-using System.Data;
-
 namespace ERPConnect.BW
 {
 	/// <summary>A hierarchy of a dimension.</summary>

@@ -1,7 +1,3 @@
-using System;
-using System.Collections;
-using System.Data;
-
 namespace ERPConnect.Idocs
 {
 	/// <summary>A field of an IDoc segment.</summary>

@@ -1,7 +1,3 @@
-using System;
-using System.Collections;
-using System.Data;
-
 namespace ERPConnect.Queries
 {
 	/// <summary>A selection parameter or select-option of a query.</summary>

@@ -1,7 +1,3 @@
-using System;
-using System.Collections;
-using System.Data;
-
 namespace ERPConnect.BW.Loader
 {
 	/// <summary>One field of an InfoPackage's transfer structure.</summary>
