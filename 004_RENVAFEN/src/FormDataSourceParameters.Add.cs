@@ -109,7 +109,7 @@ namespace RENVAFEN
 					}
 				case TALDAVIA.DC.ParameterType.DataSourceDropBox:
 					{
-						var c = new LookUpEdit();
+						var c = new LookUpEdit { EditValue = parameter.Value }; // shown once its rows come
 						c.EditValueChanged += this.ControlChanged;
 						control = c;
 						break;

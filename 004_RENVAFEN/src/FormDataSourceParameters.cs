@@ -291,6 +291,7 @@ namespace RENVAFEN
 
 		public override void OnPreviousClick(object sender, EventArgs eventArgs)
 		{
+			this.CopyControls();
 			foreach (var form in _formList)
 			{
 				if (form.Name.ToLowerInvariant() == "formdatasourceparameters")
@@ -554,7 +555,6 @@ namespace RENVAFEN
 		
 		public override bool RefreshParameters()
 		{
-			this.CheckControlDependencies(false);
 			var select = false;
 			foreach (var control in this.EnumerateControls())
 			{
@@ -570,6 +570,7 @@ namespace RENVAFEN
 					this.RefreshControl(control, parameter);
 				}
 			}
+			this.CheckControlDependencies(false);
 			return base.RefreshParameters();
 		}
 		#endregion

@@ -578,6 +578,7 @@ namespace DevExpress.XtraEditors
 		}
 
 		private int[] _widths = new int[0];
+		private object _given; // a value given before its row came
 
 		public new RepositoryItemLookUpEdit Properties { get { return (RepositoryItemLookUpEdit)PropertiesCore; } }
 		protected override RepositoryItem CreateProperties() { return new RepositoryItemLookUpEdit(); }
@@ -588,7 +589,7 @@ namespace DevExpress.XtraEditors
 
 		public LookUpEdit()
 		{
-			Combo.SelectedIndexChanged += (s, e) => { if (!Updating) RaiseChanged(); };
+			Combo.SelectedIndexChanged += (s, e) => { if (!Updating) { _given = null; RaiseChanged(); } };
 			Combo.DrawMode = DrawMode.OwnerDrawFixed;
 			Combo.DrawItem += DrawRow;
 		}
@@ -625,7 +626,7 @@ namespace DevExpress.XtraEditors
 			foreach (Entry entry in c.Items)
 				for (int i = 0; i < entry.Cells.Length; i++)
 					_widths[i] = Math.Max(_widths[i], TextRenderer.MeasureText(entry.Cells[i], c.Font).Width + 8);
-			Select(text);
+			if (_given != null) EditValue = _given; else Select(text);
 			Updating = false;
 		}
 
@@ -657,10 +658,11 @@ namespace DevExpress.XtraEditors
 			get { var e = Combo.SelectedItem as Entry; return e == null ? null : e.Row; }
 			set
 			{
+				_given = null;
 				if (value == null) { Combo.SelectedIndex = -1; return; }
 				for (int i = 0; i < Combo.Items.Count; i++)
 					if (Equals(((Entry)Combo.Items[i]).Row, value)) { Combo.SelectedIndex = i; return; }
-				Select(value.ToString());
+				if (!Select(value.ToString())) _given = value;
 			}
 		}
 

@@ -218,6 +218,7 @@ namespace Backend.Tests.App
 					Assert.IsType<int>(_app.ConnectorParameters["periodlast"].Value);
 					Editor<ComboBoxEdit>(options, "periodbasis").SelectedIndex = 1;
 					Editor<CheckEdit>(options, "closeditems").Checked = true;
+					Editor<LookUpEdit>(options, "journal").EditValue = "BANK";
 					var destination = Next();
 					var summary = (GridView) Editor<GridControl>(destination, "_parameterGrid").MainView;
 					var shown = Enumerable.Range(0, summary.RowCount).Select(i => (KeyValuePair<string, string>) summary.GetRow(i)).ToList();
@@ -253,6 +254,56 @@ namespace Backend.Tests.App
 			Assert.Equal(1, _app.ConnectorParameters["periodbasis"].Value);
 			Assert.Equal(true, _app.ConnectorParameters["closeditems"].Value);
 			Assert.Equal(output, _app.DestinationFilename);
+
+			// The stored journal is shown, listed and taken.
+			Editor<TextEdit>(page, "password").Text = "demo";
+			Next();
+			Next();
+			Next();
+			Assert.Equal("BANK", Editor<LookUpEdit>(Next(), "journal").Text);
+			var summary2 = (GridView) Editor<GridControl>(Next(), "_parameterGrid").MainView;
+			Assert.Contains(new KeyValuePair<string, string>("journal", "BANK"), Enumerable.Range(0, summary2.RowCount).Select(i => (KeyValuePair<string, string>) summary2.GetRow(i)));
+			output = Editor<ButtonEdit>(Current, "_filename").Text = Path.Combine(_dir, "out", "bank.czr");
+			WaitForImport(Next());
+			Assert.Contains("Processing journal entries : 2 records", File.ReadAllText(Path.ChangeExtension(output, ".log")));
+		}
+
+		[Fact]
+		public void PeriodPage_ShowsTheConnectorsProposal_AndTheImportTakesWhatThePageShows()
+		{
+			// First start, a company whose only year lies before the current one.
+			int year = DateTime.Today.Year - 1;
+			File.WriteAllText(Path.Combine(_dir, "example.xml"), string.Format(
+				"<Bookkeeping><Login User=\"admin\" Password=\"demo\" /><Company ID=\"700\" Name=\"Old\" />" +
+				"<Period Company=\"700\" Year=\"{0}\" Number=\"0\" Begin=\"{0}-01-01\" End=\"{0}-01-01\" />" +
+				"<Period Company=\"700\" Year=\"{0}\" Number=\"1\" Begin=\"{0}-01-01\" End=\"{0}-06-30\" />" +
+				"<Period Company=\"700\" Year=\"{0}\" Number=\"2\" Begin=\"{0}-07-01\" End=\"{0}-12-31\" /></Bookkeeping>", year));
+			Start();
+			ToCompanyPage();
+			Next();
+			var period = Next();
+
+			Assert.Empty(_messages);
+			Assert.Equal(year, Editor<SpinEdit>(period, "yearfirst").Value);
+			Assert.Equal(2, Editor<SpinEdit>(period, "periodlast").Value);
+			Assert.Equal(new DateTime(year, 12, 31), Editor<DateEdit>(period, "dateapar").DateTime);
+
+			// What is changed on the page is kept by Back and Next, and is what the import uses.
+			Editor<DateEdit>(period, "dateapar").DateTime = new DateTime(year, 6, 30);
+			Editor<SpinEdit>(period, "periodlast").Value = 1;
+			Current.OnPreviousClick(null, EventArgs.Empty);
+			period = Next();
+			Assert.Equal(new DateTime(year, 6, 30), Editor<DateEdit>(period, "dateapar").DateTime);
+			Assert.Equal(1, Editor<SpinEdit>(period, "periodlast").Value);
+			while (!(Current is FormDestination)) Next();
+			string output = Editor<ButtonEdit>(Current, "_filename").Text = Path.Combine(_dir, "out", "old.czr");
+			WaitForImport(Next());
+			using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipFile(output))
+			{
+				string info = new StreamReader(zip.GetInputStream(zip.GetEntry("AdmInfo.xml"))).ReadToEnd();
+				Assert.Contains("<PeilDatumOpenAccounts>30-6-" + year + "<", info);
+			}
+			Assert.Equal(1, _app.Selection.General.YearPeriodLast.Period);
 		}
 
 		[Fact]
