@@ -176,7 +176,7 @@ namespace TALDAVIA.DC
 
             if (result)
             {
-                if (this.Version.Substring(0, 3) == Assembly.GetExecutingAssembly().GetName().Version.ToString(2))
+                if ((this.Version + ".").StartsWith(Assembly.GetExecutingAssembly().GetName().Version.ToString(2) + "."))
                 {
                     return true;
                 }

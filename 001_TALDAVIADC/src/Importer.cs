@@ -92,15 +92,17 @@ namespace TALDAVIA.DC
 				throw new ArgumentNullException("selection");
 			}
 
-			// Only a Connection instance carries the ImportCancelled flag. The flag is reset first
-			// so that a cancellation left over from an earlier run does not skip every section of
-			// this one. The sections below re-read it before each kind, so a cancel set while the
-			// run is in progress takes effect at the next section boundary.
-			var connection = selection.Company.Connection as Connection;
-			if (connection != null && connection.ImportCancelled)
+			// Only a Connection instance can have its ImportCancelled flag reset. The flag and the
+			// list of skipped kinds are reset first so that a cancellation left over from an
+			// earlier run does not skip every section of this one. The sections below re-read it
+			// before each kind, so a cancel set while the run is in progress takes effect at the
+			// next section boundary.
+			var connection = selection.Company.Connection;
+			if (connection is Connection && connection.ImportCancelled)
 			{
-				connection.ImportCancelled = false;
+				((Connection)connection).ImportCancelled = false;
 			}
+			_notExtracted = string.Empty;
 			// The replacement accepts every report and returns true. Import never inspects the
 			// callback's return value, so the replacement only spares null checks at each Invoke.
 			if (progressCallback == null)

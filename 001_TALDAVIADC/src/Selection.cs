@@ -227,7 +227,7 @@ namespace TALDAVIA.DC
                 case "yearfirst":
                     if (this.Company != null &&
                         this.Company.FinancialYearStartDate != DateTime.MinValue &&
-                        this.Company.ActualFinancialYear != Convert.ToInt32(parameter.Value))
+                        this.Company.FinancialYearStartDate.Year != Convert.ToInt32(parameter.Value))
                     {
                         parameter.Value = this.Company.FinancialYearStartDate.Year;
                     }

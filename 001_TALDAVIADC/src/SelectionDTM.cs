@@ -23,10 +23,11 @@ namespace TALDAVIA.DC {
         /// </summary>
         /// <returns> 
         /// A <see href="System.Date">System.Date</see> 
-        /// Value type that represents the selection criteria for the date in the format YYYYMMDD 
+        /// Value type that represents the selection criteria for the date in the format YYYYMMDD,
+        /// or DateTime.MinValue while the year, month or day is zero (not specified)
         /// </returns>
         public DateTime Date {
-            get { return new DateTime(this._year, this._month, this._day); }
+            get { return this._year == 0 || this._month == 0 || this._day == 0 ? DateTime.MinValue : new DateTime(this._year, this._month, this._day); }
             set {
                 this._year = value.Year;
                 this._month = value.Month;

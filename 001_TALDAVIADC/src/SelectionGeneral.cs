@@ -203,7 +203,7 @@ namespace TALDAVIA.DC
                     {
                         this.YearPeriodLast.Year = Convert.ToInt32(parameter.Value);
                     }
-                    if (this.YearPeriodLast.Year == this.YearPeriodFirst.Year)
+                    if (this.YearPeriodLast.Year >= this.YearPeriodFirst.Year)
                     {
                         break;
                     }

@@ -27,6 +27,7 @@ namespace TALDAVIA.DC
 			{
 				System.Data.DataRow dr = (DataRow)htTranslate[Text];
 
+				result = "";
 				if (dr.Table.Columns.Contains(ToLanguage))
 				{
 					result = dr[ToLanguage].ToString();

@@ -51,7 +51,7 @@ namespace TALDAVIA.DC
         /// <seealso cref="YearPeriod.Empty"/>
         public bool IsEmpty
         {
-            get { return object.ReferenceEquals(this, Empty); }
+            get { return this._year == 0 && this._period == 0; }
         }
         #endregion
 
@@ -156,7 +156,7 @@ namespace TALDAVIA.DC
         /// </returns>
         public static bool IsNullOrEmpty(YearPeriod value)
         {
-            return value == null || value == YearPeriod.Empty;
+            return value == null || value.IsEmpty;
         }
         #endregion
         #region Fields

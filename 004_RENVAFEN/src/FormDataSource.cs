@@ -108,7 +108,7 @@ namespace RENVAFEN
 
 			if ( _main.Connector.CheckPackageVersion() == false )
 			{
-				string version = _main.Connector.Version.Substring( 0, 3 );
+				string version = _main.Connector.Version;
 
 				U4MessageBox.ShowError( string.Format(
 					"Package version ({0}) conflicts with DataCollector version ({1}).\r\n" +

@@ -110,9 +110,9 @@ namespace Backend.Tests.DC
         [Theory]
         [InlineData(" Next ", "NL", "Volgende")]
         [InlineData("Next", "EN", "Next >")]
-        [InlineData("Next", "DE", "Next")]
+        [InlineData("Next", "DE", "Next >")]
         [InlineData("   ", "NL", "")]
-        public void TL_takes_the_language_column_or_else_the_key(string text, string language, string expected)
+        public void TL_takes_the_language_column_or_else_the_English_one(string text, string language, string expected)
         {
             Assert.Equal(expected, Translate.TL(Table(), text, language));
         }
@@ -143,6 +143,19 @@ namespace Backend.Tests.DC
             {
                 Directory.Delete(folder, true);
             }
+        }
+
+        // {0} is TALDAVIA.DC's major.minor number, {1} its major number alone.
+        [Theory]
+        [InlineData("{0}", true)]
+        [InlineData("{0}.7.1", true)]
+        [InlineData("{1}", false)]
+        [InlineData("{0}1", false)]
+        public void CheckPackageVersion_compares_the_whole_major_and_minor_number(string version, bool accepted)
+        {
+            Version dc = typeof(Connector).Assembly.GetName().Version;
+            Connector connector = new Backend.Tests.Writers.TestConnector { Version = string.Format(version, dc.ToString(2), dc.Major) };
+            Assert.Equal(accepted, connector.CheckPackageVersion());
         }
 
         [Fact]

@@ -120,16 +120,19 @@ namespace Backend.Tests.DC
             Assert.Equal(new DateTime(2020, 6, 30), ((SelectionAR)selection.AccountsReceivable).DetailCheckDate);
             Assert.Equal(2019, selection.GeneralLedger.First.FinancialYear);
             Assert.Equal(11, selection.GeneralLedger.Last.FinancialPeriod);
+            Assert.Equal(DateTime.MinValue, selection.GeneralLedger.First.Date);   // no day given
         }
 
         [Fact]
         public void A_routed_parameter_updates_the_selection_when_its_value_changes()
         {
             Selection selection = new Selection();
+            selection.SetParameter(P("yearlast", 2021));
             Parameter year = P("yearfirst", 2020);
             selection.SetParameter(year);
             year.Value = 2018;
             Assert.Equal(2018, selection.General.YearPeriodFirst.Year);
+            Assert.Equal(2021, selection.General.YearPeriodLast.Year);
 
             Parameter other = P("yearlast", 2020, ParameterScope.Connection);
             selection.SetParameter(other);
@@ -142,13 +145,17 @@ namespace Backend.Tests.DC
             Company company = PeriodCompany.Year2020();
             company.FinancialYearStartDate = new DateTime(2020, 4, 1);
             company.FinancialYearEndDate = new DateTime(2021, 3, 31);
+            company.ActualFinancialYear = 2021;
             Selection selection = new Selection();
             selection.SetParameter(P("company", company));
             Parameter first = P("datefirst", new DateTime(2020, 1, 1));
             selection.SetParameter(first);
             selection.SetParameter(P("datelast", new DateTime(2020, 12, 31)));
+            Parameter yearFirst = P("yearfirst", 2021);
+            selection.SetParameter(yearFirst);
 
             Assert.Equal(new DateTime(2020, 4, 1), first.Value);
+            Assert.Equal(2020, yearFirst.Value);
             Assert.Equal(new DateTime(2020, 4, 1), selection.General.DateFirst);
             Assert.Equal(new DateTime(2021, 3, 31), selection.General.DateLast);
         }
@@ -177,6 +184,8 @@ namespace Backend.Tests.DC
             general.YearPeriodLast = new YearPeriod(0, 0);
             Assert.Equal(2019, general.LastYear());
             Assert.True(YearPeriod.IsNullOrEmpty(YearPeriod.Empty));
+            Assert.True(YearPeriod.IsNullOrEmpty(new YearPeriod(0, 0)));
+            Assert.False(YearPeriod.IsNullOrEmpty(new YearPeriod(0, 1)));
         }
     }
 

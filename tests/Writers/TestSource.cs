@@ -15,12 +15,37 @@ namespace Backend.Tests.Writers
         public TestConnection() : base(new TestConnector()) { }
     }
 
+    // A connection of the connector's own kind, not derived from Connection.
+    class OtherConnection : IConnection
+    {
+        public IConnector Connector { get; } = new TestConnector();
+        public string HostName { get; set; }
+        public int HostPort { get; set; }
+        public string Database { get; set; }
+        public string Prefix { get; set; }
+        public string FileName { get; set; }
+        public bool IntegratedSecurity { get; set; }
+        public string UserName { get; set; }
+        public string Password { get; set; }
+        public string ConnectionString { get { return string.Empty; } }
+        public IEnumerable<IParameter> Parameters { get { return new IParameter[0]; } }
+        public string Version { get { return string.Empty; } }
+        public bool ImportCancelled { get { return false; } }
+        public bool IsEmpty { get { return false; } }
+        public ICompany Open(string id) { return null; }
+        public IParameter GetParameter(string name) { return Parameter.Empty; }
+        public void SetParameter(IParameter parameter) { }
+        public void Dispose() { }
+    }
+
     class TestCompany : Company
     {
         public readonly TestReader Reader = new TestReader();
         public readonly List<string> Dimensions = new List<string>();
 
-        public TestCompany() { Connection = new TestConnection(); ID = "100"; Description = "Main Office"; }
+        public TestCompany() : this(new TestConnection()) { }
+
+        public TestCompany(IConnection connection) { Connection = connection; ID = "100"; Description = "Main Office"; }
 
         public override IList<string> DimensionNames { get { return Dimensions; } }
 

@@ -24,9 +24,9 @@ namespace Backend.Tests.Writers
 
         public void Dispose() { Directory.Delete(_folder, true); }
 
-        private static TestCompany Source()
+        private static TestCompany Source(IConnection connection = null)
         {
-            var company = new TestCompany();
+            var company = new TestCompany(connection ?? new TestConnection());
             company.Dimensions.Add("Cost centre");
             company.Reader.Creditors.Add(new Creditor { ID = "C1", CompanyName = "Acme BV", StreetAddress = new Address { Street = "Dam 1", City = "Amsterdam" } });
             company.Reader.JournalEntries.Add(new JournalEntry { ID = "1", LedgerAccountID = "8000", JournalID = "MEM", FinancialYear = 2020, FinancialPeriod = 1, EntryDate = new DateTime(2020, 1, 31), DebitAmount = 100.5m });
@@ -42,11 +42,11 @@ namespace Backend.Tests.Writers
 
         // As RENVAFEN.Import does it: selection and Create parameters on the writer, then the
         // importer's Import and Close inside the writer's using block.
-        private bool Import(DataWriter writer, string fileName, string password)
+        private bool Import(DataWriter writer, string fileName, string password, IConnection connection = null)
         {
             var selection = new Selection
             {
-                Company = Source(),
+                Company = Source(connection),
                 Entities = EntitySelectionFlags.Creditors | EntitySelectionFlags.JournalEntries | EntitySelectionFlags.JournalEntryDimensions
                            | EntitySelectionFlags.TaxCodes | EntitySelectionFlags.UserNames | EntitySelectionFlags.Periods
             };
@@ -119,6 +119,13 @@ namespace Backend.Tests.Writers
             Assert.Contains("|0.00|100.50|", journalEntries[2]);
             Assert.Equal(new[] { "CompanyUserID|CompanyID|Code|CompanyUserName", "0|0|U1|Ann" }, Lines(entries["out_users.txt"]));
             Assert.Single(Lines(entries["out_periods.txt"]));
+        }
+
+        [Fact]
+        public void Import_ReadsTheCancelFlag_OfAConnectionNotDerivedFromConnection()
+        {
+            Assert.True(Import(new TALDAVIA.DC.CSV.Writer(), "out.zip", string.Empty, new OtherConnection()));
+            Assert.Equal(2, Lines(ReadZip("out.zip")["out_creditors.txt"]).Length);
         }
 
         [Fact]
