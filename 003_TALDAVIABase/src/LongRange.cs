@@ -146,6 +146,8 @@ namespace TALDAVIA.Base
             else if (value == p.Second + 1)
             {
                _list[position] = new Pair<long, long>(p.First, p.Second + 1);
+               _count++;
+               return this.Coerce();
             }
             else
             {

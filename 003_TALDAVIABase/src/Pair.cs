@@ -27,7 +27,7 @@ namespace TALDAVIA.Base
 
       public bool Equals(T first, U second)
       {
-         return this.First.Equals(first) && this.Second.Equals(second);
+         return EqualityComparer<T>.Default.Equals(this.First, first) && EqualityComparer<U>.Default.Equals(this.Second, second);
       }
 
       public bool Equals(Pair<T, U> pair)
@@ -47,7 +47,7 @@ namespace TALDAVIA.Base
 
       public override int GetHashCode()
       {
-         return (this.First.GetHashCode() << 3) | this.Second.GetHashCode();
+         return (EqualityComparer<T>.Default.GetHashCode(this.First) << 3) | EqualityComparer<U>.Default.GetHashCode(this.Second);
       }
 
       public override string ToString()

@@ -74,6 +74,11 @@ namespace Backend.Tests.Base
             Assert.False(pair.Equals("a", 2));
             Assert.Equal(pair.GetHashCode(), back.GetHashCode());
             Assert.Equal("(a,1)", pair.ToString());
+
+            Pair<string, string> empty = new Pair<string, string>(null, "b");
+            Assert.True(empty.Equals(new Pair<string, string>(null, "b")));
+            Assert.False(empty.Equals("a", "b"));
+            Assert.True(new HashSet<Pair<string, string>> { empty }.Contains(new Pair<string, string>(null, "b")));
         }
     }
 

@@ -117,5 +117,13 @@ namespace Backend.Tests.Base
             Join join = new Join("A", new Join.Clause { Target = "B", Expression = "A.x=B.x" });
             Assert.Throws<ArgumentException>(() => join.ToString());
         }
+
+        [Theory]
+        [InlineData(Join.JoinType.Cross, "A CROSS JOIN B")]
+        [InlineData(Join.JoinType.Natural, "A NATURAL JOIN B")]
+        public void Cross_and_natural_joins_take_no_ON_condition(Join.JoinType type, string expected)
+        {
+            Assert.Equal(expected, new Join("A", new Join.Clause { Target = "B", Type = type, Expression = "A.x=B.x" }).ToString());
+        }
     }
 }

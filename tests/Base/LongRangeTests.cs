@@ -28,6 +28,9 @@ namespace Backend.Tests.Base
             Assert.Equal("4/6,9", range.ToString());
             Assert.Equal(4, range.Count);
             Assert.Equal("4-6;9", range.ToString("-", ";"));
+            range.Insert(8).Insert(7).Insert(8);   // 7 fills the gap between 4/6 and 8/9
+            Assert.Equal("4/9", range.ToString());
+            Assert.Equal(6, range.Count);
             Assert.Throws<ArgumentOutOfRangeException>(() => range.Insert(101));
             Assert.Throws<ArgumentOutOfRangeException>(() => range.Insert(-1, 3));
         }

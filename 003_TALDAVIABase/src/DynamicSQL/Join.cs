@@ -55,7 +55,10 @@ namespace TALDAVIA.Base.DynamicSQL
                   throw new ArgumentException();
             }
             builder.Append(' ').Append(this.Target.ToString());
-            builder.Append(" ON ").Append('(').Append(this.Expression).Append(')');
+            if (this.Type != JoinType.Cross && this.Type != JoinType.Natural)
+            {
+               builder.Append(" ON ").Append('(').Append(this.Expression).Append(')');
+            }
 
             return builder.ToString();
          }

@@ -66,6 +66,7 @@ namespace TALDAVIA.Base.DynamicSQL {
 
             _order_by = string.Empty;
 
+            _parameters.Clear();
 
             base.Clear();
         }
