@@ -733,7 +733,7 @@ namespace TALDAVIA.DC.CSV
 
                 case State.Entity:
                     _csvStreamWriter.WriteLine(csvString, (_RecCount++ * _useCount), 0, taxCode.ID,
-                        taxCode.Description, taxCode.Percentage,
+                        taxCode.Description, taxCode.Percentage.ToString(CultureInfo.InvariantCulture),
                         taxCode.LedgerAccountPayable,
                         taxCode.LedgerAccountReceivable);
                     return;
@@ -792,7 +792,9 @@ namespace TALDAVIA.DC.CSV
                 case State.Entity:
                     _csvStreamWriter.WriteLine(csvString, (_RecCount++ * _useCount), 0,
                         (period.FinancialYear * 1000) + period.FinancialPeriod,
-                        period.DateBegin, period.DateEnd, period.DateEnd);
+                        period.DateBegin.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture),
+                        period.DateEnd.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture),
+                        period.DateEnd.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
                     return;
             }
         }

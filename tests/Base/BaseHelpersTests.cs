@@ -78,7 +78,7 @@ namespace Backend.Tests.Base
             Pair<string, string> empty = new Pair<string, string>(null, "b");
             Assert.True(empty.Equals(new Pair<string, string>(null, "b")));
             Assert.False(empty.Equals("a", "b"));
-            Assert.True(new HashSet<Pair<string, string>> { empty }.Contains(new Pair<string, string>(null, "b")));
+            Assert.Contains(new Pair<string, string>(null, "b"), new HashSet<Pair<string, string>> { empty });
         }
     }
 

@@ -63,6 +63,7 @@ namespace Backend.Tests.Writers
         public readonly List<JournalEntryDimension> Dimensions = new List<JournalEntryDimension>();
         public readonly List<TaxCode> TaxCodes = new List<TaxCode>();
         public readonly List<User> Users = new List<User>();
+        public readonly List<Period> Periods = new List<Period>();
 
         public ISelection Selection { get; set; }
         public IEnumerable<AccountPayable> ReadAccountsPayable() { return new AccountPayable[0]; }
@@ -78,7 +79,7 @@ namespace Backend.Tests.Writers
         public IEnumerable<TaxCode> ReadTaxCodes() { return TaxCodes; }
         public IEnumerable<UserGroup> ReadUserGroups() { return new UserGroup[0]; }
         public IEnumerable<User> ReadUsers() { return Users; }
-        public IEnumerable<Period> ReadPeriods() { return new Period[0]; }
+        public IEnumerable<Period> ReadPeriods() { return Periods; }
         public void Dispose() { }
     }
 }

@@ -32,7 +32,8 @@ namespace Backend.Tests.Writers
             company.Reader.JournalEntries.Add(new JournalEntry { ID = "1", LedgerAccountID = "8000", JournalID = "MEM", FinancialYear = 2020, FinancialPeriod = 1, EntryDate = new DateTime(2020, 1, 31), DebitAmount = 100.5m });
             company.Reader.JournalEntries.Add(new JournalEntry { ID = "1", LedgerAccountID = "1300", JournalID = "MEM", FinancialYear = 2020, FinancialPeriod = 1, EntryDate = new DateTime(2020, 1, 31), CreditAmount = 100.5m });
             company.Reader.Dimensions.Add(new JournalEntryDimension { Dimension = 1, ID = "K1", Description = "Kitchen" });
-            company.Reader.TaxCodes.Add(new TaxCode { ID = "V21", Description = "High", Percentage = 21 });
+            company.Reader.TaxCodes.Add(new TaxCode { ID = "V21", Description = "High", Percentage = 20.5 });
+            company.Reader.Periods.Add(new Period { FinancialYear = 2020, FinancialPeriod = 1, DateBegin = new DateTime(2020, 1, 1), DateEnd = new DateTime(2020, 1, 31) });
             var user = new User { ID = "U1", Name = "Ann" };
             user.Rights.Add(new UserRight { ID = "R1", Name = "Read" });
             user.Groups.Add("G1");
@@ -102,9 +103,18 @@ namespace Backend.Tests.Writers
         }
 
         [Fact]
-        public void CsvWriter_WritesOneTextEntryPerKind_WithoutPassword()
+        public void CsvWriter_WritesOneTextEntryPerKind_WithoutPassword_UnderDutchCulture()
         {
-            Assert.True(Import(new TALDAVIA.DC.CSV.Writer(), "out.zip", string.Empty));
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("nl-NL");
+            try
+            {
+                Assert.True(Import(new TALDAVIA.DC.CSV.Writer(), "out.zip", string.Empty));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
 
             var entries = ReadZip("out.zip");
             Assert.Equal(new[] { "out_creditors.txt", "out_journalentries.txt", "out_taxcodes.txt", "out_periods.txt", "out_users.txt", "out_journalentrydimensions1.txt" },
@@ -118,7 +128,8 @@ namespace Backend.Tests.Writers
             Assert.Contains("|100.50|0.00|", journalEntries[1]);
             Assert.Contains("|0.00|100.50|", journalEntries[2]);
             Assert.Equal(new[] { "CompanyUserID|CompanyID|Code|CompanyUserName", "0|0|U1|Ann" }, Lines(entries["out_users.txt"]));
-            Assert.Single(Lines(entries["out_periods.txt"]));
+            Assert.EndsWith("|0|2020001|2020-01-01|2020-01-31|2020-01-31", Lines(entries["out_periods.txt"])[1]);
+            Assert.Contains("|V21|High|20.5|", Lines(entries["out_taxcodes.txt"])[1]);
         }
 
         [Fact]
