@@ -275,7 +275,7 @@ namespace ERPConnect
 									CallBackServer.EnableCancelCheck(FConnection.RFCHandle);
 								}
 
-								string ErrorMessage = "";
+								IntPtr ErrorMessage = IntPtr.Zero;
 								// RfcReceive is given only the imports and tables arrays, not
 								// changings.
 								rc = RfcNativeMethods.RfcReceive(FConnection.RFCHandle, imports, tables, out ErrorMessage);
@@ -287,7 +287,7 @@ namespace ERPConnect
 									if(GetErrorRC == 0) throw new ERPException(Error.message);
 									else throw new ERPException(Messages.Systemfailureduringcall);
 								}
-								else if (rc == 2)throw new ERPException(ErrorMessage.ToString() + StringTable.ReadStringAt2Len2() + Messages.Executionfailed + StringTable.ReadStringAt2Len2() ,ErrorMessage.ToString());
+								else if (rc == 2)throw new ERPException(Marshal.PtrToStringAnsi(ErrorMessage) + StringTable.ReadStringAt2Len2() + Messages.Executionfailed + StringTable.ReadStringAt2Len2() ,Marshal.PtrToStringAnsi(ErrorMessage));
 						
 							}
 						}

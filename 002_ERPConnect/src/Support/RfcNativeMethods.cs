@@ -15,7 +15,7 @@ namespace Support
 
 		[SuppressUnmanagedCodeSecurity]
 		[DllImport("librfc32.dll", CharSet = CharSet.Ansi, PreserveSig = true)]
-		internal static extern int RfcReceive(int handle, [In] [Out] [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.LPStruct)] global::ERPConnect.RFC_PARAMETER[] parameters, [In] [Out] [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.LPStruct)] global::ERPConnect.RFC_TABLE[] tables, [MarshalAs(UnmanagedType.LPStr)] out string exception);
+		internal static extern int RfcReceive(int handle, [In] [Out] [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.LPStruct)] global::ERPConnect.RFC_PARAMETER[] parameters, [In] [Out] [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.LPStruct)] global::ERPConnect.RFC_TABLE[] tables, out IntPtr exception);
 
 		[SuppressUnmanagedCodeSecurity]
 		[DllImport("librfc32.dll", CharSet = CharSet.Ansi, PreserveSig = true)]
