@@ -381,19 +381,23 @@ namespace ERPConnect
 				try
 				{
 										
-					// Polls IsBusy while MultithreadingEnvironment is set. new TimeSpan(100) is
-					// 100 ticks, which is 10 microseconds per sleep.
-					if(FConnection.MultithreadingEnvironment == true) 
+					// The check and the set run as one step under the connection's lock.
+					lock(FConnection)
 					{
-						while (FConnection.IsBusy == true) 
+						// Polls IsBusy while MultithreadingEnvironment is set. new TimeSpan(100) is
+						// 100 ticks, which is 10 microseconds per sleep.
+						if(FConnection.MultithreadingEnvironment == true) 
 						{
-							System.Threading.Thread.Sleep(new TimeSpan(100));
+							while (FConnection.IsBusy == true) 
+							{
+								System.Threading.Thread.Sleep(new TimeSpan(100));
+							}
 						}
-					}
 
-					// IsBusy is set on every RFC call through this overload, not only in
-					// multithreading mode, and finally clears it.
-					FConnection.IsBusy = true;
+						// IsBusy is set on every RFC call through this overload, not only in
+						// multithreading mode, and finally clears it.
+						FConnection.IsBusy = true;
+					}
 
 					// Define the Exports, Imports and Tablestructure				
 					RFC_PARAMETER[] exports	= new RFC_PARAMETER[Exports.Count+1];
