@@ -360,7 +360,12 @@ namespace ERPConnect.BW
 				RFCStructure oRow1a;
 				oRow1a = function3.Tables[StringTable.LoadText083()].Rows[i];
 
-				if(!varLst.Contains(oRow1a[StringTable.LoadText084()].ToString()))
+				// The name is trimmed and stripped of its brackets as the stored names are.
+				string varName = oRow1a[StringTable.LoadText084()].ToString().Trim();
+				if (varName.StartsWith(StringTable.ReadStringAt9262Len2())) varName = varName.Substring(1);
+				if (varName.EndsWith(StringTable.ReadStringAt9270Len2())) varName = varName.Substring(0,varName.Length-1);
+
+				if(!varLst.Contains(varName))
 				{
 					BWVariableSelectionType varSelectionType = BWVariableSelectionType.Single;
 					string type = oRow1a[StringTable.LoadText085()].ToString();
@@ -372,10 +377,6 @@ namespace ERPConnect.BW
 					if(oRow1a[StringTable.LoadText088()].ToString().Equals(StringTable.ReadStringAt76Len2())) varType = BWVariableType.Member;
 					if(oRow1a[StringTable.LoadText088()].ToString().Equals(StringTable.LoadText086())) varType = BWVariableType.Numeric;
 					if(oRow1a[StringTable.LoadText088()].ToString().Equals(StringTable.LoadText076())) varType = BWVariableType.Hierarchy;
-
-					string varName = oRow1a[StringTable.LoadText084()].ToString().Trim();
-					if (varName.StartsWith(StringTable.ReadStringAt9262Len2())) varName = varName.Substring(1);
-					if (varName.EndsWith(StringTable.ReadStringAt9270Len2())) varName = varName.Substring(0,varName.Length-1);
 
 					string referenceDimension = oRow1a[StringTable.LoadText089()].ToString().Trim();
 
@@ -411,7 +412,7 @@ namespace ERPConnect.BW
 				}
 				else
 				{
-					varLst.Remove(oRow1a[StringTable.LoadText084()].ToString());
+					varLst.Remove(varName);
 				}
 			}
 
