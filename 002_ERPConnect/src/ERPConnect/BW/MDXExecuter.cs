@@ -622,7 +622,7 @@ namespace ERPConnect.BW
 				string strPoint = fGetDefault();
 				for(int i = 0; i < strNumber.Length; i++)
 				{
-					if("0123456789.,+".IndexOf(strNumber.Substring(i, 1)) > -1 || strNumber.Substring(i, 1).Equals(strPoint))
+					if("0123456789+".IndexOf(strNumber.Substring(i, 1)) > -1 || strNumber.Substring(i, 1).Equals(strPoint))
 							strDecNumber += strNumber.Substring(i, 1);
 				}
 				strDecNumber = strDecNumber.Replace(strPoint, ".");
