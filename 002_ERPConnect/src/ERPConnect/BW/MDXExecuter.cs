@@ -699,7 +699,7 @@ namespace ERPConnect.BW
 
 				for(int i = 0; i < strNumber.Length; i++)
 				{
-					if("0123456789.,+".IndexOf(strNumber.Substring(i, 1)) >= 0)
+					if("0123456789+".IndexOf(strNumber.Substring(i, 1)) >= 0)
 						strDecNumber += strNumber.Substring(i, 1);
 				}
 				if(strDecNumber.Equals(""))
