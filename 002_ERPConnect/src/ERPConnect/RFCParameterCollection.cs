@@ -91,12 +91,12 @@ namespace ERPConnect
 		}
 		set
 		{
-			// Unlike the getter, stored names are compared untrimmed here, and the value passes
+			// As in the getter, stored names are trimmed for comparison, and the value passes
 			// through the ParamValue setter, so a type mismatch throws ERPException.
 			Name=Name.ToUpper().Trim();
 			for(int i=0;i<Count;i++)
 			{
-				if(this[i].Name==Name)
+				if(this[i].Name.Trim()==Name)
 				{
 					this[i].ParamValue=value;
 					return;
