@@ -288,6 +288,7 @@ namespace ERPConnect
 									else throw new ERPException(Messages.Systemfailureduringcall);
 								}
 								else if (rc == 2)throw new ERPException(Marshal.PtrToStringAnsi(ErrorMessage) + StringTable.ReadStringAt2Len2() + Messages.Executionfailed + StringTable.ReadStringAt2Len2() ,Marshal.PtrToStringAnsi(ErrorMessage));
+								else if (rc != 0 && rc != 4) throw new ERPException(Messages.Systemfailureduringcall2);
 						
 							}
 						}
