@@ -609,7 +609,7 @@ namespace ERPConnect
 		public void Dispose()
 		{
 			// Each parameter and table is disposed and then removed, so the function can be reused
-			// with empty Exports, Imports and Tables.
+			// with empty Exports, Imports, Changings and Tables.
 			foreach(RFCParameter o in Exports)
 			{
                 o.Dispose();
@@ -621,6 +621,12 @@ namespace ERPConnect
                 o.Dispose();
  			}
 			Imports.Clear();
+
+			foreach(RFCParameter o in Changings)
+			{
+				o.Dispose();
+			}
+			Changings.Clear();
 
 			foreach(RFCTable o in Tables)
 			{
