@@ -424,8 +424,12 @@ namespace ERPConnect
 					//Now call
 					IntPtr nativeTID = RfcTypeRegistry.WStoByteArray(TID,24);					
 					// RfcIndirectCallEx gets the 24-byte transaction id and returns no data; the
-					// tables are neither read back nor freed here.
+					// tables are not read back. Their native rows, the exports' native copies and the
+					// id are released whatever the call returns.
 					int rc = RfcNativeMethods.RfcIndirectCallEx(FConnection.RFCHandle, Name, exports, tables, nativeTID);
+					for(int i = 0; i<Tables.Count; i++) this.Tables[i].FreeNativeTable();
+					for(int i = 0; i<Exports.Count; i++) this.Exports[i].ReleaseNativeParameter(exports[i]);
+					RfcTypeRegistry.Free(ref nativeTID);
 		
 					// Check for Exceptions
 					if(rc != 0)
