@@ -173,12 +173,14 @@ namespace ERPConnect
 				ActualServer.Log(SM.Error_1 + rferr.ToString());
 				if( this.InternalException != null )
 					InternalException(this, rferr);
+				return 1;
 			}
 			catch(Exception ex)
 			{
 				ActualServer.Log(SM.Error_2 + ex.ToString());
 				if( this.InternalException != null )
 					InternalException(this, ex);
+				return 1;
 			}
 
 			ActualServer.Log(SM.Callback_successfull);
