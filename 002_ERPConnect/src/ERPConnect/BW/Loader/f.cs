@@ -86,7 +86,7 @@ namespace ERPConnect.BW.Loader
 		public RequestType RequestType
 		{
 			get { return reqtyp; }
-			set { reqtyp=value; }
+			set { if(reqtyp!=value) dataTransferFunction=null; reqtyp=value; } //the cached transfer function belongs to the old type
 		}
 
 		private string gwsrv = StringTable.DecodeText17();
