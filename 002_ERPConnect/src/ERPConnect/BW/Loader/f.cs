@@ -323,6 +323,7 @@ namespace ERPConnect.BW.Loader
 		/// <returns></returns>
 		public string InitRequest()
 		{
+			if(this.rfcserv!=null) this.rfcserv.Stop(); //Stop the server of an earlier request
 			this.rfcserv = new RFCServer(this.GatewayHost, this.GatewayService, this.ProgramID);  //Register TID-Method
 			this.rfcserv.RegisteredFunctions.Add(CreateTIDFM());
 			this.rfcserv.IncomingCall += new RFCServer.OnIncomingCall(rfcserv_IncomingCall);
