@@ -275,7 +275,7 @@ namespace ERPConnect
 									CallBackServer.EnableCancelCheck(FConnection.RFCHandle);
 								}
 
-								string ErrorMessage = "";
+								IntPtr ErrorMessage = IntPtr.Zero;
 								// RfcReceive is given only the imports and tables arrays, not
 								// changings.
 								rc = RfcNativeMethods.RfcReceive(FConnection.RFCHandle, imports, tables, out ErrorMessage);
@@ -287,7 +287,8 @@ namespace ERPConnect
 									if(GetErrorRC == 0) throw new ERPException(Error.message);
 									else throw new ERPException(Messages.Systemfailureduringcall);
 								}
-								else if (rc == 2)throw new ERPException(ErrorMessage.ToString() + StringTable.ReadStringAt2Len2() + Messages.Executionfailed + StringTable.ReadStringAt2Len2() ,ErrorMessage.ToString());
+								else if (rc == 2)throw new ERPException(Marshal.PtrToStringAnsi(ErrorMessage) + StringTable.ReadStringAt2Len2() + Messages.Executionfailed + StringTable.ReadStringAt2Len2() ,Marshal.PtrToStringAnsi(ErrorMessage));
+								else if (rc != 0 && rc != 4) throw new ERPException(Messages.Systemfailureduringcall2);
 						
 							}
 						}
@@ -381,19 +382,23 @@ namespace ERPConnect
 				try
 				{
 										
-					// Polls IsBusy while MultithreadingEnvironment is set. new TimeSpan(100) is
-					// 100 ticks, which is 10 microseconds per sleep.
-					if(FConnection.MultithreadingEnvironment == true) 
+					// The check and the set run as one step under the connection's lock.
+					lock(FConnection)
 					{
-						while (FConnection.IsBusy == true) 
+						// Polls IsBusy while MultithreadingEnvironment is set. new TimeSpan(100) is
+						// 100 ticks, which is 10 microseconds per sleep.
+						if(FConnection.MultithreadingEnvironment == true) 
 						{
-							System.Threading.Thread.Sleep(new TimeSpan(100));
+							while (FConnection.IsBusy == true) 
+							{
+								System.Threading.Thread.Sleep(new TimeSpan(100));
+							}
 						}
-					}
 
-					// IsBusy is set on every RFC call through this overload, not only in
-					// multithreading mode, and finally clears it.
-					FConnection.IsBusy = true;
+						// IsBusy is set on every RFC call through this overload, not only in
+						// multithreading mode, and finally clears it.
+						FConnection.IsBusy = true;
+					}
 
 					// Define the Exports, Imports and Tablestructure				
 					RFC_PARAMETER[] exports	= new RFC_PARAMETER[Exports.Count+1];
@@ -419,8 +424,12 @@ namespace ERPConnect
 					//Now call
 					IntPtr nativeTID = RfcTypeRegistry.WStoByteArray(TID,24);					
 					// RfcIndirectCallEx gets the 24-byte transaction id and returns no data; the
-					// tables are neither read back nor freed here.
+					// tables are not read back. Their native rows, the exports' native copies and the
+					// id are released whatever the call returns.
 					int rc = RfcNativeMethods.RfcIndirectCallEx(FConnection.RFCHandle, Name, exports, tables, nativeTID);
+					for(int i = 0; i<Tables.Count; i++) this.Tables[i].FreeNativeTable();
+					for(int i = 0; i<Exports.Count; i++) this.Exports[i].ReleaseNativeParameter(exports[i]);
+					RfcTypeRegistry.Free(ref nativeTID);
 		
 					// Check for Exceptions
 					if(rc != 0)
@@ -604,7 +613,7 @@ namespace ERPConnect
 		public void Dispose()
 		{
 			// Each parameter and table is disposed and then removed, so the function can be reused
-			// with empty Exports, Imports and Tables.
+			// with empty Exports, Imports, Changings and Tables.
 			foreach(RFCParameter o in Exports)
 			{
                 o.Dispose();
@@ -616,6 +625,12 @@ namespace ERPConnect
                 o.Dispose();
  			}
 			Imports.Clear();
+
+			foreach(RFCParameter o in Changings)
+			{
+				o.Dispose();
+			}
+			Changings.Clear();
 
 			foreach(RFCTable o in Tables)
 			{

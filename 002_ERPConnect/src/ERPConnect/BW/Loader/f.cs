@@ -86,7 +86,7 @@ namespace ERPConnect.BW.Loader
 		public RequestType RequestType
 		{
 			get { return reqtyp; }
-			set { reqtyp=value; }
+			set { if(reqtyp!=value) dataTransferFunction=null; reqtyp=value; } //the cached transfer function belongs to the old type
 		}
 
 		private string gwsrv = StringTable.DecodeText17();
@@ -323,6 +323,7 @@ namespace ERPConnect.BW.Loader
 		/// <returns></returns>
 		public string InitRequest()
 		{
+			if(this.rfcserv!=null) this.rfcserv.Stop(); //Stop the server of an earlier request
 			this.rfcserv = new RFCServer(this.GatewayHost, this.GatewayService, this.ProgramID);  //Register TID-Method
 			this.rfcserv.RegisteredFunctions.Add(CreateTIDFM());
 			this.rfcserv.IncomingCall += new RFCServer.OnIncomingCall(rfcserv_IncomingCall);
