@@ -469,6 +469,46 @@ namespace TALDAVIA.DC
                       info.Dimension2 = subReader.ReadElementContentAsString();
                       break;
 
+                    case "Dimension3":
+                      info.Dimension3 = subReader.ReadElementContentAsString();
+                      break;
+
+                    case "Dimension4":
+                      info.Dimension4 = subReader.ReadElementContentAsString();
+                      break;
+
+                    case "Dimension5":
+                      info.Dimension5 = subReader.ReadElementContentAsString();
+                      break;
+
+                    case "Dimension6":
+                      info.Dimension6 = subReader.ReadElementContentAsString();
+                      break;
+
+                    case "Dimension7":
+                      info.Dimension7 = subReader.ReadElementContentAsString();
+                      break;
+
+                    case "Dimension8":
+                      info.Dimension8 = subReader.ReadElementContentAsString();
+                      break;
+
+                    case "Dimension9":
+                      info.Dimension9 = subReader.ReadElementContentAsString();
+                      break;
+
+                    case "Dimension10":
+                      info.Dimension10 = subReader.ReadElementContentAsString();
+                      break;
+
+                    case "ZipFileName":
+                      info.ZipFileName = subReader.ReadElementContentAsString();
+                      break;
+
+                    case "UseManualPassword":
+                      info.UseManualPassword = subReader.ReadElementContentAsString();
+                      break;
+
                     case "Encryption":
                       info.Encryption = subReader.ReadElementContentAsString();
                       break;

@@ -27,7 +27,7 @@ namespace Backend.Tests.Writers
         private static TestCompany Source(IConnection connection = null)
         {
             var company = new TestCompany(connection ?? new TestConnection());
-            company.Dimensions.Add("Cost centre");
+            company.Dimensions.AddRange(new[] { "Cost centre", "Project", "Region" });
             company.Reader.Creditors.Add(new Creditor { ID = "C1", CompanyName = "Acme BV", StreetAddress = new Address { Street = "Dam 1", City = "Amsterdam" } });
             company.Reader.JournalEntries.Add(new JournalEntry { ID = "1", LedgerAccountID = "8000", JournalID = "MEM", FinancialYear = 2020, FinancialPeriod = 1, EntryDate = new DateTime(2020, 1, 31), DebitAmount = 100.5m });
             company.Reader.JournalEntries.Add(new JournalEntry { ID = "1", LedgerAccountID = "1300", JournalID = "MEM", FinancialYear = 2020, FinancialPeriod = 1, EntryDate = new DateTime(2020, 1, 31), CreditAmount = 100.5m });
@@ -185,6 +185,9 @@ namespace Backend.Tests.Writers
             }
             Assert.Equal("100", info.AdminNumber);
             Assert.Equal("Client", info.CustomerName);
+            Assert.Equal("Region", info.Dimension3);
+            Assert.Equal("out.czr", info.ZipFileName);
+            Assert.Equal("Y", info.UseManualPassword);
             Assert.Equal(new[] { "Supplier:1", "LedgerMutation:2", "JournalMutationDimension:1", "VATCode:1", "Employee:1", "Subject:1", "UsergroupEmployee:1" },
                          info.ExportedTables.Select(t => t.Name + ":" + t.RecordCount).ToArray());
             var ledger = info.ExportedTables[1];
