@@ -1081,18 +1081,19 @@ namespace RENVAFEN
             if (ex != null && ex is ConnectorException)
             {
                 ConnectorException cex = (ConnectorException)ex;
+                string innerMessage = cex.InnerException == null ? string.Empty : cex.InnerException.Message;
                 logTypeFlag = LogTypeFlag.Both;
                 try
                 {
                     LogTableView.Rows.Add(new object[]{
                         now.ToString("yyyy-MM-dd"),
                         now.ToString("HH:mm:ss"),
-                        message + "Source: " + cex.ExceptionSource + ", Id: " + cex.ExceptionID + ", Info: " + cex.ExceptionInfo + ", Message: " +cex.Message +" - "+cex.InnerException.Message,
+                        message + "Source: " + cex.ExceptionSource + ", Id: " + cex.ExceptionID + ", Info: " + cex.ExceptionInfo + ", Message: " +cex.Message +" - "+innerMessage,
                         message,
                         cex.Message,
                         cex.ExceptionSource, 
                         cex.ExceptionID, 
-                        cex.InnerException.Message, 
+                        innerMessage, 
                         cex.StackTrace, 
                         logTypeFlag,
                         cex.ExceptionInfo});
@@ -1103,12 +1104,12 @@ namespace RENVAFEN
                     LogTable.Rows.Add(new object[]{
                         now.ToString("yyyy-MM-dd"),
                         now.ToString("HH:mm:ss"),
-                        message + "Source: " + cex.ExceptionSource + ", Id: " + cex.ExceptionID + ", Info: " + cex.ExceptionInfo + ", Message: " +cex.Message +" - "+cex.InnerException.Message,
+                        message + "Source: " + cex.ExceptionSource + ", Id: " + cex.ExceptionID + ", Info: " + cex.ExceptionInfo + ", Message: " +cex.Message +" - "+innerMessage,
                         message,
                         cex.Message,
                         cex.ExceptionSource,
                         cex.ExceptionID,
-                        cex.InnerException.Message,
+                        innerMessage,
                         cex.StackTrace,
                         logTypeFlag,
                         cex.ExceptionInfo});

@@ -57,7 +57,7 @@ namespace RENVAFEN {
 			}
 
 			_main.DestinationFilename = FileName;
-			_main.DestinationPassword = _password.Text;
+			_main.DestinationPassword = _password_enabled.Checked ? _password.Text : String.Empty;
 			_main.ClientNumber = _clientNumber.Text;
 			_main.ClientName = _clientName.Text;
 			_main.MaxRecords = Convert.ToInt64(_maxrecords.Value);

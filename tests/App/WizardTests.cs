@@ -334,6 +334,32 @@ namespace Backend.Tests.App
 		}
 
 		[Fact]
+		public void DestinationAndImport_TakeThePasswordOnlyWhenUsed_AndLogTheConnectorsErrors()
+		{
+			// A payable and a receivable whose amount is not a number.
+			string file = Path.Combine(_dir, "example.xml");
+			File.WriteAllText(file, File.ReadAllText(file).Replace("Amount=\"242.00\" Open=\"242.00\"", "Amount=\"242.00 EUR\" Open=\"242.00\""));
+			Start();
+			ToCompanyPage();
+			while (!(Current is FormDestination)) Next();
+			var destination = Current;
+			string output = Editor<ButtonEdit>(destination, "_filename").Text = Path.Combine(_dir, "out", "bad.czr");
+
+			// A password typed and then not used is not taken.
+			Editor<CheckEdit>(destination, "_password_enabled").Checked = true;
+			Editor<TextEdit>(destination, "_password").Text = "secret12";
+			Editor<TextEdit>(destination, "_password_verify").Text = "secret12";
+			Editor<CheckEdit>(destination, "_password_enabled").Checked = false;
+			WaitForImport(Next());
+			Assert.Equal(string.Empty, _app.DestinationPassword);
+
+			// The connector's errors (without an inner exception) are in the log.
+			string log = File.ReadAllText(Path.ChangeExtension(output, ".log"));
+			Assert.Contains("Payable Amount=\"242.00 EUR\" is not a number.", log);
+			Assert.Contains("Receivable Amount=\"242.00 EUR\" is not a number.", log);
+		}
+
+		[Fact]
 		public void CsvSwitch_WritesTheCsvArchive()
 		{
 			Start("/csv");
