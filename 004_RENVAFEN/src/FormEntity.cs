@@ -99,10 +99,14 @@ namespace RENVAFEN
 
 		public override bool RefreshParameters()
 		{
+			EntitySelectionFlags entities=_main.Entities;
 			EnableAll=true;
 			ShowEnableDisable();
 			if (_main.StoredParametersCollection.Current!=Guid.Empty)
+			{
+				_main.Entities=entities;
 				SetCheckMarks();
+			}
 			Tag=_main.Connector.HelpName.Replace(" ","_")+";Entities";
 			_entityGroup.Text=_main.Connector.HelpName+": Entities";
 

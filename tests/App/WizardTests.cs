@@ -258,7 +258,12 @@ namespace Backend.Tests.App
 			// The stored journal is shown, listed and taken.
 			Editor<TextEdit>(page, "password").Text = "demo";
 			Next();
+			var entities = Next();
+			// The stored set being current, the entities unticked on the page stay so after Back.
+			Editor<CheckEdit>(entities, "_taxCodes").Checked = false;
 			Next();
+			Current.OnPreviousClick(null, EventArgs.Empty);
+			Assert.False(Editor<CheckEdit>(Current, "_taxCodes").Checked);
 			Next();
 			Assert.Equal("BANK", Editor<LookUpEdit>(Next(), "journal").Text);
 			var summary2 = (GridView) Editor<GridControl>(Next(), "_parameterGrid").MainView;
