@@ -691,8 +691,8 @@ namespace RENVAFEN
 									newEntry.ToString().Length >= 4)
 								{ // Updated financial year successfully
 									refreshParameters = true;
-									this._main.Selection.General.YearPeriodFirst.Year = (int) c.Value;
-									this._main.Selection.General.YearPeriodLast.Year = (int) c.Value;
+									this._main.Selection.General.YearPeriodFirst.Year = (int) newEntry;
+									this._main.Selection.General.YearPeriodLast.Year = (int) newEntry;
 								}
 
 								if (newEntry != c.Value)
@@ -986,8 +986,8 @@ namespace RENVAFEN
 											if (c.Name.ToLowerInvariant() == "yearfirst")
 											{
 												// Refresh year:
-												lowPeriod = this._main.Selection.Company.FindLowPeriod((int)c.Value);
-												parameter.Value = lowPeriod.DateBegin;
+												highPeriod = this._main.Selection.Company.FindHighPeriod((int)c.Value);
+												parameter.Value = highPeriod.DateEnd;
 												this.RefreshControl(dateEditControl, parameter);
 											}
 											
@@ -995,7 +995,7 @@ namespace RENVAFEN
 											if (c.Name.ToLowerInvariant() == "periodlast")
 											{
 												highPeriod = this._main.Selection.Company.GetPeriod(this._main.Selection.General.YearPeriodFirst.Year, (int)c.Value);
-												parameter.Value = highPeriod.DateBegin;
+												parameter.Value = highPeriod.DateEnd;
 												dateEditControl.Enabled = (c.Value == 0);
 												this.RefreshControl(dateEditControl, parameter);
 											}
