@@ -662,7 +662,7 @@ namespace RENVAFEN
 		/// </summary>
 		public String ProposeDestinationFileName()
 		{
-			if (Selection.IsEmpty || ((Company == null) && (Company.IsEmpty)))
+			if (Selection.IsEmpty || ((Company == null) || (Company.IsEmpty)))
 			{
 				return string.Empty;
 			}
