@@ -96,7 +96,7 @@ namespace RENVAFEN
 		private string _storedParametersCollectionFileName = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"DORVENIA Datacollector\connectorsettings.xml");
 
 		/// <summary>
-		/// Set to true by CreateDataSourceParameterForms when a connector parameter is named
+		/// Set by CreateDataSourceParameterForms: true when a parameter of the connector is named
 		/// "advancedoptions" in any letter case.
 		/// </summary>
 		internal Boolean advancedOptionsExist;
@@ -392,6 +392,7 @@ namespace RENVAFEN
 			var groupNames = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             
 			indexEntityForm = -1;
+			advancedOptionsExist = false;
 			Int32 numberOfForms = 0;
             
 			foreach (IParameter parameter in _connector.Parameters)
