@@ -187,6 +187,7 @@ namespace RENVAFEN
             writer.WriteElementString("Language", Language);
             writer.WriteElementString("MaxRecords", MaxRecords.ToString());
             writer.WriteElementString("TimeStamp", DateTime.UtcNow.ToString("u"));
+            writer.WriteElementString("Version", Version);
             writer.WriteElementString("ClientName", ClientName);
             writer.WriteElementString("ClientNumber", ClientNumber);
             writer.WriteEndElement();
@@ -312,6 +313,7 @@ namespace RENVAFEN
             XPathNavigator languageNavigator = navigator.SelectSingleNode("Language");
             XPathNavigator maxRecordsNavigator = navigator.SelectSingleNode("MaxRecords");
             XPathNavigator timeStampNavigator = navigator.SelectSingleNode("TimeStamp");
+            XPathNavigator versionNavigator = navigator.SelectSingleNode("Version");
             XPathNavigator clientNameNavigator = navigator.SelectSingleNode("ClientName");
             XPathNavigator clientNumberNavigator = navigator.SelectSingleNode("ClientNumber");
 
@@ -328,6 +330,7 @@ namespace RENVAFEN
                     Language = languageNavigator == null ? "English" : languageNavigator.Value,
                     MaxRecords = maxRecordsNavigator == null ? 0 : long.Parse(maxRecordsNavigator.Value),
                     TimeStamp = timeStampNavigator == null ? DateTime.MinValue : DateTime.Parse(timeStampNavigator.Value),
+                    Version = versionNavigator == null ? string.Empty : versionNavigator.Value,
                 };
 
             StoredParameter storedParameter;
