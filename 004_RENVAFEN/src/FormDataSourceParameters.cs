@@ -116,7 +116,7 @@ namespace RENVAFEN
 					(form as FormEntity).SetCheckMarks();
 				}
 
-				if (form.Name.ToLowerInvariant() == "formdatasourceparameters")
+				if (form == this)
 				{
 					if (this._main.Company.HighFinancialYear < 0 &&
 						this._main.Company.LowFinancialYear < 0)
@@ -717,6 +717,7 @@ namespace RENVAFEN
 								{ // Validation checks
 									warning = string.Format(Resources.MSG_ILLEGAL_VALUE, parameter.DisplayName, newEntry, c.Properties.MinValue, c.Properties.MaxValue);
 									parameter.Value = (int) c.Properties.MinValue;
+									newEntry = c.Properties.MinValue;
 									showWarning = true;
 								}
 								// Conversion
@@ -727,6 +728,7 @@ namespace RENVAFEN
 								{ // Validation checks
 									warning = string.Format(Resources.MSG_ILLEGAL_VALUE, parameter.DisplayName, newEntry, c.Properties.MinValue, c.Properties.MaxValue);
 									parameter.Value = (int) c.Properties.MaxValue;
+									newEntry = c.Properties.MaxValue;
 									showWarning = true;
 								}
 								// Conversion
@@ -1230,7 +1232,7 @@ namespace RENVAFEN
 						case "yearfirst":
 							try
 							{
-								var year = new DateTime(int.Parse(item_parameter.ValueString), 1, 1);
+								var year = new DateTime(int.Parse(parameter.ValueString), 1, 1);
 							}
 							catch
 							{
