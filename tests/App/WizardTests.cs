@@ -463,4 +463,39 @@ namespace Backend.Tests.App
 			Assert.False(_pages[1].Visible);
 		}
 	}
+
+	/// <summary>
+	/// The message box, shown modal as the program shows it, and its buttons clicked while it is up.
+	/// </summary>
+	[Collection("Wizard")]
+	public class MessageBoxTests
+	{
+		/// <summary>Clicks the named button once the box is up; a box that the click leaves open answers Abort.</summary>
+		private static DialogResult ShowAndClick(MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton, string button)
+		{
+			bool clicked = false;
+			using (var timer = new WinTimer { Interval = 200 })
+			{
+				timer.Tick += (s, e) =>
+				{
+					foreach (var box in Application.OpenForms.OfType<FormMessageBox>().ToList())
+					{
+						if (!clicked) ((Button) box.Controls.Find(button, true).Single()).PerformClick();
+						else box.DialogResult = DialogResult.Abort;
+						clicked = true;
+					}
+				};
+				timer.Start();
+				return FormMessageBox.ShowMessageBox("Question", "Try again?", MessageBoxIcon.Question, buttons, defaultButton, null);
+			}
+		}
+
+		[Fact]
+		public void RetryAndCancelAnswer_AndASingleOkWithTheSecondDefaultShows()
+		{
+			Assert.Equal(DialogResult.Retry, ShowAndClick(MessageBoxButtons.RetryCancel, MessageBoxDefaultButton.Button1, "_button2"));
+			Assert.Equal(DialogResult.Cancel, ShowAndClick(MessageBoxButtons.RetryCancel, MessageBoxDefaultButton.Button2, "_button3"));
+			Assert.Equal(DialogResult.OK, ShowAndClick(MessageBoxButtons.OK, MessageBoxDefaultButton.Button2, "_button3"));
+		}
+	}
 }

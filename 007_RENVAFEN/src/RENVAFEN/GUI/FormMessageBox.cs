@@ -302,7 +302,8 @@ namespace RENVAFEN.GUI {
                _button3.Text = button[button.Length - 1];
                // Converts the requested default, counted from the left among visible buttons, into
                // a control number. Example: YesNo with Button1 focuses _button2 (Yes), and with
-               // Button2 it focuses _button3 (No). Button3 and any other value pick _button3.
+               // Button2 it focuses _button3 (No). Button3 and any other value pick _button3, as does
+               // Button2 with a single button.
                switch (defButton) {
                     case MessageBoxDefaultButton.Button1:
                          switch (button.Length) {
@@ -320,6 +321,7 @@ namespace RENVAFEN.GUI {
                     case MessageBoxDefaultButton.Button2:
                          switch (button.Length) {
                               case 1:
+                                   _focusedButton = 3;
                                    break;
                               case 2:
                                    _focusedButton = 3;
@@ -485,10 +487,11 @@ namespace RENVAFEN.GUI {
 
           // set the right result for each button clicked
           private void _button2_Click(object sender, EventArgs e) {
-               // _button2 holds the first of two words or the middle of three, hence OK or Yes for
-               // two-button sets and Retry or No for three.
+               // _button2 holds the first of two words or the middle of three, hence OK, Yes or Retry
+               // for two-button sets and Retry or No for three.
                switch (_buttonsOnForm) {
                     case MessageBoxButtons.AbortRetryIgnore:
+                    case MessageBoxButtons.RetryCancel:
                          DialogResult = DialogResult.Retry;
                          return;
                     case MessageBoxButtons.OKCancel:
@@ -520,6 +523,7 @@ namespace RENVAFEN.GUI {
                     case MessageBoxButtons.YesNo:
                          DialogResult = DialogResult.No;
                          return;
+                    case MessageBoxButtons.RetryCancel:
                     case MessageBoxButtons.YesNoCancel:
                          DialogResult = DialogResult.Cancel;
                          return;
