@@ -392,12 +392,15 @@ namespace RENVAFEN.GUI {
                }
 
                // Create a new graphics canvas like object we can use to measure the width of the lines
-               Graphics graph = Graphics.FromImage(new Bitmap(1, 1));
+               Bitmap canvas = new Bitmap(1, 1);
+               Graphics graph = Graphics.FromImage(canvas);
 
                // Get the width of the longest line of messageText
                int lineWidth1 = (int)graph.MeasureString(splittedText1[longestLine1], _messageText.Font).Width;
                // Get the width of the longest line of detailsText
                int lineWidth2 = (int)graph.MeasureString(splittedText2[longestLine2], _messageText.Font).Width;
+               graph.Dispose();
+               canvas.Dispose();
 
                // The textbox width should be the width of length of the longest line
                int totalLineWidth = lineWidth1 > lineWidth2 ? lineWidth1 : lineWidth2;
@@ -455,7 +458,7 @@ namespace RENVAFEN.GUI {
                     // at X 1920 with a 1920-wide working area and a 682-wide form gives 1920 + 960
                     // - 341 = 2539. The Manual start position is needed, or the designer's
                     // CenterParent would replace this location.
-                    form.Location = new Point(screen.Bounds.X + screen.WorkingArea.Width / 2 - form.Width / 2, screen.WorkingArea.Height / 2 - form.Height / 2);
+                    form.Location = new Point(screen.Bounds.X + screen.WorkingArea.Width / 2 - form.Width / 2, screen.WorkingArea.Y + screen.WorkingArea.Height / 2 - form.Height / 2);
                     form.StartPosition = FormStartPosition.Manual;
                     var dialogResult = form.ShowDialog();
                          return dialogResult;
@@ -538,9 +541,8 @@ namespace RENVAFEN.GUI {
 
                // this press means the 'Details' are shown so hide them
                if (_detailsHasBeenClickedOnce) {
-                    // Collapsing recomputes the height from the two panels plus the pane's
-                    // designed minimum height, rather than subtracting the 270 added on expand.
-                    Size = new Size(Width, _buttonPanel.Size.Height + panel2.Size.Height + _detailsText.MinimumSize.Height);
+                    // Collapsing takes off the 270 pixels added on expand.
+                    Size = new Size(Width, Height - 270);
                     _detailsText.Visible = false;
                     _detailsHasBeenClickedOnce = false;
                     // 187 gives the character of the designer's initial label, and 171 the
@@ -586,11 +588,15 @@ namespace RENVAFEN.GUI {
                if (dialog.ShowDialog() == DialogResult.OK) {
                     var stream = dialog.OpenFile();
                     var writer = new StreamWriter(stream);
-                    // Message and details are written back to back with no separator.
-                    writer.Write(_messageText.Text);
-                    writer.Write(_detailsText.Text);
-                    writer.Flush();
-                    stream.Close();
+                    try {
+                         // Message and details are written back to back with no separator.
+                         writer.Write(_messageText.Text);
+                         writer.Write(_detailsText.Text);
+                         writer.Flush();
+                    }
+                    finally {
+                         stream.Close();
+                    }
                }
                }
           }
