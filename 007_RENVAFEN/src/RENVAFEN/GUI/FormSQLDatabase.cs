@@ -114,7 +114,7 @@ namespace RENVAFEN.GUI
 							}
 							catch (SqlException ex)
 							{
-								form.Invoke(new MethodInvoker(form.Close));
+								if (form.IsHandleCreated) form.Invoke(new MethodInvoker(form.Close));
 								U4MessageBox.ShowWarning($"Enumerating databases failed: {ex.Message}", null, MessageBoxButtons.OK, MessageBoxDefaultButton.Button1);
 							}
 						};
@@ -122,6 +122,7 @@ namespace RENVAFEN.GUI
 						{
 							DisplayDatabases(database_names);
 							form.Close();
+							if (x.Error != null) U4MessageBox.ShowWarning($"Enumerating databases failed: {x.Error.Message}", null, MessageBoxButtons.OK, MessageBoxDefaultButton.Button1);
 						};
 						worker.RunWorkerAsync();
 						form.ShowDialog();

@@ -131,7 +131,7 @@ namespace RENVAFEN.GUI
                             }
                             catch (SqlException exception)
                             {
-                                form.Invoke(new MethodInvoker(form.Close));
+                                if (form.IsHandleCreated) form.Invoke(new MethodInvoker(form.Close));
                                 U4MessageBox.ShowWarning("An error occured during server enumeration: " +
                                                   exception.Errors[0].Message);
                             }
@@ -141,6 +141,7 @@ namespace RENVAFEN.GUI
                             // Once the work is done, update the UI.
                             DisplayNetworkServers(list);
                             form.Close();
+                            if (eventArgs.Error != null) U4MessageBox.ShowWarning("An error occured during server enumeration: " + eventArgs.Error.Message);
                         };
                         worker.RunWorkerAsync();
                         
