@@ -116,7 +116,7 @@ namespace RENVAFEN
 					(form as FormEntity).SetCheckMarks();
 				}
 
-				if (form.Name.ToLowerInvariant() == "formdatasourceparameters")
+				if (form == this)
 				{
 					if (this._main.Company.HighFinancialYear < 0 &&
 						this._main.Company.LowFinancialYear < 0)
@@ -691,8 +691,8 @@ namespace RENVAFEN
 									newEntry.ToString().Length >= 4)
 								{ // Updated financial year successfully
 									refreshParameters = true;
-									this._main.Selection.General.YearPeriodFirst.Year = (int) c.Value;
-									this._main.Selection.General.YearPeriodLast.Year = (int) c.Value;
+									this._main.Selection.General.YearPeriodFirst.Year = (int) newEntry;
+									this._main.Selection.General.YearPeriodLast.Year = (int) newEntry;
 								}
 
 								if (newEntry != c.Value)
@@ -717,6 +717,7 @@ namespace RENVAFEN
 								{ // Validation checks
 									warning = string.Format(Resources.MSG_ILLEGAL_VALUE, parameter.DisplayName, newEntry, c.Properties.MinValue, c.Properties.MaxValue);
 									parameter.Value = (int) c.Properties.MinValue;
+									newEntry = c.Properties.MinValue;
 									showWarning = true;
 								}
 								// Conversion
@@ -727,6 +728,7 @@ namespace RENVAFEN
 								{ // Validation checks
 									warning = string.Format(Resources.MSG_ILLEGAL_VALUE, parameter.DisplayName, newEntry, c.Properties.MinValue, c.Properties.MaxValue);
 									parameter.Value = (int) c.Properties.MaxValue;
+									newEntry = c.Properties.MaxValue;
 									showWarning = true;
 								}
 								// Conversion
@@ -986,8 +988,8 @@ namespace RENVAFEN
 											if (c.Name.ToLowerInvariant() == "yearfirst")
 											{
 												// Refresh year:
-												lowPeriod = this._main.Selection.Company.FindLowPeriod((int)c.Value);
-												parameter.Value = lowPeriod.DateBegin;
+												highPeriod = this._main.Selection.Company.FindHighPeriod((int)c.Value);
+												parameter.Value = highPeriod.DateEnd;
 												this.RefreshControl(dateEditControl, parameter);
 											}
 											
@@ -995,7 +997,7 @@ namespace RENVAFEN
 											if (c.Name.ToLowerInvariant() == "periodlast")
 											{
 												highPeriod = this._main.Selection.Company.GetPeriod(this._main.Selection.General.YearPeriodFirst.Year, (int)c.Value);
-												parameter.Value = highPeriod.DateBegin;
+												parameter.Value = highPeriod.DateEnd;
 												dateEditControl.Enabled = (c.Value == 0);
 												this.RefreshControl(dateEditControl, parameter);
 											}
@@ -1230,7 +1232,7 @@ namespace RENVAFEN
 						case "yearfirst":
 							try
 							{
-								var year = new DateTime(int.Parse(item_parameter.ValueString), 1, 1);
+								var year = new DateTime(int.Parse(parameter.ValueString), 1, 1);
 							}
 							catch
 							{

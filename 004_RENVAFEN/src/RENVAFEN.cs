@@ -96,7 +96,7 @@ namespace RENVAFEN
 		private string _storedParametersCollectionFileName = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"DORVENIA Datacollector\connectorsettings.xml");
 
 		/// <summary>
-		/// Set to true by CreateDataSourceParameterForms when a connector parameter is named
+		/// Set by CreateDataSourceParameterForms: true when a parameter of the connector is named
 		/// "advancedoptions" in any letter case.
 		/// </summary>
 		internal Boolean advancedOptionsExist;
@@ -392,6 +392,7 @@ namespace RENVAFEN
 			var groupNames = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             
 			indexEntityForm = -1;
+			advancedOptionsExist = false;
 			Int32 numberOfForms = 0;
             
 			foreach (IParameter parameter in _connector.Parameters)
@@ -662,7 +663,7 @@ namespace RENVAFEN
 		/// </summary>
 		public String ProposeDestinationFileName()
 		{
-			if (Selection.IsEmpty || ((Company == null) && (Company.IsEmpty)))
+			if (Selection.IsEmpty || ((Company == null) || (Company.IsEmpty)))
 			{
 				return string.Empty;
 			}
@@ -1081,18 +1082,19 @@ namespace RENVAFEN
             if (ex != null && ex is ConnectorException)
             {
                 ConnectorException cex = (ConnectorException)ex;
+                string innerMessage = cex.InnerException == null ? string.Empty : cex.InnerException.Message;
                 logTypeFlag = LogTypeFlag.Both;
                 try
                 {
                     LogTableView.Rows.Add(new object[]{
                         now.ToString("yyyy-MM-dd"),
                         now.ToString("HH:mm:ss"),
-                        message + "Source: " + cex.ExceptionSource + ", Id: " + cex.ExceptionID + ", Info: " + cex.ExceptionInfo + ", Message: " +cex.Message +" - "+cex.InnerException.Message,
+                        message + "Source: " + cex.ExceptionSource + ", Id: " + cex.ExceptionID + ", Info: " + cex.ExceptionInfo + ", Message: " +cex.Message +" - "+innerMessage,
                         message,
                         cex.Message,
                         cex.ExceptionSource, 
                         cex.ExceptionID, 
-                        cex.InnerException.Message, 
+                        innerMessage, 
                         cex.StackTrace, 
                         logTypeFlag,
                         cex.ExceptionInfo});
@@ -1103,12 +1105,12 @@ namespace RENVAFEN
                     LogTable.Rows.Add(new object[]{
                         now.ToString("yyyy-MM-dd"),
                         now.ToString("HH:mm:ss"),
-                        message + "Source: " + cex.ExceptionSource + ", Id: " + cex.ExceptionID + ", Info: " + cex.ExceptionInfo + ", Message: " +cex.Message +" - "+cex.InnerException.Message,
+                        message + "Source: " + cex.ExceptionSource + ", Id: " + cex.ExceptionID + ", Info: " + cex.ExceptionInfo + ", Message: " +cex.Message +" - "+innerMessage,
                         message,
                         cex.Message,
                         cex.ExceptionSource,
                         cex.ExceptionID,
-                        cex.InnerException.Message,
+                        innerMessage,
                         cex.StackTrace,
                         logTypeFlag,
                         cex.ExceptionInfo});

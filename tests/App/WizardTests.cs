@@ -258,7 +258,12 @@ namespace Backend.Tests.App
 			// The stored journal is shown, listed and taken.
 			Editor<TextEdit>(page, "password").Text = "demo";
 			Next();
+			var entities = Next();
+			// The stored set being current, the entities unticked on the page stay so after Back.
+			Editor<CheckEdit>(entities, "_taxCodes").Checked = false;
 			Next();
+			Current.OnPreviousClick(null, EventArgs.Empty);
+			Assert.False(Editor<CheckEdit>(Current, "_taxCodes").Checked);
 			Next();
 			Assert.Equal("BANK", Editor<LookUpEdit>(Next(), "journal").Text);
 			var summary2 = (GridView) Editor<GridControl>(Next(), "_parameterGrid").MainView;
@@ -331,6 +336,32 @@ namespace Backend.Tests.App
 				Assert.Contains("Bookkeeping database (SQL Server)", log);
 				Assert.Contains("Processing ledger accounts : 7 records", log);
 			}
+		}
+
+		[Fact]
+		public void DestinationAndImport_TakeThePasswordOnlyWhenUsed_AndLogTheConnectorsErrors()
+		{
+			// A payable and a receivable whose amount is not a number.
+			string file = Path.Combine(_dir, "example.xml");
+			File.WriteAllText(file, File.ReadAllText(file).Replace("Amount=\"242.00\" Open=\"242.00\"", "Amount=\"242.00 EUR\" Open=\"242.00\""));
+			Start();
+			ToCompanyPage();
+			while (!(Current is FormDestination)) Next();
+			var destination = Current;
+			string output = Editor<ButtonEdit>(destination, "_filename").Text = Path.Combine(_dir, "out", "bad.czr");
+
+			// A password typed and then not used is not taken.
+			Editor<CheckEdit>(destination, "_password_enabled").Checked = true;
+			Editor<TextEdit>(destination, "_password").Text = "secret12";
+			Editor<TextEdit>(destination, "_password_verify").Text = "secret12";
+			Editor<CheckEdit>(destination, "_password_enabled").Checked = false;
+			WaitForImport(Next());
+			Assert.Equal(string.Empty, _app.DestinationPassword);
+
+			// The connector's errors (without an inner exception) are in the log.
+			string log = File.ReadAllText(Path.ChangeExtension(output, ".log"));
+			Assert.Contains("Payable Amount=\"242.00 EUR\" is not a number.", log);
+			Assert.Contains("Receivable Amount=\"242.00 EUR\" is not a number.", log);
 		}
 
 		[Fact]
@@ -430,6 +461,41 @@ namespace Backend.Tests.App
 
 			_pages[1].OnCancelClick(null, EventArgs.Empty);
 			Assert.False(_pages[1].Visible);
+		}
+	}
+
+	/// <summary>
+	/// The message box, shown modal as the program shows it, and its buttons clicked while it is up.
+	/// </summary>
+	[Collection("Wizard")]
+	public class MessageBoxTests
+	{
+		/// <summary>Clicks the named button once the box is up; a box that the click leaves open answers Abort.</summary>
+		private static DialogResult ShowAndClick(MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton, string button)
+		{
+			bool clicked = false;
+			using (var timer = new WinTimer { Interval = 200 })
+			{
+				timer.Tick += (s, e) =>
+				{
+					foreach (var box in Application.OpenForms.OfType<FormMessageBox>().ToList())
+					{
+						if (!clicked) ((Button) box.Controls.Find(button, true).Single()).PerformClick();
+						else box.DialogResult = DialogResult.Abort;
+						clicked = true;
+					}
+				};
+				timer.Start();
+				return FormMessageBox.ShowMessageBox("Question", "Try again?", MessageBoxIcon.Question, buttons, defaultButton, null);
+			}
+		}
+
+		[Fact]
+		public void RetryAndCancelAnswer_AndASingleOkWithTheSecondDefaultShows()
+		{
+			Assert.Equal(DialogResult.Retry, ShowAndClick(MessageBoxButtons.RetryCancel, MessageBoxDefaultButton.Button1, "_button2"));
+			Assert.Equal(DialogResult.Cancel, ShowAndClick(MessageBoxButtons.RetryCancel, MessageBoxDefaultButton.Button2, "_button3"));
+			Assert.Equal(DialogResult.OK, ShowAndClick(MessageBoxButtons.OK, MessageBoxDefaultButton.Button2, "_button3"));
 		}
 	}
 }

@@ -302,7 +302,8 @@ namespace RENVAFEN.GUI {
                _button3.Text = button[button.Length - 1];
                // Converts the requested default, counted from the left among visible buttons, into
                // a control number. Example: YesNo with Button1 focuses _button2 (Yes), and with
-               // Button2 it focuses _button3 (No). Button3 and any other value pick _button3.
+               // Button2 it focuses _button3 (No). Button3 and any other value pick _button3, as does
+               // Button2 with a single button.
                switch (defButton) {
                     case MessageBoxDefaultButton.Button1:
                          switch (button.Length) {
@@ -320,6 +321,7 @@ namespace RENVAFEN.GUI {
                     case MessageBoxDefaultButton.Button2:
                          switch (button.Length) {
                               case 1:
+                                   _focusedButton = 3;
                                    break;
                               case 2:
                                    _focusedButton = 3;
@@ -390,12 +392,15 @@ namespace RENVAFEN.GUI {
                }
 
                // Create a new graphics canvas like object we can use to measure the width of the lines
-               Graphics graph = Graphics.FromImage(new Bitmap(1, 1));
+               Bitmap canvas = new Bitmap(1, 1);
+               Graphics graph = Graphics.FromImage(canvas);
 
                // Get the width of the longest line of messageText
                int lineWidth1 = (int)graph.MeasureString(splittedText1[longestLine1], _messageText.Font).Width;
                // Get the width of the longest line of detailsText
                int lineWidth2 = (int)graph.MeasureString(splittedText2[longestLine2], _messageText.Font).Width;
+               graph.Dispose();
+               canvas.Dispose();
 
                // The textbox width should be the width of length of the longest line
                int totalLineWidth = lineWidth1 > lineWidth2 ? lineWidth1 : lineWidth2;
@@ -453,7 +458,7 @@ namespace RENVAFEN.GUI {
                     // at X 1920 with a 1920-wide working area and a 682-wide form gives 1920 + 960
                     // - 341 = 2539. The Manual start position is needed, or the designer's
                     // CenterParent would replace this location.
-                    form.Location = new Point(screen.Bounds.X + screen.WorkingArea.Width / 2 - form.Width / 2, screen.WorkingArea.Height / 2 - form.Height / 2);
+                    form.Location = new Point(screen.Bounds.X + screen.WorkingArea.Width / 2 - form.Width / 2, screen.WorkingArea.Y + screen.WorkingArea.Height / 2 - form.Height / 2);
                     form.StartPosition = FormStartPosition.Manual;
                     var dialogResult = form.ShowDialog();
                          return dialogResult;
@@ -485,10 +490,11 @@ namespace RENVAFEN.GUI {
 
           // set the right result for each button clicked
           private void _button2_Click(object sender, EventArgs e) {
-               // _button2 holds the first of two words or the middle of three, hence OK or Yes for
-               // two-button sets and Retry or No for three.
+               // _button2 holds the first of two words or the middle of three, hence OK, Yes or Retry
+               // for two-button sets and Retry or No for three.
                switch (_buttonsOnForm) {
                     case MessageBoxButtons.AbortRetryIgnore:
+                    case MessageBoxButtons.RetryCancel:
                          DialogResult = DialogResult.Retry;
                          return;
                     case MessageBoxButtons.OKCancel:
@@ -520,6 +526,7 @@ namespace RENVAFEN.GUI {
                     case MessageBoxButtons.YesNo:
                          DialogResult = DialogResult.No;
                          return;
+                    case MessageBoxButtons.RetryCancel:
                     case MessageBoxButtons.YesNoCancel:
                          DialogResult = DialogResult.Cancel;
                          return;
@@ -534,9 +541,8 @@ namespace RENVAFEN.GUI {
 
                // this press means the 'Details' are shown so hide them
                if (_detailsHasBeenClickedOnce) {
-                    // Collapsing recomputes the height from the two panels plus the pane's
-                    // designed minimum height, rather than subtracting the 270 added on expand.
-                    Size = new Size(Width, _buttonPanel.Size.Height + panel2.Size.Height + _detailsText.MinimumSize.Height);
+                    // Collapsing takes off the 270 pixels added on expand.
+                    Size = new Size(Width, Height - 270);
                     _detailsText.Visible = false;
                     _detailsHasBeenClickedOnce = false;
                     // 187 gives the character of the designer's initial label, and 171 the
@@ -582,11 +588,15 @@ namespace RENVAFEN.GUI {
                if (dialog.ShowDialog() == DialogResult.OK) {
                     var stream = dialog.OpenFile();
                     var writer = new StreamWriter(stream);
-                    // Message and details are written back to back with no separator.
-                    writer.Write(_messageText.Text);
-                    writer.Write(_detailsText.Text);
-                    writer.Flush();
-                    stream.Close();
+                    try {
+                         // Message and details are written back to back with no separator.
+                         writer.Write(_messageText.Text);
+                         writer.Write(_detailsText.Text);
+                         writer.Flush();
+                    }
+                    finally {
+                         stream.Close();
+                    }
                }
                }
           }
