@@ -24,11 +24,11 @@ namespace TALDAVIA.Base.DynamicSQL
          get { return _columns.Count; }
       }
 
-      public Column this[string aN]
+      public Column this[string aName]
       {
          get
          {
-            return _columns[aN];
+            return _columns[aName];
          }
       }
 
