@@ -77,8 +77,8 @@ namespace RENVAFEN.GUI {
             // second invocation from repeating the action, because both invocations share one
             // event argument.
             control.KeyDown += OnControlKeyDown;
-            foreach (Control control2 in control.Controls) {
-                InstallKeyHandler(control2);
+            foreach (Control child in control.Controls) {
+                InstallKeyHandler(child);
             }
         }
 
@@ -133,8 +133,8 @@ namespace RENVAFEN.GUI {
             // Walks the same tree as InstallKeyHandler; removing a handler that was never added
             // has no effect.
             control.KeyDown -= OnControlKeyDown;
-            foreach (Control control2 in control.Controls) {
-                RemoveKeyHandler(control2);
+            foreach (Control child in control.Controls) {
+                RemoveKeyHandler(child);
             }
         }
 
@@ -169,7 +169,7 @@ namespace RENVAFEN.GUI {
                 // Sales_Data.chm with topic Sales_Data_Administraties, and "Sales Data;orders"
                 // gives Sales_Data.chm with topic Sales_Data_orders.
                 string[] split = Tag.ToString().Split(splitter);
-                if (split[1].ToString()=="company")
+                if (split[1]=="company")
                 {
                     helpFileName = StripIllegalChars(split[0]) + ".chm";
                     topicId = StripIllegalChars(split[0]) + "_Administraties";
@@ -211,22 +211,22 @@ namespace RENVAFEN.GUI {
             }
         }
 
-        public string StripIllegalChars(string _string) {
+        public string StripIllegalChars(string text) {
             // Spaces become underscores and the other listed characters are dropped. Example:
             // "Sales Data v2.0?" becomes "Sales_Data_v20".
-            _string = _string.Replace(" ", "_");
-            _string = _string.Replace(".", "");
-            _string = _string.Replace("?", "");
-            _string = _string.Replace(@"\", "");
-            _string = _string.Replace("/", "");
-            _string = _string.Replace(":", "");
-            _string = _string.Replace("*", "");
-            _string = _string.Replace("<", "");
-            _string = _string.Replace(">", "");
-            _string = _string.Replace("|", "");
-            _string = _string.Replace("%", "");
-            _string = _string.Replace("#", "");
-            return _string;
+            text = text.Replace(" ", "_");
+            text = text.Replace(".", "");
+            text = text.Replace("?", "");
+            text = text.Replace(@"\", "");
+            text = text.Replace("/", "");
+            text = text.Replace(":", "");
+            text = text.Replace("*", "");
+            text = text.Replace("<", "");
+            text = text.Replace(">", "");
+            text = text.Replace("|", "");
+            text = text.Replace("%", "");
+            text = text.Replace("#", "");
+            return text;
         }
 
         /// <summary>
