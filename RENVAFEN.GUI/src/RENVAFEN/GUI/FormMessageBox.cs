@@ -281,32 +281,32 @@ namespace RENVAFEN.GUI {
                // Inserts a space at each word boundary of the enum name. "YesNoCancel" becomes
                // "Yes No Cancel" and "OKCancel" becomes "OK Cancel", because the second pattern
                // matches the K before "Ca". "OK" stays one word.
-               var tempStr = Regex.Replace(buttons.ToString(), "([a-z](?=[A-Z])|[A-Z](?=[A-Z][a-z]))", "$1 ");
-               var button = Regex.Split(tempStr, " ");
+               var spacedName = Regex.Replace(buttons.ToString(), "([a-z](?=[A-Z])|[A-Z](?=[A-Z][a-z]))", "$1 ");
+               var words = Regex.Split(spacedName, " ");
                // Buttons fill from the right: the last word always goes on _button3. With two
                // words the first goes on _button2; with three, the first two go on _button1 and
                // _button2. Unused buttons stay hidden as designed.
-               switch (button.Length) {
+               switch (words.Length) {
                     case 2:
                          _button2.Visible = true;
-                         _button2.Text = button[0];
+                         _button2.Text = words[0];
                          break;
                     case 3:
                          _button1.Visible = true;
-                         _button1.Text = button[0];
+                         _button1.Text = words[0];
                          _button2.Visible = true;
-                         _button2.Text = button[1];
+                         _button2.Text = words[1];
                          break;
 
                }
-               _button3.Text = button[button.Length - 1];
+               _button3.Text = words[words.Length - 1];
                // Converts the requested default, counted from the left among visible buttons, into
                // a control number. Example: YesNo with Button1 focuses _button2 (Yes), and with
                // Button2 it focuses _button3 (No). Button3 and any other value pick _button3, as does
                // Button2 with a single button.
                switch (defButton) {
                     case MessageBoxDefaultButton.Button1:
-                         switch (button.Length) {
+                         switch (words.Length) {
                               case 1:
                                    _focusedButton = 3;
                                    break;
@@ -319,7 +319,7 @@ namespace RENVAFEN.GUI {
                          }
                          break;
                     case MessageBoxDefaultButton.Button2:
-                         switch (button.Length) {
+                         switch (words.Length) {
                               case 1:
                                    _focusedButton = 3;
                                    break;
@@ -337,7 +337,7 @@ namespace RENVAFEN.GUI {
                }
 
                // Need to add the .NET Exception messages and the exception messages, when they differ.
-               string detailsText = message;
+               string messageText = message;
                // The full exception text goes to the hidden details pane. The visible message gets
                // ex.Message appended only when it differs from the caller's message.
                string exDetailsText = ex != null && !string.IsNullOrEmpty(ex.ToString()) ? ex.ToString() : string.Empty;
@@ -348,10 +348,10 @@ namespace RENVAFEN.GUI {
                          sb.Append("\r\n\r\nDetails: ");
                          sb.Append(ex.Message);
                     }
-                    detailsText = sb.ToString();
+                    messageText = sb.ToString();
                }
                _detailsText.Text = exDetailsText;
-               _messageText.Text = detailsText;
+               _messageText.Text = messageText;
                // Called only after both texts are set, since the width depends on the longest line
                // of each.
                ResizeTextBox(_messageText);
@@ -422,10 +422,10 @@ namespace RENVAFEN.GUI {
                }
 
                // The texbox height should be the number of lines multiplied by the height of one line
-               int extraRowsDifference = (int)((IntPtr)SendMessage(textBox.Handle, 0xBA, IntPtr.Zero, IntPtr.Zero));  // EM_GETLINECOUNT = 0xBA... get the number of lines in a multiline tbx
+               int lineCount = (int)SendMessage(textBox.Handle, 0xBA, IntPtr.Zero, IntPtr.Zero);  // EM_GETLINECOUNT = 0xBA... get the number of lines in a multiline tbx
                // The line count includes lines wrapped at the control's current width, so it
                // depends on the width set above.
-               _messageText.Height = extraRowsDifference * _messageText.Font.Height;
+               _messageText.Height = lineCount * _messageText.Font.Height;
 
                // Check if the height is smaller than the minimum height
                int heightDifference = _messageText.Height - _messageText.MinimumSize.Height;
@@ -460,8 +460,7 @@ namespace RENVAFEN.GUI {
                     // CenterParent would replace this location.
                     form.Location = new Point(screen.Bounds.X + screen.WorkingArea.Width / 2 - form.Width / 2, screen.WorkingArea.Y + screen.WorkingArea.Height / 2 - form.Height / 2);
                     form.StartPosition = FormStartPosition.Manual;
-                    var dialogResult = form.ShowDialog();
-                         return dialogResult;
+                    return form.ShowDialog();
                }
           }
 
