@@ -37,7 +37,7 @@ namespace RENVAFEN.GUI
 				string result = string.Empty;
 				if (_databases.FocusedNode.Id > 0)
 				{
-					result = Convert.ToString(_databases.FocusedNode.GetValue((object) 0));
+					result = Convert.ToString(_databases.FocusedNode.GetValue(0));
 				}
 				return result;
 			}
