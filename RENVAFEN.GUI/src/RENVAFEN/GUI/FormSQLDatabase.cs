@@ -135,7 +135,7 @@ namespace RENVAFEN.GUI
 			}
 		}
 
-		private void mTab_DoubleClick(object aSender, EventArgs aArg)
+		private void _databases_DoubleClick(object aSender, EventArgs aArg)
 		{
 			if (aSender is TreeList)
 			{
@@ -148,7 +148,7 @@ namespace RENVAFEN.GUI
 			}
 		}
 
-		private void mTab_FocusedNodeChanged(object aSender, FocusedNodeChangedEventArgs aArg)
+		private void _databases_FocusedNodeChanged(object aSender, FocusedNodeChangedEventArgs aArg)
 		{
 			_button_ok.Enabled = (aArg.Node.Id > 0);
 		}
@@ -239,8 +239,8 @@ namespace RENVAFEN.GUI
 			_databases.SelectImageList = _image_list1;
 			_databases.Size = new Size(351, 259);
 			_databases.TabIndex = 3;
-			_databases.FocusedNodeChanged += mTab_FocusedNodeChanged;
-			_databases.DoubleClick += mTab_DoubleClick;
+			_databases.FocusedNodeChanged += _databases_FocusedNodeChanged;
+			_databases.DoubleClick += _databases_DoubleClick;
 
 			_database_name.Caption = "Database name";
 			_database_name.FieldName = "_database_name";

@@ -163,7 +163,7 @@ namespace RENVAFEN.GUI
             }
         }
 
-        private void mTab_DoubleClick(object sender, EventArgs eventArgs)
+        private void ServerTree_DoubleClick(object sender, EventArgs eventArgs)
         {
             var tree = sender as TreeList;
             if (tree != null && tree.FocusedNode != null && tree.FocusedNode.Id > 0)
@@ -173,12 +173,12 @@ namespace RENVAFEN.GUI
             }
         }
 
-        private void mTab_FocusedNodeChanged(object sender, FocusedNodeChangedEventArgs eventArgs)
+        private void ServerTree_FocusedNodeChanged(object sender, FocusedNodeChangedEventArgs eventArgs)
         {
             _button_ok.Enabled = eventArgs.Node.Id > 0;
         }
 
-        private void mTab_SelectedPageChanged(object sender, TabPageChangedEventArgs eventArgs)
+        private void _tab_SelectedPageChanged(object sender, TabPageChangedEventArgs eventArgs)
         {
             Refresh(); // Avoid flicker.
             if (!_network_servers_enumerated)
@@ -301,7 +301,7 @@ namespace RENVAFEN.GUI
             this._tab_local,
             this._tab_network});
             this._tab.Text = "_tab";
-            this._tab.SelectedPageChanged += new DevExpress.XtraTab.TabPageChangedEventHandler(this.mTab_SelectedPageChanged);
+            this._tab.SelectedPageChanged += new DevExpress.XtraTab.TabPageChangedEventHandler(this._tab_SelectedPageChanged);
             // 
             // _tab_local
             // 
@@ -333,8 +333,8 @@ namespace RENVAFEN.GUI
             this._local.SelectImageList = this._imagelist1;
             this._local.Size = new System.Drawing.Size(351, 259);
             this._local.TabIndex = 0;
-            this._local.FocusedNodeChanged += new DevExpress.XtraTreeList.FocusedNodeChangedEventHandler(this.mTab_FocusedNodeChanged);
-            this._local.DoubleClick += new System.EventHandler(this.mTab_DoubleClick);
+            this._local.FocusedNodeChanged += new DevExpress.XtraTreeList.FocusedNodeChangedEventHandler(this.ServerTree_FocusedNodeChanged);
+            this._local.DoubleClick += new System.EventHandler(this.ServerTree_DoubleClick);
             // 
             // _local_server
             // 
@@ -397,8 +397,8 @@ namespace RENVAFEN.GUI
             this._network.SelectImageList = this._imagelist1;
             this._network.Size = new System.Drawing.Size(351, 259);
             this._network.TabIndex = 0;
-            this._network.FocusedNodeChanged += new DevExpress.XtraTreeList.FocusedNodeChangedEventHandler(this.mTab_FocusedNodeChanged);
-            this._network.DoubleClick += new System.EventHandler(this.mTab_DoubleClick);
+            this._network.FocusedNodeChanged += new DevExpress.XtraTreeList.FocusedNodeChangedEventHandler(this.ServerTree_FocusedNodeChanged);
+            this._network.DoubleClick += new System.EventHandler(this.ServerTree_DoubleClick);
             // 
             // _network_server
             // 
