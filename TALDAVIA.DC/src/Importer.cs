@@ -792,13 +792,13 @@ namespace TALDAVIA.DC
 									using (var transaction = _writer.BeginTransaction())
 									{
 										var count = 0;
-										foreach (var user in reader.ReadPeriods())
+										foreach (var period in reader.ReadPeriods())
 										{
 											if (++count % 100 == 0)
 											{
 												progressCallback.Invoke(0, 1, string.Empty, null, false);
 											}
-											_writer.Write(user, DataWriter.State.Write);
+											_writer.Write(period, DataWriter.State.Write);
 										}
 										transaction.Commit();
 										progressCallback.Invoke(percentage, 0, RecordsProcessed(count), null, false);
