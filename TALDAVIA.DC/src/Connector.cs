@@ -35,12 +35,8 @@ namespace TALDAVIA.DC
         /// </summary>
         static Connector()
         {
-            DateTime now = System.DateTime.Now;
-            DateTime minYear = now.AddYears(-20);
-            MinYear = minYear.Year;
-
-            DateTime max = System.DateTime.Now;
-            MaxYear = max.AddYears(5).Year;
+            MinYear = DateTime.Now.AddYears(-20).Year;
+            MaxYear = DateTime.Now.AddYears(5).Year;
         }
 
         #endregion Static Members
@@ -222,15 +218,12 @@ namespace TALDAVIA.DC
 
             foreach (string file in files)
             {
-                string folder = string.Empty;
-
                 Assembly assembly;
                 Type[] types;
 
                 try
                 {
                     assembly = Assembly.LoadFrom(Path.GetFullPath(file));
-                    string fullFileName = Path.GetFullPath(file);
                     types = assembly.GetTypes();
                 }
                 catch (BadImageFormatException)
