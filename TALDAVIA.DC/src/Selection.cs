@@ -184,8 +184,7 @@ namespace TALDAVIA.DC
         /// <returns>An <see cref="IMetadata"/> object describing the selection</returns>
         public IMetadata GetMetadata()
         {
-            Metadata metadata = new Metadata(this);
-            return metadata;
+            return new Metadata(this);
         }
 
         private void SetGeneralParameter(IParameter parameter)
