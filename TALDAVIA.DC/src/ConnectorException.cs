@@ -69,8 +69,8 @@ namespace TALDAVIA.DC
             // Get the class name of the inner exception
             if (innerException != null)
             {
-                string[] e = innerException.GetType().ToString().Split('.');
-                _exceptionSource = e[e.Length - 1];
+                string[] typeNameParts = innerException.GetType().ToString().Split('.');
+                _exceptionSource = typeNameParts[typeNameParts.Length - 1];
                 _exceptionSource = _exceptionSource.Equals("Exception") ? _exceptionSource : _exceptionSource.Replace("Exception", string.Empty);
             }
 
