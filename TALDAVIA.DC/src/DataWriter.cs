@@ -62,15 +62,15 @@ namespace TALDAVIA.DC
 
         public abstract void Write(AccountReceivable accountReceivable, State state);
 
-        public abstract void Write(Creditor creditors, State state);
+        public abstract void Write(Creditor creditor, State state);
 
         public abstract void Write(CreditorEntry creditorEntry, State state);
 
-        public abstract void Write(Debtor debtors, State state);
+        public abstract void Write(Debtor debtor, State state);
 
         public abstract void Write(DebtorEntry debtorEntry, State state);
 
-        public abstract void Write(LedgerAccount LedgerAccount, State state);
+        public abstract void Write(LedgerAccount ledgerAccount, State state);
 
         public abstract void Write(JournalEntry journalEntry, State state);
 
