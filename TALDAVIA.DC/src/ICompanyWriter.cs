@@ -10,14 +10,14 @@ namespace TALDAVIA.DC
 
         void Write(AccountPayable accountPayable);
 
-        void Write(Debtor debtors);
+        void Write(Debtor debtor);
 
-        void write(DebtorEntry debtorEntries);
+        void write(DebtorEntry debtorEntry);
 
         void Write(Creditor creditor);
 
-        void write(CreditorEntry creditorEntries);
+        void write(CreditorEntry creditorEntry);
 
-        void write(LedgerAccount ledgerAccounts);
+        void write(LedgerAccount ledgerAccount);
     }
 }
