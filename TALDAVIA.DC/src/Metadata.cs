@@ -302,8 +302,7 @@ namespace TALDAVIA.DC
 		public Metadata(ISelection selection)
 		{
 			_selection = selection;
-			var parameters = _selection.Company.Connection.Connector.Parameters;
-			foreach (var parameter in parameters)
+			foreach (var parameter in _selection.Company.Connection.Connector.Parameters)
 			{
 				switch (parameter.Name)
 				{
