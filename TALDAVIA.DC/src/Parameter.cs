@@ -11,7 +11,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
-using TALDAVIA.DC;
 
 namespace TALDAVIA.DC
 {
