@@ -473,12 +473,12 @@ namespace TALDAVIA.DC.CSV
 
         private string csvTemplateString(int NumOfFields, string separator)
         {
-            string ss = String.Empty;
-            for (int aa = 1; aa <= NumOfFields; aa++)
+            string template = String.Empty;
+            for (int field = 1; field <= NumOfFields; field++)
             {
-                ss += "{" + (aa - 1).ToString() + "}" + separator;
+                template += "{" + (field - 1).ToString() + "}" + separator;
             }
-            return ss.Substring(0, ss.Length - 1);
+            return template.Substring(0, template.Length - 1);
         }
         private void WriteAccountsPayableReceivable(State state,
             AccountPayableReceivable account, String ID, String header)
