@@ -420,11 +420,11 @@ namespace TALDAVIA.DC.CSV
             WriteJournalEntry(State.Initialization, JournalEntry.Empty);
         }
 
-        private void CreateJournalEntryDimensionsFile(string _dimensionID)
+        private void CreateJournalEntryDimensionsFile(string dimensionID)
         {
             _csvStreamName = FileNameJournalEntryDimensions;
             _csvStreamWriter = new StreamWriter(
-                _zipStream.CreateSubStream(_csvStreamName.Replace("journalentrydimensions", string.Format("journalentrydimensions{0}", _dimensionID)),
+                _zipStream.CreateSubStream(_csvStreamName.Replace("journalentrydimensions", string.Format("journalentrydimensions{0}", dimensionID)),
                 false));
         }
 
