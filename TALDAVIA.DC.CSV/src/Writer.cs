@@ -629,13 +629,11 @@ namespace TALDAVIA.DC.CSV
                     return;
 
                 case State.Entity:
-                    string journalEntryID;
                     dimension.Clear();
                     foreach (JournalEntryDimension Entry in journalEntry.Dimensions)
                     {
                         dimension.Add(Entry.Value);
                     }
-                    journalEntryID = journalEntry.ID;
                     _csvStreamWriter.WriteLine(csvString,
                                                 (_RecCount++ * _useCount),
                                                 -2,
@@ -644,7 +642,7 @@ namespace TALDAVIA.DC.CSV
                                                 journalEntry.JournalID,
                                                 String.Format("{0:D04}{1:D03}", journalEntry.FinancialYear,
                                                                 journalEntry.FinancialPeriod),
-                                                journalEntryID,
+                                                journalEntry.ID,
                                                 journalEntry.EntryDate.ToString("yyyy-MM-dd",
                                                                                 CultureInfo.InvariantCulture),
                                                 journalEntry.EffectiveDate.ToString("yyyy-MM-dd",
