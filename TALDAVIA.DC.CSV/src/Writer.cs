@@ -502,18 +502,18 @@ namespace TALDAVIA.DC.CSV
                             CultureInfo.InvariantCulture),
                         account.InvoiceDueDate.ToString("yyyy-MM-dd",
                             CultureInfo.InvariantCulture),
-                        Convert.ToDecimal(account.InvoiceAmount)
+                        account.InvoiceAmount
                             .ToString("F2", CultureInfo.InvariantCulture),
-                        Convert.ToDecimal(account.InvoiceOpenAmount)
+                        account.InvoiceOpenAmount
                             .ToString("F2", CultureInfo.InvariantCulture),
                         account.Description,
                         account.UserID,
                         String.Format("{0:D04}{1:D03}", account.FinancialYear,
                             account.FinancialPeriod),
                         account.CurrencyCode,
-                        Convert.ToDecimal(account.CurrencyInvoiceAmount)
+                        account.CurrencyInvoiceAmount
                             .ToString("F2", CultureInfo.InvariantCulture),
-                        Convert.ToDecimal(account.CurrencyInvoiceOpenAmount)
+                        account.CurrencyInvoiceOpenAmount
                             .ToString("F2", CultureInfo.InvariantCulture),
                         0);
                     return;
@@ -577,13 +577,13 @@ namespace TALDAVIA.DC.CSV
                         entry.EntryDate.ToString("yyyy-MM-dd",
                             CultureInfo.InvariantCulture),
                         entry.Description, entry.Reference,
-                        Convert.ToDecimal(entry.NettAmount)
+                        entry.NettAmount
                             .ToString("F2", CultureInfo.InvariantCulture),
-                        Convert.ToDecimal(entry.VatAmount)
+                        entry.VatAmount
                             .ToString("F2", CultureInfo.InvariantCulture),
-                        Convert.ToDecimal(entry.ReductionAmount)
+                        entry.ReductionAmount
                             .ToString("F2", CultureInfo.InvariantCulture),
-                        Convert.ToDecimal(entry.TotalAmount)
+                        entry.TotalAmount
                             .ToString("F2", CultureInfo.InvariantCulture),
                         entry.UserID, entry.Type, 0);
                     return;
@@ -648,11 +648,11 @@ namespace TALDAVIA.DC.CSV
                                                 journalEntry.EffectiveDate.ToString("yyyy-MM-dd",
                                                                                 CultureInfo.InvariantCulture),
                                                 journalEntry.Description,
-                                                Convert.ToDecimal(journalEntry.DebitAmount).ToString("F2",
+                                                journalEntry.DebitAmount.ToString("F2",
                                                                                 CultureInfo.InvariantCulture),
-                                                Convert.ToDecimal(journalEntry.CreditAmount).ToString("F2",
+                                                journalEntry.CreditAmount.ToString("F2",
                                                                                 CultureInfo.InvariantCulture),
-                                                Convert.ToDecimal(journalEntry.VATAmount).ToString("F2",
+                                                journalEntry.VATAmount.ToString("F2",
                                                                                 CultureInfo.InvariantCulture),
                                                 journalEntry.VATCode,
                                                 journalEntry.VATPercentage,
