@@ -1,6 +1,7 @@
 using System.Text;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
+using ICSharpCode.SharpZipLib.Zip.Compression;
 using Org.BouncyCastle.Crypto;
 using Org.BouncyCastle.Crypto.Parameters;
 using Org.BouncyCastle.Crypto.Engines;
@@ -136,7 +137,7 @@ namespace TALDAVIA.DC.FDB
 			}
 
 			_stream = new ZipOutputStream(aStream);
-			_stream.SetLevel(9);
+			_stream.SetLevel(Deflater.BEST_COMPRESSION);
 			_stream.UseZip64 = UseZip64.On;
 			_cipher = new PaddedBufferedBlockCipher(new BlowfishEngine(), new ZeroBytePadding());
 			_cipher_key = Encoding.ASCII.GetBytes(aPassWord);
