@@ -420,11 +420,11 @@ namespace TALDAVIA.DC.CSV
             WriteJournalEntry(State.Initialization, JournalEntry.Empty);
         }
 
-        private void CreateJournalEntryDimensionsFile(string _dimensionID)
+        private void CreateJournalEntryDimensionsFile(string dimensionID)
         {
             _csvStreamName = FileNameJournalEntryDimensions;
             _csvStreamWriter = new StreamWriter(
-                _zipStream.CreateSubStream(_csvStreamName.Replace("journalentrydimensions", string.Format("journalentrydimensions{0}", _dimensionID)),
+                _zipStream.CreateSubStream(_csvStreamName.Replace("journalentrydimensions", string.Format("journalentrydimensions{0}", dimensionID)),
                 false));
         }
 
@@ -473,12 +473,12 @@ namespace TALDAVIA.DC.CSV
 
         private string csvTemplateString(int NumOfFields, string separator)
         {
-            string ss = String.Empty;
-            for (int aa = 1; aa <= NumOfFields; aa++)
+            string template = String.Empty;
+            for (int field = 1; field <= NumOfFields; field++)
             {
-                ss += "{" + (aa - 1).ToString() + "}" + separator;
+                template += "{" + (field - 1).ToString() + "}" + separator;
             }
-            return ss.Substring(0, ss.Length - 1);
+            return template.Substring(0, template.Length - 1);
         }
         private void WriteAccountsPayableReceivable(State state,
             AccountPayableReceivable account, String ID, String header)
@@ -502,18 +502,18 @@ namespace TALDAVIA.DC.CSV
                             CultureInfo.InvariantCulture),
                         account.InvoiceDueDate.ToString("yyyy-MM-dd",
                             CultureInfo.InvariantCulture),
-                        Convert.ToDecimal(account.InvoiceAmount)
+                        account.InvoiceAmount
                             .ToString("F2", CultureInfo.InvariantCulture),
-                        Convert.ToDecimal(account.InvoiceOpenAmount)
+                        account.InvoiceOpenAmount
                             .ToString("F2", CultureInfo.InvariantCulture),
                         account.Description,
                         account.UserID,
                         String.Format("{0:D04}{1:D03}", account.FinancialYear,
                             account.FinancialPeriod),
                         account.CurrencyCode,
-                        Convert.ToDecimal(account.CurrencyInvoiceAmount)
+                        account.CurrencyInvoiceAmount
                             .ToString("F2", CultureInfo.InvariantCulture),
-                        Convert.ToDecimal(account.CurrencyInvoiceOpenAmount)
+                        account.CurrencyInvoiceOpenAmount
                             .ToString("F2", CultureInfo.InvariantCulture),
                         0);
                     return;
@@ -577,13 +577,13 @@ namespace TALDAVIA.DC.CSV
                         entry.EntryDate.ToString("yyyy-MM-dd",
                             CultureInfo.InvariantCulture),
                         entry.Description, entry.Reference,
-                        Convert.ToDecimal(entry.NettAmount)
+                        entry.NettAmount
                             .ToString("F2", CultureInfo.InvariantCulture),
-                        Convert.ToDecimal(entry.VatAmount)
+                        entry.VatAmount
                             .ToString("F2", CultureInfo.InvariantCulture),
-                        Convert.ToDecimal(entry.ReductionAmount)
+                        entry.ReductionAmount
                             .ToString("F2", CultureInfo.InvariantCulture),
-                        Convert.ToDecimal(entry.TotalAmount)
+                        entry.TotalAmount
                             .ToString("F2", CultureInfo.InvariantCulture),
                         entry.UserID, entry.Type, 0);
                     return;
@@ -629,13 +629,11 @@ namespace TALDAVIA.DC.CSV
                     return;
 
                 case State.Entity:
-                    string journalEntryID;
                     dimension.Clear();
                     foreach (JournalEntryDimension Entry in journalEntry.Dimensions)
                     {
                         dimension.Add(Entry.Value);
                     }
-                    journalEntryID = journalEntry.ID;
                     _csvStreamWriter.WriteLine(csvString,
                                                 (_RecCount++ * _useCount),
                                                 -2,
@@ -644,17 +642,17 @@ namespace TALDAVIA.DC.CSV
                                                 journalEntry.JournalID,
                                                 String.Format("{0:D04}{1:D03}", journalEntry.FinancialYear,
                                                                 journalEntry.FinancialPeriod),
-                                                journalEntryID,
+                                                journalEntry.ID,
                                                 journalEntry.EntryDate.ToString("yyyy-MM-dd",
                                                                                 CultureInfo.InvariantCulture),
                                                 journalEntry.EffectiveDate.ToString("yyyy-MM-dd",
                                                                                 CultureInfo.InvariantCulture),
                                                 journalEntry.Description,
-                                                Convert.ToDecimal(journalEntry.DebitAmount).ToString("F2",
+                                                journalEntry.DebitAmount.ToString("F2",
                                                                                 CultureInfo.InvariantCulture),
-                                                Convert.ToDecimal(journalEntry.CreditAmount).ToString("F2",
+                                                journalEntry.CreditAmount.ToString("F2",
                                                                                 CultureInfo.InvariantCulture),
-                                                Convert.ToDecimal(journalEntry.VATAmount).ToString("F2",
+                                                journalEntry.VATAmount.ToString("F2",
                                                                                 CultureInfo.InvariantCulture),
                                                 journalEntry.VATCode,
                                                 journalEntry.VATPercentage,
