@@ -118,11 +118,11 @@ namespace ERPConnect.Queries
 			//check for obligatory parameters
 			if (Variant.Trim().Equals(""))
 			{
-				foreach (QuerySelectionParameter e in mySelectionParameters)
+				foreach (QuerySelectionParameter selectionParameter in mySelectionParameters)
 				{
-					if (e.Obligatory && e.Ranges.Count==0 && !e.NoDisplay )
+					if (selectionParameter.Obligatory && selectionParameter.Ranges.Count==0 && !selectionParameter.NoDisplay )
 					{
-						throw new ERPException(string.Format(Messages.Theselectionparameter_0_isobligatoryandthereisnovalueprovided,e.Name));
+						throw new ERPException(string.Format(Messages.Theselectionparameter_0_isobligatoryandthereisnovalueprovided,selectionParameter.Name));
 					}
 				}
 			}
@@ -151,20 +151,20 @@ namespace ERPConnect.Queries
 			rfcQueryCall.Exports[StringTable.ReadStringAt14182Len10()].ParamValue = myMaxRows;
 
 			//fill all selection criteria
-			foreach (QuerySelectionParameter e in SelectionParameters)
+			foreach (QuerySelectionParameter selectionParameter in SelectionParameters)
 			{
-				for (int selindex=0; selindex < e.Ranges.Count; selindex ++)
+				for (int selindex=0; selindex < selectionParameter.Ranges.Count; selindex ++)
 				{
 					RFCStructure rfcRow = rfcQueryCall.Tables[StringTable.ReadStringAt14018Len30()].AddRow();
-					rfcRow[StringTable.ReadStringAt13638Len14()] = e.Name;  //Fieldname in the query or variable name
-					rfcRow[StringTable.ReadStringAt13320Len8()] = e.Kind == Kind.Parameter ? StringTable.ReadStringAt630Len2(): StringTable.ReadStringAt46Len2();  //fieldname is a variable
+					rfcRow[StringTable.ReadStringAt13638Len14()] = selectionParameter.Name;  //Fieldname in the query or variable name
+					rfcRow[StringTable.ReadStringAt13320Len8()] = selectionParameter.Kind == Kind.Parameter ? StringTable.ReadStringAt630Len2(): StringTable.ReadStringAt46Len2();  //fieldname is a variable
 
 					//Inclusion/Exclusion switch
-					rfcRow[StringTable.ReadStringAt12986Len8()] = e.Ranges[selindex].Sign==Sign.Include ? StringTable.ReadStringAt836Len2():StringTable.ReadStringAt44Len2(); 
+					rfcRow[StringTable.ReadStringAt12986Len8()] = selectionParameter.Ranges[selindex].Sign==Sign.Include ? StringTable.ReadStringAt836Len2():StringTable.ReadStringAt44Len2(); 
 				
 					#region Conversion methodes for Range Options
 					//convert value of RangeOption to SAP methode
-					switch (e.Ranges[selindex].Option)
+					switch (selectionParameter.Ranges[selindex].Option)
 					{
 						case RangeOption.Between:
 							rfcRow[StringTable.ReadStringAt2180Len12()] =StringTable.ReadStringAt7662Len4(); 
@@ -197,13 +197,13 @@ namespace ERPConnect.Queries
 							rfcRow[StringTable.ReadStringAt2180Len12()] =StringTable.ReadStringAt11370Len4(); 
 							break;
 						default:
-							throw new Exception(string.Format(Messages.Unabletoconvert_0,e.Ranges[selindex].Option.ToString()));
+							throw new Exception(string.Format(Messages.Unabletoconvert_0,selectionParameter.Ranges[selindex].Option.ToString()));
 					}
 					#endregion Conversion methodes for Range Options
 
 					//Filling Low and High Values
-					rfcRow[StringTable.ReadStringAt11122Len6()] = e.Ranges[selindex].LowValue;
-					rfcRow[StringTable.ReadStringAt11004Len8()] = e.Ranges[selindex].HighValue;
+					rfcRow[StringTable.ReadStringAt11122Len6()] = selectionParameter.Ranges[selindex].LowValue;
+					rfcRow[StringTable.ReadStringAt11004Len8()] = selectionParameter.Ranges[selindex].HighValue;
 				}
 			}
 			
@@ -433,11 +433,11 @@ namespace ERPConnect.Queries
 		}
 		#region private supporting methods
 		// Avoiding duplicate columns in result table
-		private bool duplicateCols(DataTable e, string h)
+		private bool duplicateCols(DataTable table, string columnName)
 		{
-			for (int clmnIndex=0; clmnIndex < e.Columns.Count;clmnIndex++)
+			for (int clmnIndex=0; clmnIndex < table.Columns.Count;clmnIndex++)
 			{
-				if (h.Equals(e.Columns[clmnIndex].ColumnName)) return true;
+				if (columnName.Equals(table.Columns[clmnIndex].ColumnName)) return true;
 			}
 			return false;
 		}
