@@ -466,8 +466,8 @@ namespace ERPConnect.Queries
 			queryTakeCall.Exports[StringTable.ReadStringAt10624Len18()].ParamValue = myUserGroup;
 			queryTakeCall.Execute();
 
-			RFCTable returntable1 = (RFCTable)queryTakeCall.Tables[StringTable.ReadStringAt11574Len12()];
-			RFCTable returntable2 = (RFCTable)queryTakeCall.Tables[StringTable.ReadStringAt27246Len20()];
+			RFCTable returntable1 = queryTakeCall.Tables[StringTable.ReadStringAt11574Len12()];
+			RFCTable returntable2 = queryTakeCall.Tables[StringTable.ReadStringAt27246Len20()];
 			#endregion call RFC function
 			#region collecting fields
 			myFields.Clear();
