@@ -107,13 +107,13 @@ namespace ERPConnect.BW
 			if(function.Tables[StringTable.LoadText073()].RowCount == 0) throw new ERPException(StringTable.LoadText095() + CubeName + StringTable.ReadStringAt0Len2());
 			for (int i=0; i < function.Tables[StringTable.LoadText073()].Rows.Count; i++)
 			{
-				RFCStructure oRow1a;
-				oRow1a = function.Tables[StringTable.LoadText073()].Rows[i];
-				if(oRow1a[StringTable.LoadText075()].ToString().Equals(StringTable.LoadText076())){
-					Dimensions.Add(conn,this,oRow1a[StringTable.LoadText074()].ToString(),oRow1a[StringTable.ReadStringAt9356Len16()].ToString(),oRow1a[StringTable.LoadText069()].ToString() ,oRow1a[StringTable.LoadText077()].ToString(),DimensionType.Normal);
+				RFCStructure row;
+				row = function.Tables[StringTable.LoadText073()].Rows[i];
+				if(row[StringTable.LoadText075()].ToString().Equals(StringTable.LoadText076())){
+					Dimensions.Add(conn,this,row[StringTable.LoadText074()].ToString(),row[StringTable.ReadStringAt9356Len16()].ToString(),row[StringTable.LoadText069()].ToString() ,row[StringTable.LoadText077()].ToString(),DimensionType.Normal);
 				}
-				else if(oRow1a[StringTable.LoadText075()].ToString().Equals(StringTable.ReadStringAt76Len2())){
-					Dimensions.Add(conn,this,oRow1a[StringTable.LoadText074()].ToString(),oRow1a[StringTable.ReadStringAt9356Len16()].ToString(),oRow1a[StringTable.LoadText069()].ToString() ,oRow1a[StringTable.LoadText077()].ToString(),DimensionType.Time);
+				else if(row[StringTable.LoadText075()].ToString().Equals(StringTable.ReadStringAt76Len2())){
+					Dimensions.Add(conn,this,row[StringTable.LoadText074()].ToString(),row[StringTable.ReadStringAt9356Len16()].ToString(),row[StringTable.LoadText069()].ToString() ,row[StringTable.LoadText077()].ToString(),DimensionType.Time);
 				}
 			}
 
@@ -125,11 +125,11 @@ namespace ERPConnect.BW
 			function1.Execute();
 			for (int i=0; i < function1.Tables[StringTable.LoadText066()].Rows.Count; i++)
 			{
-				RFCStructure oRow1a;
-				oRow1a = function1.Tables[StringTable.LoadText066()].Rows[i];
+				RFCStructure row;
+				row = function1.Tables[StringTable.LoadText066()].Rows[i];
 				int decimals = 0;
-				if(!int.TryParse(oRow1a[StringTable.ReadStringAt6282Len16()].ToString(),out decimals)) decimals = 0;
-				Measures.Add(conn,this,oRow1a[StringTable.LoadText067()].ToString(),oRow1a[StringTable.LoadText068()].ToString(),oRow1a[StringTable.LoadText069()].ToString() ,oRow1a[StringTable.LoadText070()].ToString(),DimensionType.Measure,oRow1a[StringTable.LoadText071()].ToString(),decimals);
+				if(!int.TryParse(row[StringTable.ReadStringAt6282Len16()].ToString(),out decimals)) decimals = 0;
+				Measures.Add(conn,this,row[StringTable.LoadText067()].ToString(),row[StringTable.LoadText068()].ToString(),row[StringTable.LoadText069()].ToString() ,row[StringTable.LoadText070()].ToString(),DimensionType.Measure,row[StringTable.LoadText071()].ToString(),decimals);
 			}
 
 			/*******************************
@@ -141,14 +141,14 @@ namespace ERPConnect.BW
 				function2.Execute();
 				for (int i=0; i < function2.Tables[StringTable.LoadText097()].Rows.Count; i++)
 				{
-					RFCStructure oRow1a;
-					oRow1a = function2.Tables[StringTable.LoadText097()].Rows[i];
+					RFCStructure row;
+					row = function2.Tables[StringTable.LoadText097()].Rows[i];
 
-					string dimName = oRow1a[StringTable.LoadText098()].ToString();
+					string dimName = row[StringTable.LoadText098()].ToString();
 
 					//BWHierarchies
 					if(dimName != ""){
-						Dimensions[oRow1a[StringTable.ReadStringAt9356Len16()].ToString()].Hierarchies.Add(conn,this,dimName,oRow1a[StringTable.ReadStringAt3146Len16()].ToString(),oRow1a[StringTable.LoadText099()].ToString());
+						Dimensions[row[StringTable.ReadStringAt9356Len16()].ToString()].Hierarchies.Add(conn,this,dimName,row[StringTable.ReadStringAt3146Len16()].ToString(),row[StringTable.LoadText099()].ToString());
 					}
 				}
 			} catch(Exception e) {
@@ -160,12 +160,12 @@ namespace ERPConnect.BW
 			function21.Execute();
 			for (int i=0; i < function21.Tables[StringTable.LoadText079()].Rows.Count; i++)
 			{
-				RFCStructure oRow1a;
-				oRow1a = function21.Tables[StringTable.LoadText079()].Rows[i];
-				if(oRow1a[StringTable.LoadText080()].ToString().Equals(StringTable.ReadStringAt76Len2()))
+				RFCStructure row;
+				row = function21.Tables[StringTable.LoadText079()].Rows[i];
+				if(row[StringTable.LoadText080()].ToString().Equals(StringTable.ReadStringAt76Len2()))
 				{
-					Dimension dim = Dimensions[oRow1a[StringTable.ReadStringAt9356Len16()].ToString()];
-					dim.Properties.Add(oRow1a[StringTable.ReadStringAt49154Len18()].ToString(),oRow1a[StringTable.LoadText081()].ToString(),oRow1a[StringTable.LoadText071()].ToString());
+					Dimension dim = Dimensions[row[StringTable.ReadStringAt9356Len16()].ToString()];
+					dim.Properties.Add(row[StringTable.ReadStringAt49154Len18()].ToString(),row[StringTable.LoadText081()].ToString(),row[StringTable.LoadText071()].ToString());
 				}
 			}
 
@@ -175,28 +175,28 @@ namespace ERPConnect.BW
 			function3.Execute();
 			for (int i=0; i < function3.Tables[StringTable.LoadText083()].Rows.Count; i++)
 			{
-				RFCStructure oRow1a;
-				oRow1a = function3.Tables[StringTable.LoadText083()].Rows[i];
+				RFCStructure row;
+				row = function3.Tables[StringTable.LoadText083()].Rows[i];
 
 				BWVariableSelectionType varSelectionType = BWVariableSelectionType.Single;
-				string type = oRow1a[StringTable.LoadText085()].ToString();
+				string type = row[StringTable.LoadText085()].ToString();
 				if(type.Equals(StringTable.LoadText086())) varSelectionType = BWVariableSelectionType.Interval;
 				if(type.Equals(StringTable.LoadText076())) varSelectionType = BWVariableSelectionType.Complex;
 				if(type.Equals(StringTable.LoadText087())) varSelectionType = BWVariableSelectionType.MultipleSingle;
 
 				BWVariableType varType = BWVariableType.Member;
-				if(oRow1a[StringTable.LoadText088()].ToString().Equals(StringTable.ReadStringAt76Len2())) varType = BWVariableType.Member;
-				if(oRow1a[StringTable.LoadText088()].ToString().Equals(StringTable.LoadText086())) varType = BWVariableType.Numeric;
-				if(oRow1a[StringTable.LoadText088()].ToString().Equals(StringTable.LoadText076())) varType = BWVariableType.Hierarchy;
+				if(row[StringTable.LoadText088()].ToString().Equals(StringTable.ReadStringAt76Len2())) varType = BWVariableType.Member;
+				if(row[StringTable.LoadText088()].ToString().Equals(StringTable.LoadText086())) varType = BWVariableType.Numeric;
+				if(row[StringTable.LoadText088()].ToString().Equals(StringTable.LoadText076())) varType = BWVariableType.Hierarchy;
 
-				string varName = oRow1a[StringTable.LoadText084()].ToString().Trim();
+				string varName = row[StringTable.LoadText084()].ToString().Trim();
 				if (varName.StartsWith(StringTable.ReadStringAt9262Len2())) varName = varName.Substring(1);
 				if (varName.EndsWith(StringTable.ReadStringAt9270Len2())) varName = varName.Substring(0,varName.Length-1);
 
-				string referenceDimension = oRow1a[StringTable.LoadText089()].ToString().Trim();
+				string referenceDimension = row[StringTable.LoadText089()].ToString().Trim();
 
-				string fieldLow = oRow1a[StringTable.LoadText090()].ToString().Trim();
-				string fieldHigh = oRow1a[StringTable.LoadText091()].ToString().Trim();
+				string fieldLow = row[StringTable.LoadText090()].ToString().Trim();
+				string fieldHigh = row[StringTable.LoadText091()].ToString().Trim();
 
 				if(fieldLow.StartsWith(referenceDimension + StringTable.LoadText051()))
 				{
@@ -209,7 +209,7 @@ namespace ERPConnect.BW
 					if(fieldHigh.EndsWith(StringTable.ReadStringAt9270Len2()))fieldHigh = fieldHigh.Substring(0,fieldHigh.Length-1);
 				}
 
-				BWVariable variable = this.Variables.Add(this,varName,oRow1a[StringTable.LoadText092()].ToString().Trim() , oRow1a[StringTable.LoadText071()].ToString() ,!oRow1a[StringTable.LoadText093()].ToString().Equals(StringTable.ReadStringAt58Len2()), varSelectionType, referenceDimension, varType);
+				BWVariable variable = this.Variables.Add(this,varName,row[StringTable.LoadText092()].ToString().Trim() , row[StringTable.LoadText071()].ToString() ,!row[StringTable.LoadText093()].ToString().Equals(StringTable.ReadStringAt58Len2()), varSelectionType, referenceDimension, varType);
 
 				if(varSelectionType == BWVariableSelectionType.Interval || varSelectionType == BWVariableSelectionType.Single)
 				{
@@ -251,19 +251,19 @@ namespace ERPConnect.BW
 			function1.Execute();
 			for(int i=0; i < function1.Tables[StringTable.LoadText066()].Rows.Count; i++)
 			{
-				RFCStructure oRow1a;
-				oRow1a = function1.Tables[StringTable.LoadText066()].Rows[i];
+				RFCStructure row;
+				row = function1.Tables[StringTable.LoadText066()].Rows[i];
 
-				if(!measLst.Contains(oRow1a[StringTable.LoadText067()].ToString()))
+				if(!measLst.Contains(row[StringTable.LoadText067()].ToString()))
 				{
 					int decimals = 0;
-					if(!int.TryParse(oRow1a[StringTable.ReadStringAt6282Len16()].ToString(),out decimals)) decimals = 0;
-					Measures.Add(conn,this,oRow1a[StringTable.LoadText067()].ToString(),oRow1a[StringTable.LoadText068()].ToString(),oRow1a[StringTable.LoadText069()].ToString()
-						,oRow1a[StringTable.LoadText070()].ToString(),DimensionType.Measure,oRow1a[StringTable.LoadText071()].ToString(),decimals);
+					if(!int.TryParse(row[StringTable.ReadStringAt6282Len16()].ToString(),out decimals)) decimals = 0;
+					Measures.Add(conn,this,row[StringTable.LoadText067()].ToString(),row[StringTable.LoadText068()].ToString(),row[StringTable.LoadText069()].ToString()
+						,row[StringTable.LoadText070()].ToString(),DimensionType.Measure,row[StringTable.LoadText071()].ToString(),decimals);
 				}
 				else
 				{
-					measLst.Remove(oRow1a[StringTable.LoadText067()].ToString());
+					measLst.Remove(row[StringTable.LoadText067()].ToString());
 				}
 			}
 
@@ -292,22 +292,22 @@ namespace ERPConnect.BW
 			function.Execute();
 			for (int i=0; i < function.Tables[StringTable.LoadText073()].Rows.Count; i++)
 			{
-				RFCStructure oRow1a;
-				oRow1a = function.Tables[StringTable.LoadText073()].Rows[i];
-				if(!dimLst.Contains(oRow1a[StringTable.LoadText074()].ToString()))
+				RFCStructure row;
+				row = function.Tables[StringTable.LoadText073()].Rows[i];
+				if(!dimLst.Contains(row[StringTable.LoadText074()].ToString()))
 				{
-					if(oRow1a[StringTable.LoadText075()].ToString().Equals(StringTable.LoadText076()))
+					if(row[StringTable.LoadText075()].ToString().Equals(StringTable.LoadText076()))
 					{
-						Dimensions.Add(conn,this,oRow1a[StringTable.LoadText074()].ToString(),oRow1a[StringTable.ReadStringAt9356Len16()].ToString(),oRow1a[StringTable.LoadText069()].ToString() ,oRow1a[StringTable.LoadText077()].ToString(),DimensionType.Normal);
+						Dimensions.Add(conn,this,row[StringTable.LoadText074()].ToString(),row[StringTable.ReadStringAt9356Len16()].ToString(),row[StringTable.LoadText069()].ToString() ,row[StringTable.LoadText077()].ToString(),DimensionType.Normal);
 					}
-					else if(oRow1a[StringTable.LoadText075()].ToString().Equals(StringTable.ReadStringAt76Len2()))
+					else if(row[StringTable.LoadText075()].ToString().Equals(StringTable.ReadStringAt76Len2()))
 					{
-						Dimensions.Add(conn,this,oRow1a[StringTable.LoadText074()].ToString(),oRow1a[StringTable.ReadStringAt9356Len16()].ToString(),oRow1a[StringTable.LoadText069()].ToString() ,oRow1a[StringTable.LoadText077()].ToString(),DimensionType.Time);
+						Dimensions.Add(conn,this,row[StringTable.LoadText074()].ToString(),row[StringTable.ReadStringAt9356Len16()].ToString(),row[StringTable.LoadText069()].ToString() ,row[StringTable.LoadText077()].ToString(),DimensionType.Time);
 					}
 				}
 				else
 				{
-					dimLst.Remove(oRow1a[StringTable.LoadText074()].ToString());
+					dimLst.Remove(row[StringTable.LoadText074()].ToString());
 				}
 			}
 
@@ -329,13 +329,13 @@ namespace ERPConnect.BW
 			function21.Execute();
 			for (int i=0; i < function21.Tables[StringTable.LoadText079()].Rows.Count; i++)
 			{
-				RFCStructure oRow1a;
-				oRow1a = function21.Tables[StringTable.LoadText079()].Rows[i];
-				if(oRow1a[StringTable.LoadText080()].ToString().Equals(StringTable.ReadStringAt76Len2()))
+				RFCStructure row;
+				row = function21.Tables[StringTable.LoadText079()].Rows[i];
+				if(row[StringTable.LoadText080()].ToString().Equals(StringTable.ReadStringAt76Len2()))
 				{
-					Dimension dim = Dimensions[oRow1a[StringTable.ReadStringAt9356Len16()].ToString()];
-					if(!dim.Properties.Contains(oRow1a[StringTable.ReadStringAt49154Len18()].ToString()))
-						dim.Properties.Add(oRow1a[StringTable.ReadStringAt49154Len18()].ToString(),oRow1a[StringTable.LoadText081()].ToString(),oRow1a[StringTable.LoadText071()].ToString());
+					Dimension dim = Dimensions[row[StringTable.ReadStringAt9356Len16()].ToString()];
+					if(!dim.Properties.Contains(row[StringTable.ReadStringAt49154Len18()].ToString()))
+						dim.Properties.Add(row[StringTable.ReadStringAt49154Len18()].ToString(),row[StringTable.LoadText081()].ToString(),row[StringTable.LoadText071()].ToString());
 				}
 			}
 
@@ -357,31 +357,31 @@ namespace ERPConnect.BW
 
 			for (int i=0; i < function3.Tables[StringTable.LoadText083()].Rows.Count; i++)
 			{
-				RFCStructure oRow1a;
-				oRow1a = function3.Tables[StringTable.LoadText083()].Rows[i];
+				RFCStructure row;
+				row = function3.Tables[StringTable.LoadText083()].Rows[i];
 
 				// The name is trimmed and stripped of its brackets as the stored names are.
-				string varName = oRow1a[StringTable.LoadText084()].ToString().Trim();
+				string varName = row[StringTable.LoadText084()].ToString().Trim();
 				if (varName.StartsWith(StringTable.ReadStringAt9262Len2())) varName = varName.Substring(1);
 				if (varName.EndsWith(StringTable.ReadStringAt9270Len2())) varName = varName.Substring(0,varName.Length-1);
 
 				if(!varLst.Contains(varName))
 				{
 					BWVariableSelectionType varSelectionType = BWVariableSelectionType.Single;
-					string type = oRow1a[StringTable.LoadText085()].ToString();
+					string type = row[StringTable.LoadText085()].ToString();
 					if(type.Equals(StringTable.LoadText086())) varSelectionType = BWVariableSelectionType.Interval;
 					if(type.Equals(StringTable.LoadText076())) varSelectionType = BWVariableSelectionType.Complex;
 					if(type.Equals(StringTable.LoadText087())) varSelectionType = BWVariableSelectionType.MultipleSingle;
 
 					BWVariableType varType = BWVariableType.Member;
-					if(oRow1a[StringTable.LoadText088()].ToString().Equals(StringTable.ReadStringAt76Len2())) varType = BWVariableType.Member;
-					if(oRow1a[StringTable.LoadText088()].ToString().Equals(StringTable.LoadText086())) varType = BWVariableType.Numeric;
-					if(oRow1a[StringTable.LoadText088()].ToString().Equals(StringTable.LoadText076())) varType = BWVariableType.Hierarchy;
+					if(row[StringTable.LoadText088()].ToString().Equals(StringTable.ReadStringAt76Len2())) varType = BWVariableType.Member;
+					if(row[StringTable.LoadText088()].ToString().Equals(StringTable.LoadText086())) varType = BWVariableType.Numeric;
+					if(row[StringTable.LoadText088()].ToString().Equals(StringTable.LoadText076())) varType = BWVariableType.Hierarchy;
 
-					string referenceDimension = oRow1a[StringTable.LoadText089()].ToString().Trim();
+					string referenceDimension = row[StringTable.LoadText089()].ToString().Trim();
 
-					string fieldLow = oRow1a[StringTable.LoadText090()].ToString().Trim();
-					string fieldHigh = oRow1a[StringTable.LoadText091()].ToString().Trim();
+					string fieldLow = row[StringTable.LoadText090()].ToString().Trim();
+					string fieldHigh = row[StringTable.LoadText091()].ToString().Trim();
 
 					if(fieldLow.StartsWith(referenceDimension + StringTable.LoadText051()))
 					{
@@ -394,7 +394,7 @@ namespace ERPConnect.BW
 						if(fieldHigh.EndsWith(StringTable.ReadStringAt9270Len2()))fieldHigh = fieldHigh.Substring(0,fieldHigh.Length-1);
 					}
 
-					BWVariable variable = this.Variables.Add(this,varName,oRow1a[StringTable.LoadText092()].ToString().Trim() , oRow1a[StringTable.LoadText071()].ToString() ,!oRow1a[StringTable.LoadText093()].ToString().Equals(StringTable.ReadStringAt58Len2()), varSelectionType, referenceDimension, varType);
+					BWVariable variable = this.Variables.Add(this,varName,row[StringTable.LoadText092()].ToString().Trim() , row[StringTable.LoadText071()].ToString() ,!row[StringTable.LoadText093()].ToString().Equals(StringTable.ReadStringAt58Len2()), varSelectionType, referenceDimension, varType);
 
 					if(varSelectionType == BWVariableSelectionType.Interval || varSelectionType == BWVariableSelectionType.Single)
 					{
