@@ -912,7 +912,7 @@ namespace ERPConnect.BW
 				string name = RfcTypeRegistry.AdjustInput(XmlHelper.GetNodeText(hierarchy, StringTable.ReadStringAt3484Len8()));
 				string text = RfcTypeRegistry.AdjustInput(XmlHelper.GetNodeText(hierarchy, StringTable.ReadStringAt1634Len14()));
 				string uniqueName = RfcTypeRegistry.AdjustInput(XmlHelper.GetNodeText(hierarchy, StringTable.ReadStringAt7030Len20()));
-				Hierarchy hier = hierarchyCollection.Add(cube.Connection, cube, name, uniqueName, text);
+				hierarchyCollection.Add(cube.Connection, cube, name, uniqueName, text);
 			}
 		}
 
