@@ -870,9 +870,9 @@ namespace ERPConnect.BW
 			foreach(XmlNode dimension in dimensionsList.ChildNodes)
 			{
 				string name = RfcTypeRegistry.AdjustInput(XmlHelper.GetNodeText(dimension, StringTable.ReadStringAt3484Len8()));
-				string nameWithUnamAttribute = RfcTypeRegistry.AdjustInput(XmlHelper.GetNodeText(dimension, StringTable.ReadStringAt1634Len14()));
+				string caption = RfcTypeRegistry.AdjustInput(XmlHelper.GetNodeText(dimension, StringTable.ReadStringAt1634Len14()));
 				string dataType = XmlHelper.GetNodeText(dimension, StringTable.ReadStringAt1400Len16());
-				string text = RfcTypeRegistry.AdjustInput(XmlHelper.GetNodeText(dimension, StringTable.ReadStringAt7030Len20()));
+				string uniqueName = RfcTypeRegistry.AdjustInput(XmlHelper.GetNodeText(dimension, StringTable.ReadStringAt7030Len20()));
 				int decimals = 0;
 				if(!int.TryParse(XmlHelper.GetNodeText(dimension, StringTable.ReadStringAt1106Len16()),out decimals)) decimals = 0;
 				string dimtypeStr = XmlHelper.GetNodeText(dimension, StringTable.ReadStringAt826Len8());
@@ -882,7 +882,7 @@ namespace ERPConnect.BW
 				if(dimtypeStr == DimensionType.Measure.ToString()) type = DimensionType.Measure;
 				else if(dimtypeStr == DimensionType.Normal.ToString()) type = DimensionType.Normal;
 				else type = DimensionType.Time;
-				Dimension newDim = dimensions.Add(cube.Connection, cube, name, text,  description, nameWithUnamAttribute, type, dataType, decimals); 
+				Dimension newDim = dimensions.Add(cube.Connection, cube, name, uniqueName,  description, caption, type, dataType, decimals); 
 				newDim.SelectForFlatMDX = selectForFlatMDX;
 				XmlNode dimProperties = XmlHelper.GetNode(dimension, StringTable.ReadStringAt17212Len20());
 				if(dimProperties != null) LoadDimensionProperties(dimProperties, newDim.Properties);
@@ -897,10 +897,10 @@ namespace ERPConnect.BW
 			foreach(XmlNode property in dimProperties.ChildNodes)
 			{
 				string name = RfcTypeRegistry.AdjustInput(XmlHelper.GetNodeText(property, StringTable.ReadStringAt3484Len8()));
-				string dataType = RfcTypeRegistry.AdjustInput(XmlHelper.GetNodeText(property, StringTable.ReadStringAt1634Len14()));
-				string text = XmlHelper.GetNodeText(property, StringTable.ReadStringAt1400Len16());
+				string caption = RfcTypeRegistry.AdjustInput(XmlHelper.GetNodeText(property, StringTable.ReadStringAt1634Len14()));
+				string dataType = XmlHelper.GetNodeText(property, StringTable.ReadStringAt1400Len16());
 				bool selectForFlatMDX = XmlHelper.GetNodeText(property, StringTable.ReadStringAt20292Len32()).ToString().Equals(StringTable.ReadStringAt628Len2());
-				Property prop = propertyCollection.Add(name,dataType, text);
+				Property prop = propertyCollection.Add(name,caption, dataType);
 				prop.SelectForFlatMDX = selectForFlatMDX;
 			}
 		}
