@@ -139,13 +139,13 @@ namespace ERPConnect.BW
 					AddDebugEntry("Current CellSetID " + CellSetId + StringTable.ReadStringAt2984Len38() + ReplaceOlapBapiName("BAPI_MDDATASET_INIT"));
 
 				// Now open a cursor
-				RFCFunction rp = _Connection.CreateFunction(ReplaceOlapBapiName("BAPI_MDDATASET_INIT"));	
-					rp.Exports["CELLSET"].ParamValue = CellSetId;
-					rp.Execute();
+				RFCFunction initFunction = _Connection.CreateFunction(ReplaceOlapBapiName("BAPI_MDDATASET_INIT"));	
+					initFunction.Exports["CELLSET"].ParamValue = CellSetId;
+					initFunction.Execute();
 
-					RFCStructure s = rp.Imports["RETURN"].ToStructure();
-					if( !s["MESSAGE"].ToString().Trim().Equals("") )
-						throw new ERPException(s["MESSAGE"].ToString());
+					RFCStructure initReturn = initFunction.Imports["RETURN"].ToStructure();
+					if( !initReturn["MESSAGE"].ToString().Trim().Equals("") )
+						throw new ERPException(initReturn["MESSAGE"].ToString());
 
 					AddDebugEntry(ReplaceOlapBapiName("BAPI_MDDATASET_INIT") + " was executed");
 				//---------------------------------------------------------------------------
@@ -398,11 +398,11 @@ namespace ERPConnect.BW
 				for(int i = 0; i < dimcolumns.Count; i++)
 				{
 					_firstcolumn++;
-					DataColumn ezCol = Result.Columns.Add(dimcolumns[i].ToString()
+					DataColumn column = Result.Columns.Add(dimcolumns[i].ToString()
 						.Replace("[","")
 						.Replace("]","")
 						.Replace(".",StringTable.ReadStringAt702Len2()));
-						ezCol.DataType = System.Type.GetType("System.String");
+						column.DataType = System.Type.GetType("System.String");
 				}
 
 				for(int i = 0; i < inforFunction.Tables[StringTable.ReadStringAt9858Len36()].RowCount; i++)
@@ -423,8 +423,8 @@ namespace ERPConnect.BW
 
 							strNameOfColumn = strNameOfColumn + counter.ToString();
 						}
-						DataColumn ezCol = Result.Columns.Add(strNameOfColumn);
-						ezCol.DataType = System.Type.GetType("System.String");
+						DataColumn column = Result.Columns.Add(strNameOfColumn);
+						column.DataType = System.Type.GetType("System.String");
 					}
 				}
 				
@@ -432,12 +432,12 @@ namespace ERPConnect.BW
 				{
 					_additionalmeasurecolumns++;
 					rfc = cellsetfunction.Tables[StringTable.ReadStringAt27122Len26()].Rows[i];
-					DataColumn ezCol = Result.Columns.Add(rfc[StringTable.ReadStringAt7868Len16()].ToString()
+					DataColumn column = Result.Columns.Add(rfc[StringTable.ReadStringAt7868Len16()].ToString()
 						.Replace("[","")
 						.Replace("]","")
 						.Replace(".",StringTable.ReadStringAt702Len2()));
-					ezCol.DataType = System.Type.GetType("System.Decimal");
-					ezCol.Caption = rfc[StringTable.ReadStringAt39360Len14()].ToString();
+					column.DataType = System.Type.GetType("System.Decimal");
+					column.Caption = rfc[StringTable.ReadStringAt39360Len14()].ToString();
 
 					if(this.UnitsInResultset)
 					{
