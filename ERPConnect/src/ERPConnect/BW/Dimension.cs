@@ -146,20 +146,20 @@ namespace ERPConnect.BW
 
 			try
 			{
-				RFCFunction _function = _connection.CreateFunction("RSDRI_GET_MEMBERS");
+				RFCFunction function = _connection.CreateFunction("RSDRI_GET_MEMBERS");
 
-				_function.Exports["I_INFOCUBE"].ParamValue = _cube.Name;
-				_function.Exports["I_CHANM"].ParamValue = this.UniqueName;
-				_function.Exports["I_LANGU"].ParamValue = "";
-				_function.Exports["I_BATCHSIZE"].ParamValue = StartRow.ToString();
+				function.Exports["I_INFOCUBE"].ParamValue = _cube.Name;
+				function.Exports["I_CHANM"].ParamValue = this.UniqueName;
+				function.Exports["I_LANGU"].ParamValue = "";
+				function.Exports["I_BATCHSIZE"].ParamValue = StartRow.ToString();
 
-				_function.Exports["I_MAXROWS"].ParamValue = EndRow.ToString();
+				function.Exports["I_MAXROWS"].ParamValue = EndRow.ToString();
 
-				_function.Execute();
+				function.Execute();
 
-				for(int i = 0; i < _function.Tables["MEMBERS"].Rows.Count;i++)
+				for(int i = 0; i < function.Tables["MEMBERS"].Rows.Count;i++)
 				{
-					RFCStructure Row = _function.Tables["MEMBERS"].Rows[i];
+					RFCStructure Row = function.Tables["MEMBERS"].Rows[i];
 					Members.AddMembersRow(Row["CHANM"].ToString(),Row["VALUE"].ToString(),Row["TEXTMED"].ToString(),Row["LAYOUT"].ToString());
 				}
 			}
