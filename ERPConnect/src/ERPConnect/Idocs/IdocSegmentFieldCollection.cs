@@ -67,27 +67,27 @@ namespace ERPConnect.Idocs
 		/// <summary>
 		/// Indexer
 		/// </summary>
-		public virtual IdocSegmentField this [string SegmentName] 
+		public virtual IdocSegmentField this [string FieldName] 
 		{
 			get 
 			{ 
 				for(int i = 0; i < base.List.Count; i++)
 				{
-					if(((IdocSegmentField)List[i]).FieldName == SegmentName.ToUpper().Trim())
+					if(((IdocSegmentField)List[i]).FieldName == FieldName.ToUpper().Trim())
 						return this[i];
 				}
-				throw new ERPException(string.Format(Messages.CouldnotfindElement_0, SegmentName));
+				throw new ERPException(string.Format(Messages.CouldnotfindElement_0, FieldName));
 			} 
 			set {
 				for(int i = 0; i < base.List.Count; i++)
 				{
-					if(((IdocSegmentField)List[i]).FieldName == SegmentName.ToUpper().Trim())
+					if(((IdocSegmentField)List[i]).FieldName == FieldName.ToUpper().Trim())
 					{
 						this[i] = value;
 						return;
 					}
 				}
-				throw new ERPException(string.Format(Messages.CouldnotfindElement_0, SegmentName));
+				throw new ERPException(string.Format(Messages.CouldnotfindElement_0, FieldName));
 			}
 		}
 
