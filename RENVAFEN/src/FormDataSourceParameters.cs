@@ -1023,16 +1023,16 @@ namespace RENVAFEN
 					
 					if (currentYear > 0)
 					{
-						var maxYear = ((TALDAVIA.DC.ParameterNumberDefault)
-						               TALDAVIA.DC.Parameter.Find(this._main.Selection.Parameters, "yearfirst").Default).Minimum;
 						var minYear = ((TALDAVIA.DC.ParameterNumberDefault)
+						               TALDAVIA.DC.Parameter.Find(this._main.Selection.Parameters, "yearfirst").Default).Minimum;
+						var maxYear = ((TALDAVIA.DC.ParameterNumberDefault)
 						               TALDAVIA.DC.Parameter.Find(this._main.Selection.Parameters, "yearfirst").Default).Maximum;
 						
-						if(currentYear >= maxYear && currentYear <= minYear && senderOrigin !="yearfirst") {
+						if(currentYear >= minYear && currentYear <= maxYear && senderOrigin !="yearfirst") {
 						var maxDate = new DateTime(currentYear, 12, 31);
 						var minDate = new DateTime(currentYear, 01, 01);
-						var effMaxDate = new DateTime(minYear+1, 12, 31);
-						var effMinDate = new DateTime(maxYear, 01, 01);
+						var effMaxDate = new DateTime(maxYear+1, 12, 31);
+						var effMinDate = new DateTime(minYear, 01, 01);
 	
 						string warning = string.Empty;
 						switch (c.Name)
