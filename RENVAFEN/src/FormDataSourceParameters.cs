@@ -126,22 +126,22 @@ namespace RENVAFEN
 					}
 					if (this._main.Selection.General.YearPeriodLast.Year > 0 && this._main.Company.HighFinancialYear > 0)
 					{
-						int temp_financialyear = this._main.Company.HighFinancialYear;
+						int lastExtractableYear = this._main.Company.HighFinancialYear;
 						if (this._main.Connection.Connector.Package.ToString() == "Navision")
 						{
-							temp_financialyear = temp_financialyear - 1;
+							lastExtractableYear = lastExtractableYear - 1;
 						}
-						if (this._main.Selection.General.YearPeriodLast.Year > temp_financialyear || this._main.Selection.General.YearPeriodFirst.Year < this._main.Company.LowFinancialYear)
+						if (this._main.Selection.General.YearPeriodLast.Year > lastExtractableYear || this._main.Selection.General.YearPeriodFirst.Year < this._main.Company.LowFinancialYear)
 						{
 							if (this._yearFirstPresent)
 							{
 								try
 								{
-									foreach (var x in _formList)
+									foreach (var wizardForm in _formList)
 									{
 										#region YearLast recognition
 
-										if (x.Name.ToLowerInvariant() == "formdatasourceparameters")
+										if (wizardForm.Name.ToLowerInvariant() == "formdatasourceparameters")
 										{
 											foreach (var control in this.EnumerateControls())
 											{
@@ -154,12 +154,12 @@ namespace RENVAFEN
 												switch (parameter.Name.ToLowerInvariant())
 												{
 													case "yearfirst":
-														parameter.Value = temp_financialyear;
-														parameter.Default = new TALDAVIA.DC.ParameterNumberDefault(temp_financialyear,
+														parameter.Value = lastExtractableYear;
+														parameter.Default = new TALDAVIA.DC.ParameterNumberDefault(lastExtractableYear,
 														                                                      this._main.Selection.Company.LowFinancialYear,
-														                                                      temp_financialyear);
-														this._main.Selection.General.YearPeriodFirst.Year = temp_financialyear;
-														this._main.Selection.General.YearPeriodLast.Year = temp_financialyear;
+														                                                      lastExtractableYear);
+														this._main.Selection.General.YearPeriodFirst.Year = lastExtractableYear;
+														this._main.Selection.General.YearPeriodLast.Year = lastExtractableYear;
 														this.RefreshControl(control, parameter);
 														break;
 													case "periodlast":
@@ -184,13 +184,13 @@ namespace RENVAFEN
 									}
 
 									DC.GUI.U4MessageBox.ShowWarning(string.Format("The current financial year can not be extracted.\r\nThe financial years that can be extracted are {0} through {1}.",
-									                                              this._main.Company.LowFinancialYear, temp_financialyear),
+									                                              this._main.Company.LowFinancialYear, lastExtractableYear),
 									                                null);
 								}
 								catch (Exception e)
 								{
 									DC.GUI.U4MessageBox.ShowWarning(string.Format("The current financial year can not be extracted.\r\nThe financial years that can be extracted are {0} through {1}.",
-									                                              this._main.Company.LowFinancialYear, temp_financialyear),
+									                                              this._main.Company.LowFinancialYear, lastExtractableYear),
 									                                null);
 									
 								}
@@ -200,10 +200,10 @@ namespace RENVAFEN
 						{
 							try
 							{
-								foreach (var x in _formList)
+								foreach (var wizardForm in _formList)
 								{
 									#region Temporal conversion period dependencies
-									if (x.Name.ToLowerInvariant() == "formdatasourceparameters")
+									if (wizardForm.Name.ToLowerInvariant() == "formdatasourceparameters")
 									{
 										foreach (var control in this.EnumerateControls())
 										{
@@ -236,14 +236,14 @@ namespace RENVAFEN
 								                                null);
 							}
 						}
-						else if (this._main.Selection.General.YearPeriodLast.Period > this._main.Selection.Company.FindHighPeriod(this._main.Selection.General.YearPeriodLast.Year, (int)Convert.ToInt16(TALDAVIA.DC.Parameter.Find(this._main.Selection.Parameters, "periodlast").ValueString)).FinancialPeriod)
+						else if (this._main.Selection.General.YearPeriodLast.Period > this._main.Selection.Company.FindHighPeriod(this._main.Selection.General.YearPeriodLast.Year, Convert.ToInt16(TALDAVIA.DC.Parameter.Find(this._main.Selection.Parameters, "periodlast").ValueString)).FinancialPeriod)
 						{
 							try
 							{
-								foreach (var x in _formList)
+								foreach (var wizardForm in _formList)
 								{
 									#region Temporal conversion period dependencies
-									if (x.Name.ToLowerInvariant() == "formdatasourceparameters")
+									if (wizardForm.Name.ToLowerInvariant() == "formdatasourceparameters")
 									{
 										foreach (var control in this.EnumerateControls())
 										{
@@ -605,8 +605,8 @@ namespace RENVAFEN
 							if (this._main.advancedOptionsExist)
 							{
 								this._main.indexAdvancedOptionsForm = _formList.IndexOf(this._main._formDestination);
-								var auxXPForm = _formList[this._main.indexAdvancedOptionsForm - 1] as FormDataSourceParameters;
-								if (auxXPForm._parameterGroup.ToLowerInvariant() != this._main.advancedOptionsGroupName)
+								var formBeforeDestination = _formList[this._main.indexAdvancedOptionsForm - 1] as FormDataSourceParameters;
+								if (formBeforeDestination._parameterGroup.ToLowerInvariant() != this._main.advancedOptionsGroupName)
 								{
 									// Add Advanced Options form
 									_formList.Insert(this._main.indexAdvancedOptionsForm, this._main._formAdvancedOptions);
@@ -617,8 +617,8 @@ namespace RENVAFEN
 							if (this._main.advancedOptionsExist)
 							{
 								this._main.indexAdvancedOptionsForm = _formList.IndexOf(this._main._formDestination);
-								var auxXPForm = _formList[this._main.indexAdvancedOptionsForm - 1] as FormDataSourceParameters;
-								if (auxXPForm._parameterGroup.ToLowerInvariant() == this._main.advancedOptionsGroupName)
+								var formBeforeDestination = _formList[this._main.indexAdvancedOptionsForm - 1] as FormDataSourceParameters;
+								if (formBeforeDestination._parameterGroup.ToLowerInvariant() == this._main.advancedOptionsGroupName)
 								{
 									// Remove current panel:
 									_formList.RemoveAt(this._main.indexAdvancedOptionsForm - 1);
@@ -889,9 +889,7 @@ namespace RENVAFEN
 					if (!string.IsNullOrEmpty(tag))
 					{ // Dates and Periods refresh dependencies
 						this.ignoreEvents = true;
-						string dependencies;
-						dependencies = tag;
-						var names = dependencies.Split(new []{';'});
+						var names = tag.Split(new []{';'});
 
 						foreach (var dependency in this.EnumerateControls())
 						{
@@ -1097,7 +1095,7 @@ namespace RENVAFEN
 					var newValue = ToValue(parameter.Type, c); // Find value depending on parameter
 					if (newValue != null)
 					{
-						var d = parameter.Value != null && !newValue.ToString().Equals(parameter.Value.ToString());
+						var valueChanged = parameter.Value != null && !newValue.ToString().Equals(parameter.Value.ToString());
 						parameter.Value = newValue;
 						var tag = Convert.ToString(parameter.Tag);
 						if (!string.IsNullOrEmpty(tag))
@@ -1114,7 +1112,7 @@ namespace RENVAFEN
 										var siblingLookUp = siblingControl as DevExpress.XtraEditors.LookUpEdit;
 										if (siblingLookUp != null && siblingParameter.Value != null)
 										{
-											if (d && siblingLookUp.EditValue != null)
+											if (valueChanged && siblingLookUp.EditValue != null)
 											{
 												siblingLookUp.EditValue = null;
 												siblingParameter.Value = null;
@@ -1166,8 +1164,7 @@ namespace RENVAFEN
 				if (control.Tag != null && control.Tag is TALDAVIA.DC.IParameter)
 				{
 					var parameter = control.Tag as TALDAVIA.DC.IParameter;
-					var value = ToValue(parameter.Type, control);
-					parameter.Value = value;
+					parameter.Value = ToValue(parameter.Type, control);
 				}
 			}
 		}
@@ -1187,11 +1184,11 @@ namespace RENVAFEN
 						var tag = Convert.ToString(originalParameter.Tag);
 						if (!string.IsNullOrEmpty(tag))
 						{ // Only check if sibling parameters are empty when the current parameter is empty:
-							var strings = tag.Split(new []{';'});
+							var siblingNames = tag.Split(new []{';'});
 							var siblingsEmpty = 0;
 							foreach (var sibling in this.EnumerateLayoutControlItems())
 							{
-								foreach (var siblingName in strings)
+								foreach (var siblingName in siblingNames)
 								{
 									var n = siblingName;
 									if (n[0] == '|') 
@@ -1383,7 +1380,7 @@ namespace RENVAFEN
 				return;
 			}
 			
-			var cb = new System.Data.SqlClient.SqlConnectionStringBuilder() {
+			var connectionStringBuilder = new System.Data.SqlClient.SqlConnectionStringBuilder() {
 				ConnectTimeout = 1,
 				DataSource = controlServer.Text,
 				IntegratedSecurity = integratedSecurity
@@ -1391,14 +1388,14 @@ namespace RENVAFEN
 			
 			if (!integratedSecurity)
 			{
-				cb.UserID = controlUsername.Text;
-				cb.Password = controlPassword.Text;
+				connectionStringBuilder.UserID = controlUsername.Text;
+				connectionStringBuilder.Password = controlPassword.Text;
 			}
 			
-			using (var form = new GUI.FormSQLDatabase(cb.ConnectionString)) {
+			using (var form = new GUI.FormSQLDatabase(connectionStringBuilder.ConnectionString)) {
 				form.Initialize();
 				if (form.ShowDialog() == DialogResult.OK) {
-					controlDatabase.Text = (form as GUI.FormSQLDatabase).SelectedDatabase;
+					controlDatabase.Text = form.SelectedDatabase;
 				}
 			}
 		}
@@ -1484,35 +1481,35 @@ namespace RENVAFEN
 			return parameter;
 		}
 
-		private static object ToValue(TALDAVIA.DC.ParameterType type, Control item)
+		private static object ToValue(TALDAVIA.DC.ParameterType type, Control control)
 		{
 			switch (type) {
 				case TALDAVIA.DC.ParameterType.String:
 				case TALDAVIA.DC.ParameterType.Password:
 				case TALDAVIA.DC.ParameterType.SQLServer:
 				case TALDAVIA.DC.ParameterType.SQLDatabase:
-					return item.Text;
+					return control.Text;
 				case TALDAVIA.DC.ParameterType.Dropbox:
 				case TALDAVIA.DC.ParameterType.PasswordDropbox:
-					return ((DevExpress.XtraEditors.ComboBoxEdit) item).SelectedIndex;
+					return ((DevExpress.XtraEditors.ComboBoxEdit) control).SelectedIndex;
 				case TALDAVIA.DC.ParameterType.Integer:
-					return Convert.ToInt32(((DevExpress.XtraEditors.SpinEdit) item).Value);
+					return Convert.ToInt32(((DevExpress.XtraEditors.SpinEdit) control).Value);
 				case TALDAVIA.DC.ParameterType.Date:
-					return ((DevExpress.XtraEditors.DateEdit) item).DateTime;
+					return ((DevExpress.XtraEditors.DateEdit) control).DateTime;
 				case TALDAVIA.DC.ParameterType.Boolean:
-					return ((DevExpress.XtraEditors.CheckEdit) item).Checked;
+					return ((DevExpress.XtraEditors.CheckEdit) control).Checked;
 				case TALDAVIA.DC.ParameterType.Directory:
 				case TALDAVIA.DC.ParameterType.File:
 				case TALDAVIA.DC.ParameterType.RemoteDataSourceFile:
 				case TALDAVIA.DC.ParameterType.RemoteDataSourceDirectory:
-					return item.Text;
+					return control.Text;
 				case TALDAVIA.DC.ParameterType.DataSource:
 				case TALDAVIA.DC.ParameterType.Grid:
-					var grid = (GridControl) item;
+					var grid = (GridControl) control;
 					var gridView = (ColumnView) grid.MainView;
 					return gridView.GetRow(gridView.FocusedRowHandle);
 				case TALDAVIA.DC.ParameterType.DataSourceDropBox:
-					return ((DevExpress.XtraEditors.LookUpEdit) item).Text;
+					return ((DevExpress.XtraEditors.LookUpEdit) control).Text;
 			}
 			return null;
 		}
