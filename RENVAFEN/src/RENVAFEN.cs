@@ -424,7 +424,7 @@ namespace RENVAFEN
 			int companyFormIndex = -1;
 			int connectionFormIndex = -1;
 
-			int advOptionsCnt = 0;
+			int companyParameterCount = 0;
 			foreach (string groupName in groupNames.Keys)  //parameter groupnames
 			{
 				var formDataSourceParameter = new FormDataSourceParameters(this, groupName)
@@ -449,7 +449,7 @@ namespace RENVAFEN
 						formDataSourceParameter.Add(_connectorParameters[parameter.Name]);
 						if (parameter.Type == ParameterType.Company)
 						{
-							advOptionsCnt++;
+							companyParameterCount++;
 						}
 						if (parameter.Scope == ParameterScope.Company && companyFormIndex < 0)
 						{
@@ -465,20 +465,20 @@ namespace RENVAFEN
 				// presses Next and is tagged "<HelpName>;company". Any other page is tagged
 				// "<HelpName>;<group>" with spaces turned into underscores, for example
 				// "X;Dimensions".
-				if (advOptionsCnt >= 1)
+				if (companyParameterCount >= 1)
 				{
 					formDataSourceParameter.SelectOnNext = true;
 					formDataSourceParameter.Tag = _connector.HelpName + ";company";
-					advOptionsCnt = 0;
+					companyParameterCount = 0;
 				}
 				else
 				{
-					formDataSourceParameter.Tag = (_connector.HelpName + ";" + groupName.ToString()).Replace(" ", "_");
+					formDataSourceParameter.Tag = (_connector.HelpName + ";" + groupName).Replace(" ", "_");
 				}
 				_formDataSourceParameters.Add(formDataSourceParameter);
 				numberOfForms++;
 			}
-			if (numberOfForms > 0 && advOptionsCnt == 0)
+			if (numberOfForms > 0 && companyParameterCount == 0)
 			{
 				_formDataSourceParameters[numberOfForms - 1].SelectOnNext = true;
 			}
@@ -1049,9 +1049,9 @@ namespace RENVAFEN
 			var gc = (DevExpress.XtraGrid.GridControl) ctl;
 
 			DevExpress.XtraGrid.Views.Grid.GridView mv = (DevExpress.XtraGrid.Views.Grid.GridView) gc.MainView;
-			foreach (GridColumn gv in mv.Columns)
+			foreach (GridColumn column in mv.Columns)
 			{
-				gv.Caption = TALDAVIA.DC.Translate.TL(htTranslate, gv.Caption, _langShort);
+				column.Caption = TALDAVIA.DC.Translate.TL(htTranslate, column.Caption, _langShort);
 			}
 
 			// A blank group panel gets the translated default English prompt instead of an empty
@@ -1127,10 +1127,10 @@ namespace RENVAFEN
             // line. Only the first row carries the date and time; the later rows get blanks of the
             // same width, 10 and 8 spaces, so the columns line up. For example, "A" newline "B"
             // gives two rows.
-            string[] strArray = Regex.Split(message, Environment.NewLine);
+            string[] lines = Regex.Split(message, Environment.NewLine);
 	        if (ex == null)
 	        {
-	            for (int index = 0; index < strArray.Length; ++index)
+	            for (int index = 0; index < lines.Length; ++index)
 	            {
 	                string logTime = index == 0 ? now.ToString("yyyy-MM-dd") : "".PadLeft(("yyyy-MM-dd").Length);
 	                string logHour = index == 0 ? now.ToString("HH:mm:ss") : "".PadLeft(("HH:mm:ss").Length);
@@ -1140,8 +1140,8 @@ namespace RENVAFEN
 	                    {
 	                        logTime,
 	                        logHour,
-	                        strArray[index],
-	                        strArray[index],
+	                        lines[index],
+	                        lines[index],
                             null,
                             null,
                             null,
@@ -1162,8 +1162,8 @@ namespace RENVAFEN
                         {
                             logTime,
                             logHour, 
-                            strArray[index],
-                            strArray[index],
+                            lines[index],
+                            lines[index],
                             null,
                             null,
                             null,
@@ -1249,27 +1249,27 @@ namespace RENVAFEN
                         // the date and time, are always written. The full text is written for rows
                         // starting with "Processing ", and the short message for all other rows.
                         // At item 4 the detail lines are added for rows flagged LogFile or Both.
-                        int x = 0;
+                        int itemCount = 0;
                         logFunctionalMessage = logRow.ItemArray[2].ToString();
                         foreach (object dataItem in logRow.ItemArray)
                         {
-                            if (x++ > 0)
+                            if (itemCount++ > 0)
                             {
                                 logFileWriter.Write(' ');
                             }
-                            if (x < 3)
+                            if (itemCount < 3)
                             {
                                 logFileWriter.Write(dataItem.ToString());
                             }
-                            if (x == 3 && logFunctionalMessage.StartsWith("Processing "))
+                            if (itemCount == 3 && logFunctionalMessage.StartsWith("Processing "))
                             {
                                 logFileWriter.Write(dataItem.ToString());
                             }
-                            if (x == 4 && !logFunctionalMessage.StartsWith("Processing "))
+                            if (itemCount == 4 && !logFunctionalMessage.StartsWith("Processing "))
                             {
                                 logFileWriter.Write(dataItem.ToString());
                             }
-                            if (x == 5)
+                            if (itemCount == 5)
                             {
                                 logTypeFlag = logRow.ItemArray[9].ToString();
                                 if (logTypeFlag == "LogFile" || logTypeFlag == "Both")
@@ -1360,12 +1360,12 @@ namespace RENVAFEN
                         }
                     }
                 }
-                foreach (DataRow drSQL in translations.Tables[0].Rows)
+                foreach (DataRow translationRow in translations.Tables[0].Rows)
                 {
-                    string sKey = drSQL["KEY"].ToString().Trim();
+                    string sKey = translationRow["KEY"].ToString().Trim();
                     if (!htTranslate.ContainsKey(sKey))
                     {
-                        htTranslate.Add(sKey, drSQL);
+                        htTranslate.Add(sKey, translationRow);
                     }
                 }
             }
