@@ -75,9 +75,9 @@ namespace RENVAFEN
 
 			for ( int index = 0; index < _sources_view.RowCount; index++ )
 			{
-				Guid test = (Guid)_sources_view.GetRowCellValue( index, "ID" );
+				Guid rowId = (Guid)_sources_view.GetRowCellValue( index, "ID" );
 				
-				if ( test == id )
+				if ( rowId == id )
 				{
 					_sources_view.FocusedRowHandle = index;
 					break;

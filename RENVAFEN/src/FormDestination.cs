@@ -216,9 +216,9 @@ namespace RENVAFEN {
         enable = false;
 			}
 			else if (_password_enabled.Checked) {
-				bool error1 = String.IsNullOrEmpty(_password.Text);
-				bool error2 = String.IsNullOrEmpty(_password_verify.Text);
-				enable = !(error1 ^ error2);
+				bool passwordEmpty = String.IsNullOrEmpty(_password.Text);
+				bool verificationEmpty = String.IsNullOrEmpty(_password_verify.Text);
+				enable = !(passwordEmpty ^ verificationEmpty);
 			}
 			this[ButtonIndex.Next].Enabled = enable;
 		}
