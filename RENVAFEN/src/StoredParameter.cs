@@ -121,10 +121,10 @@ namespace RENVAFEN
             switch (Type)
             {
                 case ParameterType.Boolean:
-                    bool flag;
-                    if (bool.TryParse(Value, out flag))
+                    bool booleanValue;
+                    if (bool.TryParse(Value, out booleanValue))
                     {
-                        parameter.Value = flag;
+                        parameter.Value = booleanValue;
                     } // if
                     break;
 

@@ -268,7 +268,7 @@ namespace RENVAFEN
             if (!navigator.Name.Equals("RENVAFEN"))
                 throw new ArgumentException("Navigator not at correct start element.");
 
-            StoredParametersCollection schema = new StoredParametersCollection
+            StoredParametersCollection collection = new StoredParametersCollection
                 {
                     Version = navigator.GetAttribute("Version", string.Empty),
                     CurrentLanguage = navigator.GetAttribute("CurrentLanguage", string.Empty)
@@ -280,16 +280,16 @@ namespace RENVAFEN
             {
                 parameters = StoredParameters.Load(connectorNavigator);
                 connectorID = new Guid(parameters.ConnectorID);
-                schema.Add(connectorID, parameters);
+                collection.Add(connectorID, parameters);
             } // foreach
 
             XPathNavigator currentNavigator = navigator.SelectSingleNode("Current");
             if (currentNavigator != null)
             {
-                schema.Current = new Guid(currentNavigator.Value);
+                collection.Current = new Guid(currentNavigator.Value);
             } // if
 
-            return schema;
+            return collection;
         } // public static StoredParametersCollection Load(XPathNavigator navigator)
 
         #endregion
