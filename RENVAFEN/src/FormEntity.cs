@@ -244,8 +244,8 @@ namespace RENVAFEN
 				{
 					foreach (GUI.FormWizardBase form in GUI.FormWizardBase._formList)
 					{
-						FormDataSourceParameters frmD = form as FormDataSourceParameters;
-						if (frmD != null && frmD.GetParameterGroupName() == "Dimensions")
+						FormDataSourceParameters parameterForm = form as FormDataSourceParameters;
+						if (parameterForm != null && parameterForm.GetParameterGroupName() == "Dimensions")
 						{
 							GUI.FormWizardBase._formList.Remove(form);
 							break;
@@ -256,8 +256,8 @@ namespace RENVAFEN
 				{
 					foreach (GUI.FormWizardBase form in GUI.FormWizardBase._formList)
 					{
-						FormDataSourceParameters frmD = form as FormDataSourceParameters;
-						if (frmD != null && frmD.GetParameterGroupName() == "Dimensions")
+						FormDataSourceParameters parameterForm = form as FormDataSourceParameters;
+						if (parameterForm != null && parameterForm.GetParameterGroupName() == "Dimensions")
 						{
 							isExist=true;
 							break;
