@@ -116,7 +116,7 @@ namespace RENVAFEN
             _bgw.RunWorkerCompleted += ProgressComplete;
             _bgw.WorkerReportsProgress = true;
             _bgw.WorkerSupportsCancellation = true;
-            _main.Importer = _bgw;
+            _main.ImportWorker = _bgw;
             _start = DateTime.UtcNow;
             _bgw.RunWorkerAsync(this);
         }

@@ -298,7 +298,7 @@ namespace RENVAFEN
 			}
 		}
 
-		public BackgroundWorker Importer { get; set; }
+		public BackgroundWorker ImportWorker { get; set; }
 
 		public string Language
 		{
@@ -583,13 +583,13 @@ namespace RENVAFEN
 		/// <summary>
 		/// The progress callback passed to the importer. It forwards both percentages, the message
 		/// and any exception to the worker, and returns false once cancellation has been requested
-		/// so the importer can stop. Importer must be assigned and must report progress, or
+		/// so the importer can stop. ImportWorker must be assigned and must report progress, or
 		/// ReportProgress throws InvalidOperationException.
 		/// </summary>
 		public Boolean ImportProgress(Int32 percentage, Int32 percentageSub, String message, Exception ex = null, Boolean showMessage = false)
 		{
-			Importer.ReportProgress(percentage, new Progress(percentageSub, message, ex, showMessage));
-			return Importer.CancellationPending == false;
+			ImportWorker.ReportProgress(percentage, new Progress(percentageSub, message, ex, showMessage));
+			return ImportWorker.CancellationPending == false;
 		}
 
 		/// <summary>
