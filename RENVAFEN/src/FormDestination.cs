@@ -113,7 +113,7 @@ namespace RENVAFEN {
 				_maxrecords.Value = _main.MaxRecords;
 			}
 
-			BindingList<KeyValuePair<string, string>> messages = new BindingList<KeyValuePair<string, string>>();
+			BindingList<KeyValuePair<string, string>> parameterRows = new BindingList<KeyValuePair<string, string>>();
 			foreach (TALDAVIA.DC.IParameter parameter in _main.ConnectorParameters.Values) {
 				if (TALDAVIA.DC.Parameter.SelectParameter(_main.Entities, parameter)) {
 					string name = parameter.Name;
@@ -127,12 +127,12 @@ namespace RENVAFEN {
 						_main.Company,
 						_main.Selection
 					)) {
-						messages.Add(new KeyValuePair<string, string>(name, value));
+						parameterRows.Add(new KeyValuePair<string, string>(name, value));
 					}
 				}
 			}
 
-			_parameterGrid.DataSource = messages;
+			_parameterGrid.DataSource = parameterRows;
 			_parameterView.Columns[0].Width = (int)(_parameterGrid.Width * 0.33);
 			_parameterView.Columns[1].Width = _parameterGrid.Width - _parameterView.Columns[0].Width;
 
