@@ -1,153 +1,71 @@
 /*
- * Describes fields of a dictionary view (name, byte length, decimals, ABAP type and text) and
- * keeps them in a typed list. Its internal TotalLength sums the field lengths to give the width of
- * one row.
+ * Reads rows of a dictionary table with RFC_READ_TABLE into a DataTable.
  */
 using System;
 using System.Collections;
-using Support;
+using System.Data;
 
 namespace ERPConnect.Utils
 {
-    #region ReadTableField
+	public class ReadTable
+	{
+		private R3Connection connection;
+		private ReadTableFieldCollection fields = new ReadTableFieldCollection();
+		private ArrayList criteria = new ArrayList();
+		private DataTable result = new DataTable();
+		private string tableName = "";
 
-    /// <summary>
-    /// This class represents a field in a ABAP Dictionary-view. Characteristics of a field are the fieldname and the byte-length of the field.
-    /// </summary>
-    public class ReadTableField
-    {
-	    private string mFieldName = "";
-	    private int mLength = 0;
-        private int mDecimals = 0;
-        private string mABAPType = "";
-        private string mFieldText = "";
+		public ReadTable(R3Connection Connection)
+		{
+			connection = Connection;
+		}
 
-        internal string tag = "";
+		public string TableName
+		{
+			get { return tableName; }
+			set { tableName = value.Trim().ToUpper(); }
+		}
 
-	    /// <summary>
-	    /// 
-	    /// </summary>
-	    public ReadTableField()
-	    {
-	    }
-         		
-	    /// <summary>
-	    /// 
-	    /// </summary>
-	    /// <param name="FieldName"></param>
-        /// <param name="Length"></param>   
-	    /// <param name="ABAPType"></param>	    
-	    /// <param name="FieldText"></param>
-        /// <param name="Decimals"></param>
-        public ReadTableField(string FieldName, int Length, string ABAPType, string FieldText, int Decimals)
-	    {
-		    // The constructor stores name and type unchanged; only the property setters upper-case
-		    // and trim them.
-		    this.mFieldName = FieldName;
-		    this.mLength = Length;
-            this.mABAPType = ABAPType;
-            this.mFieldText = FieldText;
-            this.mDecimals = Decimals;
-	    }
+		public ReadTableFieldCollection Fields { get { return fields; } }
 
-	    #region "Properties"
-	    /// <summary>
-	    /// 
-	    /// </summary>
-	    public  string FieldName
-	    {
-		    get{return mFieldName;}
-		    // value.ToUpper runs first, so null throws; " matnr " is stored as "MATNR".
-		    set{mFieldName = value.ToUpper().Trim();}
-	    }
+		public DataTable Result { get { return result; } }
 
-        /// <summary>
-        /// 
-        /// </summary>
-        public int Length
-        {
-            get { return mLength; }
-            set { mLength = value; }
-        }
+		public void AddField(string FieldName)
+		{
+			ReadTableField f = new ReadTableField();
+			f.FieldName = FieldName;
+			fields.Add(f);
+		}
 
-        /// <summary>
-        /// 
-        /// </summary>
-        public int Decimals
-        {
-            get { return mDecimals; }
-            set { mDecimals = value; }
-        }
+		public void AddCriteria(string Criteria)
+		{
+			criteria.Add(Criteria);
+		}
 
-	    /// <summary>
-	    /// 
-	    /// </summary>
-        public string ABAPType
-	    {
-            get { return mABAPType; }
-            // Normalized in the same way as FieldName.
-            set { mABAPType = value.ToUpper().Trim(); }
-	    }
+		public void Run()
+		{
+			RFCFunction f = connection.CreateFunction("RFC_READ_TABLE");
+			f.Exports["QUERY_TABLE"].ParamValue = tableName;
+			f.Exports["DELIMITER"].ParamValue = "|";
+			foreach (ReadTableField field in fields)
+				f.Tables["FIELDS"].AddRow()["FIELDNAME"] = field.FieldName;
+			foreach (string c in criteria)
+				for (int i = 0; i < c.Length; i += 72)
+					f.Tables["OPTIONS"].AddRow()["TEXT"] = c.Substring(i, Math.Min(72, c.Length - i));
+			f.Execute();
 
-	    /// <summary>
-	    /// 
-	    /// </summary>
-        public string FieldText
-	    {
-            get { return mFieldText; }
-            set { mFieldText = value; }
-	    }
-
-	    #endregion
-    }
-    #endregion
-
-    #region  ReadTableFieldCollection
-
-    /// <summary>
-    /// Strongly typed collection for ReadTableField.
-    /// </summary>
-    public class ReadTableFieldCollection : System.Collections.CollectionBase
-    {    
-	    /// <summary>
-	    /// 
-	    /// </summary>
-	    /// <param name="NewParameter"></param>
-	    public virtual void Add (ReadTableField NewParameter)
-	    {
-		    // No duplicate check is made, so two fields with the same name both count in
-		    // TotalLength.
-		    this.List.Add (NewParameter);
-	    }      
-              
-	    /// <summary>
-	    /// 
-	    /// </summary>
-	    /// <param name="Index"></param>
-	    /// <returns></returns>
-	    public virtual ReadTableField this[int Index]
-	    {
-		    get {return (ReadTableField) List[Index];}
-		    set {List[Index] = value;}
-	    }
-
-        /// <summary>
-        /// 
-        /// </summary>
-        /// <returns></returns>
-        internal int TotalLength()
-        {
-            // Adds each field's Length in list order; lengths 10, 4 and 8 give 22, and an empty
-            // list gives 0.
-            int ges_len = 0;
-            foreach ( ReadTableField field in this )
-            {
-                ges_len = ges_len + field.Length;
-            }
-
-            return ges_len;
-        }
-    }
-    #endregion
-
+			result = new DataTable(tableName);
+			RFCTable fieldTable = f.Tables["FIELDS"];
+			foreach (RFCStructure row in fieldTable.Rows)
+				result.Columns.Add(row["FIELDNAME"].ToString().Trim());
+			foreach (RFCStructure row in f.Tables["DATA"].Rows)
+			{
+				string[] parts = row["WA"].ToString().Split('|');
+				DataRow r = result.NewRow();
+				for (int i = 0; i < result.Columns.Count && i < parts.Length; i++)
+					r[i] = parts[i];
+				result.Rows.Add(r);
+			}
+		}
+	}
 }
