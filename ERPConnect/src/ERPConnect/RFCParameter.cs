@@ -337,9 +337,9 @@ namespace ERPConnect
     // structure, table ??
     if (this.CheckDynamicTabType())
     {
-      // Tables and variable-length structures get type code 28 and an empty string handle; the
+      // Tables and variable-length structures get type code XMLDATA and an empty string handle; the
       // returned text is parsed as XML by ReadFromNativeParameter.
-      return new RFC_PARAMETER(_Name, 28, 0, RfcTypeRegistry.StrAssignFill(new byte[0]));
+      return new RFC_PARAMETER(_Name, (int) RFCTYPE.XMLDATA, 0, RfcTypeRegistry.StrAssignFill(new byte[0]));
     }
     else if (_Type == RFCTYPE.STRING)
     {
@@ -382,8 +382,8 @@ namespace ERPConnect
       // Raw table text is encoded as UTF-8 on Unicode connections and in the current encoding
       // otherwise.
       Encoding enc = RfcTypeRegistry.UseUnicode ? Encoding.UTF8 : RfcTypeRegistry.CurrentEncoding;
-      byte[] bytes = enc.GetBytes(((string) _ParamValue).ToString());
-      return new RFC_PARAMETER(_Name, 28, bytes.Length, RfcTypeRegistry.StrAssignFill(bytes));
+      byte[] bytes = enc.GetBytes((string) _ParamValue);
+      return new RFC_PARAMETER(_Name, (int) RFCTYPE.XMLDATA, bytes.Length, RfcTypeRegistry.StrAssignFill(bytes));
     }
     else if (this.CheckDynamicTabType())
     {
@@ -392,7 +392,7 @@ namespace ERPConnect
       {
         XmlWriterSettings setting = new XmlWriterSettings();
         // XML goes out as UTF-8 without a byte-order mark, with a declaration.
-        setting.Encoding = (Encoding) new UTF8Encoding(false);
+        setting.Encoding = new UTF8Encoding(false);
         setting.OmitXmlDeclaration = false;
         using (XmlWriter writer = XmlWriter.Create(ms, setting))
         {
@@ -423,7 +423,7 @@ namespace ERPConnect
           }
         }
       }
-      return new RFC_PARAMETER(_Name, 28, bytes.Length, RfcTypeRegistry.StrAssignFill(bytes));
+      return new RFC_PARAMETER(_Name, (int) RFCTYPE.XMLDATA, bytes.Length, RfcTypeRegistry.StrAssignFill(bytes));
     }
     else if (_Type == RFCTYPE.STRUCTURE)
     {

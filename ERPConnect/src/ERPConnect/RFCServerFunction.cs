@@ -493,7 +493,7 @@ namespace ERPConnect
 			sb.Append(SM.STRUCTUREStart);
 			foreach(RFCTableColumn col in Columns)
 			{
-				sb.Append(SM.LT + col.Name + SM.XATT_TYPE + ((RFCTYPE)col.Type).ToString() 
+				sb.Append(SM.LT + col.Name + SM.XATT_TYPE + col.Type.ToString() 
 					+ SM.XATT_LENGTH + col.Length.ToString()+ SM.XATT_OFFSET + col.Offset.ToString()
 					+ SM.XATT_DECIMALS + col.Decimals.ToString() + SM.XMLInnerEnd);
 

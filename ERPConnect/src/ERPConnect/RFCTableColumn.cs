@@ -172,7 +172,7 @@ namespace ERPConnect
 			string encname = RfcTypeRegistry.CodeElementName(this._Name);
 
 			writer.WriteStartElement( encname );
-			writer.WriteAttributeString( SM.ATT_TYPE, ((RFCTYPE)this._Type).ToString() );
+			writer.WriteAttributeString( SM.ATT_TYPE, this._Type.ToString() );
 			writer.WriteAttributeString( SM.ATT_LENGTH, this._Length.ToString() );
 			writer.WriteAttributeString( SM.ATT_OFFSET, this._Offset.ToString() );
 			writer.WriteAttributeString( SM.ATT_DECIMALS, this._Decimals.ToString() );

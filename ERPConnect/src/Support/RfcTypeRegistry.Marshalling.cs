@@ -1,5 +1,5 @@
 /*
- * RfcTypeRegistry, second half: unmanaged memory for parameters, the
+ * RfcTypeRegistry, marshalling: unmanaged memory for parameters, the
  * conversions between values and RFC bytes, XML names and value texts, and the dictionary helpers.
  */
 using System;
@@ -201,7 +201,7 @@ namespace Support
 				foreach (byte x in (byte[])value) sb.Append(x.ToString("X2"));
 				return sb.ToString();
 			}
-			if (value is IFormattable) return ((IFormattable)value).ToString(null, steiger);
+			if (value is IFormattable) return ((IFormattable)value).ToString(null, numberFormat);
 			return value.ToString();
 		}
 
@@ -212,9 +212,9 @@ namespace Support
 			{
 				case RFCTYPE.INT:
 				case RFCTYPE.INT1:
-				case RFCTYPE.INT2: return text.Trim() == "" ? 0 : int.Parse(text, steiger);
-				case RFCTYPE.FLOAT: return text.Trim() == "" ? 0.0 : double.Parse(text, steiger);
-				case RFCTYPE.BCD: return text.Trim() == "" ? 0m : decimal.Parse(text, System.Globalization.NumberStyles.Number, steiger);
+				case RFCTYPE.INT2: return text.Trim() == "" ? 0 : int.Parse(text, numberFormat);
+				case RFCTYPE.FLOAT: return text.Trim() == "" ? 0.0 : double.Parse(text, numberFormat);
+				case RFCTYPE.BCD: return text.Trim() == "" ? 0m : decimal.Parse(text, System.Globalization.NumberStyles.Number, numberFormat);
 				case RFCTYPE.BYTE:
 				case RFCTYPE.XSTRING: return StrToByteX(text, out len);
 				default: return text;
@@ -273,7 +273,7 @@ namespace Support
 		internal static RFCTYPE yp(string code)
 		{
 			RFCTYPE t;
-			if (code != null && dt.TryGetValue(code.Trim(), out t)) return t;
+			if (code != null && typesByName.TryGetValue(code.Trim(), out t)) return t;
 			throw new ERPException(String.Format(Messages.Cannotconvert_0_toaninternalRFCtype, code));
 		}
 

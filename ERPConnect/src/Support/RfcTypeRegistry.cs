@@ -17,8 +17,8 @@ namespace Support
 
 		#region Static Data Members - Private
 
-		private static readonly Dictionary<string, RFCTYPE> dt = new Dictionary<string, RFCTYPE>(17);
-		private static readonly System.Globalization.NumberFormatInfo steiger;
+		private static readonly Dictionary<string, RFCTYPE> typesByName = new Dictionary<string, RFCTYPE>(17);
+		private static readonly System.Globalization.NumberFormatInfo numberFormat;
 
 		#endregion
 
@@ -37,27 +37,27 @@ namespace Support
 
 		static RfcTypeRegistry()
 		{
-			dt.Add(SM.BCD, RFCTYPE.INT1);
-			dt.Add(SM.CHAR, RFCTYPE.CHAR);
-			dt.Add(SM.DATE, RFCTYPE.DATE);
-			dt.Add(SM.FLOAT, RFCTYPE.FLOAT);
-			dt.Add(SM.STRING, RFCTYPE.STRING);
-			dt.Add(SM.TABLE, RFCTYPE.ITAB);
-			dt.Add(SM.INT, RFCTYPE.INT);
-			dt.Add(SM.NUM, RFCTYPE.NUM);
-			dt.Add(SM.PACKED, RFCTYPE.BCD);
-			dt.Add(SM.INT2, RFCTYPE.INT2);
-			dt.Add(SM.TIME, RFCTYPE.TIME);
-			dt.Add(SM.STRUCTURE, RFCTYPE.STRUCTURE);
-			dt.Add(SM.STRUCTURET, RFCTYPE.STRUCTURE);
-			dt.Add(SM.BYTE, RFCTYPE.BYTE);
-			dt.Add(SM.XSTRING, RFCTYPE.XSTRING);
-			dt.Add(string.Empty, RFCTYPE.STRUCTURE);
-			dt.Add(SM.IDOC, RFCTYPE.STRUCTURE);
+			typesByName.Add(SM.BCD, RFCTYPE.INT1);
+			typesByName.Add(SM.CHAR, RFCTYPE.CHAR);
+			typesByName.Add(SM.DATE, RFCTYPE.DATE);
+			typesByName.Add(SM.FLOAT, RFCTYPE.FLOAT);
+			typesByName.Add(SM.STRING, RFCTYPE.STRING);
+			typesByName.Add(SM.TABLE, RFCTYPE.ITAB);
+			typesByName.Add(SM.INT, RFCTYPE.INT);
+			typesByName.Add(SM.NUM, RFCTYPE.NUM);
+			typesByName.Add(SM.PACKED, RFCTYPE.BCD);
+			typesByName.Add(SM.INT2, RFCTYPE.INT2);
+			typesByName.Add(SM.TIME, RFCTYPE.TIME);
+			typesByName.Add(SM.STRUCTURE, RFCTYPE.STRUCTURE);
+			typesByName.Add(SM.STRUCTURET, RFCTYPE.STRUCTURE);
+			typesByName.Add(SM.BYTE, RFCTYPE.BYTE);
+			typesByName.Add(SM.XSTRING, RFCTYPE.XSTRING);
+			typesByName.Add(string.Empty, RFCTYPE.STRUCTURE);
+			typesByName.Add(SM.IDOC, RFCTYPE.STRUCTURE);
 
-			steiger = new System.Globalization.NumberFormatInfo();
-			steiger.NumberDecimalSeparator = SM.DECIMALSEPARATOR;
-			steiger.NumberGroupSeparator = string.Empty;
+			numberFormat = new System.Globalization.NumberFormatInfo();
+			numberFormat.NumberDecimalSeparator = SM.DECIMALSEPARATOR;
+			numberFormat.NumberGroupSeparator = string.Empty;
 		}
 
 		#endregion
